@@ -1,0 +1,8 @@
+using System.Collections.ObjectModel;
+
+namespace MelneZo.QuickCPU.Model.Chart.Collection
+{
+    internal class ChartHybridCoreDataCollection : ObservableCollection<ChartHybridCoreData>
+    {
+    }
+}

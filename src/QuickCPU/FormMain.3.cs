@@ -1,0 +1,172 @@
+#region Imports References
+
+
+using MelneZo.QuickCPU.Config;
+using MelneZo.QuickCPU.Contract;
+using MelneZo.QuickCPU.Controls;
+using MelneZo.QuickCPU.Core;
+using MelneZo.QuickCPU.Model;
+using DevExpress.Utils.Extensions;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Alerter;
+using DevExpress.XtraBars.FluentDesignSystem;
+using DevExpress.XtraBars.Navigation;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGauges.Core.Base;
+using DevExpress.XtraGauges.Win;
+using DevExpress.XtraGauges.Win.Base;
+using DevExpress.XtraSplashScreen;
+using System;
+using System.Security.Cryptography;
+using System.ServiceProcess;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using CoreUtils;
+using MelneZo.QuickCPU.Charts;
+using MelneZo.QuickCPU.Config.Model;
+using MelneZo.QuickCPU.Controls.Shared;
+using MelneZo.QuickCPU.PowerPlanCompare;
+using System.Reflection;
+using Device.Managment.IntelCpuLib.Enums;
+using System.Linq.Expressions;
+using System.Security.Principal;
+using System.Diagnostics.Eventing.Reader;
+using DevExpress.XtraCharts.Native;
+using DevExpress.XtraBars.Ribbon;
+using Device.Managment;
+using MelneZo.QuickCPU.Controls.Memory;
+using DevExpress.XtraLayout;
+using System.Collections.Concurrent;
+using Device.Managment.OpenLibraryHelper;
+using MelneZo.QuickCPU.PowerPlanUtilities;
+using MelneZo.QuickCPU.Interface;
+using System.ComponentModel.Design;
+using static MelneZo.QuickCPU.Core.Def;
+using MelneZo.QuickCPU.Navigation;
+using System.Threading;
+using MelneZo.QuickCPU.Properties;
+using DevExpress.XtraEditors.Filtering;
+
+
+#endregion
+
+namespace MelneZo.QuickCPU
+{
+    public partial class FormMain : FluentDesignForm, ISettingMonitorDataProvider
+    {
+        #region OnControlTabEntrie
+
+        private async void OnControlTabEntrie(object sender, EventArgs e)
+        {
+            var controlTag = sender != null ? ((DevExpress.XtraEditors.BaseControl)sender).Tag : null;
+            try
+            {
+                if (controlTag != null
+                    && controlTag is string
+                    && int.TryParse(controlTag as string, out int intRetVal)
+                    && Enum.IsDefined(typeof(ApplicationPageType), intRetVal))
+                {
+                    var selectedPage = (ApplicationPageType)intRetVal;
+
+                    SaveDockPanelLayoutForSelectedPage();
+
+                    if (selectedPage == ApplicationPageType.IntelCpuSettings)
+                    {
+                        ShowIncopatibleSettingsDialog();
+                    }
+
+                    SplashScreenManager.ShowDefaultWaitForm();
+
+
+                    await WaitForInitializationCompleted();
+
+                    switch (selectedPage)
+                    {
+                        case ApplicationPageType.Home:
+                            PerformUserCtrlAction(_selectedPage, ApplicationPageType.Home);
+                            _selectedPage = ApplicationPageType.Home;
+                            navigationFrame.SelectedPage = navPageHome;
+                            break;
+
+                        case ApplicationPageType.Monitor:
+                            _selectedPage = ApplicationPageType.Monitor;
+                            navigationFrame.SelectedPage = navPageMonitor;
+                            break;
+
+                        case ApplicationPageType.Charts:
+                            _selectedPage = ApplicationPageType.Charts;
+                            navigationFrame.SelectedPage = navPageCharts;
+                            break;
+
+                        case ApplicationPageType.Setting:
+                            _selectedPage = ApplicationPageType.Setting;
+                            navigationFrame.SelectedPage = navPageSettings;
+                            break;
+
+                        case ApplicationPageType.Memory:
+                            _selectedPage = ApplicationPageType.Memory;
+                            navigationFrame.SelectedPage = navPageMemory;
+
+                            break;
+
+                        case ApplicationPageType.PowerPlanSettings:
+                            _selectedPage = ApplicationPageType.PowerPlanSettings;
+                            navigationFrame.SelectedPage = navPagePowerPlanSettings;
+                            break;
+
+                        case ApplicationPageType.PowerPlanManage:
+                            _selectedPage = ApplicationPageType.PowerPlanManage;
+                            navigationFrame.SelectedPage = navigationPagePowerPlanManagement;
+
+                            break;
+
+                        case ApplicationPageType.PowerPlanCompare:
+                            _selectedPage = ApplicationPageType.PowerPlanCompare;
+                            navigationFrame.SelectedPage = navigationPageComparePowerPlan;
+
+                            break;
+
+                        case ApplicationPageType.IntelCpuSettings:
+                            _selectedPage = ApplicationPageType.IntelCpuSettings;
+                            navigationFrame.SelectedPage = navPageIntelSettings;
+                            break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                _logger.Error(SmartAssembly.StringsEncoding.Strings.Get(107206269), ex);
+                ShowException(ex, SmartAssembly.StringsEncoding.Strings.Get(107206269), false);
+            }
+            finally
+            {
+                SplashScreenManager.CloseDefaultWaitForm();
+            }
+        }
+
+        #endregion
+
+        #region FormMain_MouseClick
+
+        private async void FormMain_MouseClick(object sender, MouseEventArgs e)
+        {
+            if(e.Button == MouseButtons.Right)
+            {
+                if (IsHandleCreated)
+                    popupMenu.ShowPopup(Control.MousePosition);
+                return;
+            }
+
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            _mouseClickEventSingle = true;
+
+            await Task.Delay(100);
+
+            ShowAlertNotification(false);
+        }
+
+        #endregion
+    }
+}
