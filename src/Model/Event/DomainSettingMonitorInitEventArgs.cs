@@ -1,6 +1,5 @@
 using System;
 using Processor.Management.Model.Settings;
-using Processor.Management.Model.Settings.General.Container;
 
 namespace MelneZo.QuickCPU.Model.Event
 {

@@ -1,4 +1,3 @@
-using Processor.Management.Model.CPU;
 using System;
 
 namespace MelneZo.QuickCPU.Model.Event

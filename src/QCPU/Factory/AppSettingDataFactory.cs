@@ -1,6 +1,5 @@
 using Processor.Management;
 using Processor.Management.Model.Settings;
-using Processor.Management.Utils;
 
 namespace MelneZo.QuickCPU.Service.Factory
 {

@@ -1,0 +1,7 @@
+// Stand-in for the LicenseSpring SDK: a licence as the SDK hands it over.
+namespace LicenseSpring
+{
+    public interface ILicense
+    {
+    }
+}

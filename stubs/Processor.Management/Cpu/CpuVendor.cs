@@ -1,0 +1,14 @@
+// Stand-in for the hardware library (Processor.Management): the processor's maker.
+namespace Processor.Management.Cpu
+{
+    public enum CpuVendor
+    {
+        Unknown,
+        Intel,
+        INTEL = Intel,
+        GenuineIntel = Intel,
+        AMD,
+        Amd = AMD,
+        AuthenticAMD = AMD,
+    }
+}
