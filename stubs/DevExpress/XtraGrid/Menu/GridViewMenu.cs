@@ -1,0 +1,24 @@
+// Stand-in for DevExpress WinForms: the popup menus a grid view offers for rows and for column headers.
+using DevExpress.Utils.Menu;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid.Menu
+{
+    public class GridViewMenu : DXPopupMenu
+    {
+        public GridViewMenu(GridView view)
+        {
+            View = view;
+        }
+
+        public GridView View { get; }
+    }
+
+    public class GridViewColumnMenu : GridViewMenu
+    {
+        public GridViewColumnMenu(GridView view)
+            : base(view)
+        {
+        }
+    }
+}
