@@ -9,11 +9,14 @@ namespace Processor.Management.Simulation
 {
     public static class SimulatedProcessor
     {
+        public const uint IA32_BIOS_SIGN_ID = 0x8B;
         public const uint IA32_MPERF = 0xE7;
         public const uint IA32_APERF = 0xE8;
         public const uint MSR_PLATFORM_INFO = 0xCE;
         public const uint IA32_PERF_STATUS = 0x198;
         public const uint IA32_PERF_CTL = 0x199;
+        public const uint MSR_FLEX_RATIO = 0x194;
+        public const uint IA32_OVERCLOCKING_STATUS = 0x195;
         public const uint IA32_THERM_STATUS = 0x19C;
         public const uint IA32_MISC_ENABLE = 0x1A0;
         public const uint MSR_TEMPERATURE_TARGET = 0x1A2;
@@ -27,11 +30,13 @@ namespace Processor.Management.Simulation
         public const uint MSR_PKG_ENERGY_STATUS = 0x611;
         public const uint MSR_PKG_POWER_INFO = 0x614;
         public const uint MSR_PP0_ENERGY_STATUS = 0x639;
+        public const uint MSR_PERF_LIMIT_REASONS = 0x64F;
         public const uint IA32_PM_ENABLE = 0x770;
         public const uint IA32_HWP_CAPABILITIES = 0x771;
         public const uint IA32_HWP_REQUEST_PKG = 0x772;
         public const uint IA32_HWP_REQUEST = 0x774;
         public const uint MSR_VR_CURRENT_CONFIG = 0x601;
+        public const uint IA32_PKG_HDC_CTL = 0xDB0;
         public const uint MSR_OC_MAILBOX = 0x150;
 
         private static readonly object sync = new object();
@@ -65,6 +70,8 @@ namespace Processor.Management.Simulation
         public static int EfficientBaseRatio => GetInt("EfficientBaseRatio");
         public static int EfficientMaxRatio => GetInt("EfficientMaxRatio");
         public static int TjMax => GetInt("TjMax");
+        public static int ManufacturingNm => GetInt("ManufacturingNm");
+        public static string Revision => Get("Revision");
 
         public static uint CpuidSignature
         {
@@ -193,7 +200,7 @@ namespace Processor.Management.Simulation
                 bool pCore = IsPerformanceCore(i);
                 ulong highest = pCore ? maxRatio : (ulong)EfficientMaxRatio;
                 ulong guaranteed = pCore ? baseRatio : (ulong)EfficientBaseRatio;
-                Set(IA32_HWP_CAPABILITIES, i, highest | guaranteed << 8 | (minRatio + 1) << 16 | 1UL << 24);
+                Set(IA32_HWP_CAPABILITIES, i, highest | guaranteed << 8 | (minRatio + 1) << 16 | minRatio << 24);
                 // HWP request: min ratio, max = highest, desired 0 (auto), EPP 0x80 (balanced).
                 Set(IA32_HWP_REQUEST, i, minRatio | highest << 8 | 0UL << 16 | 0x80UL << 24);
                 Set(IA32_PERF_CTL, i, baseRatio << 8);
@@ -229,6 +236,12 @@ namespace Processor.Management.Simulation
             // VR current config: current limit 1/8 A units (280 A), lock clear.
             SetAll(MSR_VR_CURRENT_CONFIG, 280 * 8);
             SetAll(MSR_OC_MAILBOX, 0);
+            SetAll(IA32_BIOS_SIGN_ID, (ulong)Microcode << 32);
+            // FLEX_RATIO bit 20 is the overclocking lock; clear.
+            SetAll(MSR_FLEX_RATIO, 0);
+            SetAll(IA32_OVERCLOCKING_STATUS, 0);
+            SetAll(MSR_PERF_LIMIT_REASONS, 0);
+            SetAll(IA32_PKG_HDC_CTL, 1);
             SetAll(IA32_MPERF, 0);
             SetAll(IA32_APERF, 0);
         }

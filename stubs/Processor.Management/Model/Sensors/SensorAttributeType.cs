@@ -3,14 +3,44 @@ using System;
 
 namespace Processor.Management.Model.Sensors
 {
+    // Package: the whole processor. Core: one core. Performance / Efficiency: the group of P-cores / E-cores.
+    // EfficientCluster: marks a single core that is an E-core. Each other spelling aliases one of these.
     [Flags]
     public enum SensorAttributeType
     {
         None = 0,
-        Core = 1,
-        Performance = 2,
+        Package = 1,
+        CPUTotal = Package,
+        CpuGeneral = Package,
+        System = Package,
+        Average = Package,
+        TotalAverage = Package,
+        Load_Total = Package,
+        Clock_Effective = Package,
+        Core = 2,
+        CPUCore = Core,
+        CpuCore = Core,
+        GranularityCore = Core,
+        LogicalProcessor = Core,
+        CoreIndividual = Core,
+        Performance = 4,
         PCore = Performance,
-        Efficiency = 4,
+        CpuPerfCore = Performance,
+        GranularityPCore = Performance,
+        CPUSystem = Performance,
+        Load_PCore = Performance,
+        Clock_PCore = Performance,
+        Efficiency = 8,
         ECore = Efficiency,
+        Efficient = Efficiency,
+        CpuEfficientCore = Efficiency,
+        GranularityECore = Efficiency,
+        CPUProcessor = Efficiency,
+        Load_ECoreCpuModule = Efficiency,
+        Clock_ECoreCpuModule = Efficiency,
+        EfficientCluster = 16,
+        CpuEfficientCluster = EfficientCluster,
+        SoC = 32,
+        CoreAverage = 64,
     }
 }

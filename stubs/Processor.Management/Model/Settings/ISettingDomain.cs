@@ -4,5 +4,13 @@ namespace Processor.Management.Model.Settings
     public interface ISettingDomain
     {
         SettingDomainType DomainType { get; }
+
+        bool IsSupported { get; }
+
+        bool HasSupportedSubdomains { get; }
+
+        ISettingSubDomain GetSubdomain(SettingSubDomainType subDomainType);
+
+        bool SetSettingNewValue(ISetting setting, float? newValue);
     }
 }

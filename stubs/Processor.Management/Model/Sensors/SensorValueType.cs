@@ -1,0 +1,15 @@
+// Stand-in for the hardware library (Processor.Management): which of a sensor's values is meant.
+namespace Processor.Management.Model.Sensors
+{
+    public enum SensorValueType
+    {
+        Value,
+        Current = Value,
+        Raw = Value,
+        Default = Value,
+        Min,
+        Max,
+        Average,
+        Avg = Average,
+    }
+}
