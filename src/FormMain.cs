@@ -22,7 +22,6 @@ using Melnezo.Quickcpu.Infrastructure.Logging;
 using Melnezo.Quickcpu.Infrastructure.Service;
 using Processor.Management.Cpu;
 using Processor.Management.Cpu.Intel.Platform;
-using Processor.Management.Cpu.Intel.Platform.Data;
 using Processor.Management.Cpu.Intel.Service;
 using Processor.Management.Cpu.Model;
 using Processor.Management.Cpu.Service;

@@ -1,5 +1,3 @@
-using MelneZo.QuickCPU.Models.MetaTypes;
-using Melnezo.Quickcpu.Infrastructure.Logging.Extensions;
 using DevExpress.Utils;
 using System;
 using System.Drawing;
@@ -33,7 +31,7 @@ namespace MelneZo.QuickCPU.Controls
                                 barCheckItemInBound.Checked = true;
                                 if (dockPanelCpuWorkload != null)
                                 {
-                                    if (barCheckItemInBound.Caption == "MenuItemTextShow")
+                                    if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107131027))
                                     {
                                         if (dockPanelCpuWorkload.Visibility == DevExpress.XtraBars.Docking.DockVisibility.Hidden)
                                         {
@@ -41,11 +39,11 @@ namespace MelneZo.QuickCPU.Controls
                                         }
                                         dockPanelCpuWorkload.Visibility = DevExpress.XtraBars.Docking.DockVisibility.AutoHide;
                                     }
-                                    else if (barCheckItemInBound.Caption == "MenuItemTextFloating")
+                                    else if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107130986))
                                     {
                                         dockPanelCpuWorkload.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
                                     }
-                                    else if (barCheckItemInBound.Caption == "MenuItemTextHide")
+                                    else if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107131008))
                                     {
                                         dockPanelCpuWorkload.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Visible;
                                     }
@@ -87,7 +85,7 @@ namespace MelneZo.QuickCPU.Controls
                                 barCheckItemInBound.Checked = true;
                                 if (dockPanelCpuClockDistribution != null)
                                 {
-                                    if (barCheckItemInBound.Caption == "MenuItemTextShow")
+                                    if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107131027))
                                     {
                                         if (dockPanelCpuClockDistribution.Visibility == DevExpress.XtraBars.Docking.DockVisibility.Hidden)
                                         {
@@ -95,11 +93,11 @@ namespace MelneZo.QuickCPU.Controls
                                         }
                                         dockPanelCpuClockDistribution.Visibility = DevExpress.XtraBars.Docking.DockVisibility.AutoHide;
                                     }
-                                    else if (barCheckItemInBound.Caption == "MenuItemTextFloating")
+                                    else if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107130986))
                                     {
                                         dockPanelCpuClockDistribution.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
                                     }
-                                    else if (barCheckItemInBound.Caption == "MenuItemTextHide")
+                                    else if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107131008))
                                     {
                                         dockPanelCpuClockDistribution.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Visible;
                                     }
@@ -141,7 +139,7 @@ namespace MelneZo.QuickCPU.Controls
                                 barCheckItemInBound.Checked = true;
                                 if (dockPanelCpuTemperatureDistribution != null)
                                 {
-                                    if (barCheckItemInBound.Caption == "MenuItemTextShow")
+                                    if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107131027))
                                     {
                                         if (dockPanelCpuTemperatureDistribution.Visibility == DevExpress.XtraBars.Docking.DockVisibility.Hidden)
                                         {
@@ -149,11 +147,11 @@ namespace MelneZo.QuickCPU.Controls
                                         }
                                         dockPanelCpuTemperatureDistribution.Visibility = DevExpress.XtraBars.Docking.DockVisibility.AutoHide;
                                     }
-                                    else if (barCheckItemInBound.Caption == "MenuItemTextFloating")
+                                    else if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107130986))
                                     {
                                         dockPanelCpuTemperatureDistribution.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
                                     }
-                                    else if (barCheckItemInBound.Caption == "MenuItemTextHide")
+                                    else if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107131008))
                                     {
                                         dockPanelCpuTemperatureDistribution.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Visible;
                                     }
@@ -196,7 +194,7 @@ namespace MelneZo.QuickCPU.Controls
                                 barCheckItemInBound.Checked = true;
                                 if (dockPanelCpuHybridWorkload != null)
                                 {
-                                    if (barCheckItemInBound.Caption == "MenuItemTextShow")
+                                    if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107131027))
                                     {
                                         if (dockPanelCpuHybridWorkload.Visibility == DevExpress.XtraBars.Docking.DockVisibility.Hidden)
                                         {
@@ -204,11 +202,11 @@ namespace MelneZo.QuickCPU.Controls
                                         }
                                         dockPanelCpuHybridWorkload.Visibility = DevExpress.XtraBars.Docking.DockVisibility.AutoHide;
                                     }
-                                    else if (barCheckItemInBound.Caption == "MenuItemTextFloating")
+                                    else if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107130986))
                                     {
                                         dockPanelCpuHybridWorkload.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Hidden;
                                     }
-                                    else if (barCheckItemInBound.Caption == "MenuItemTextHide")
+                                    else if (barCheckItemInBound.Caption == SmartAssembly.StringsEncoding.Strings.Get(107131008))
                                     {
                                         dockPanelCpuHybridWorkload.Visibility = DevExpress.XtraBars.Docking.DockVisibility.Visible;
                                     }

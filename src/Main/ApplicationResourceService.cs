@@ -1,6 +1,6 @@
 using MelneZo.QuickCPU.Infrastructure;
-using MelneZo.QuickCPU.Processor.Management.SystemResources;
-using MelneZo.QuickCPU.Processor.Management.SystemResources.Message;
+using Processor.Management.SystemResources;
+using Processor.Management.SystemResources.Message;
 using MelneZo.QuickCPU.Service.Message;
 using System;
 using System.IO;

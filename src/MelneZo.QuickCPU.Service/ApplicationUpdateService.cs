@@ -3,7 +3,6 @@ using MelneZo.QuickCPU.Service.Factory;
 using Melnezo.Quickcpu.Infrastructure.Service;
 using Melnezo.Quickcpu.Infrastructure.Service.Message;
 using Melnezo.Quickcpu.Infrastructure.Model;
-using Melnezo.Quickcpu.Infrastructure.Model.Hardware;
 
 namespace MelneZo.QuickCPU.Service
 {

@@ -110,7 +110,7 @@ namespace MelneZo.QuickCPU
 			catch (Exception ex)
 			{
 				_logger.Error(Strings.Get(107402299), ex);
-				ShowException(ex, Strings.Get(107402299), isStopExecution: false);
+				ShowException(ex, Strings.Get(107402299), invoke: false);
 			}
 		}
 
@@ -120,7 +120,7 @@ namespace MelneZo.QuickCPU
 			{
 				if (hwpEnabled)
 				{
-					return _applicationPowerService.ConfigureQuickCpuPowerPlan(systemPowerState: true).Success;
+					return _applicationPowerService.ConfigureQuickCpuPowerPlan(true).Success;
 				}
 				return _applicationPowerService.ConfigureQuickCpuPowerPlanLegacy().Success;
 			}
@@ -534,7 +534,7 @@ namespace MelneZo.QuickCPU
 			catch (Exception ex)
 			{
 				_logger.Error(Strings.Get(107401579), ex);
-				ShowException(ex, Strings.Get(107401579), isStopExecution: false);
+				ShowException(ex, Strings.Get(107401579), invoke: false);
 			}
 		}
 

@@ -1,10 +1,8 @@
 #region Imports References
 
 
-using MelneZo.QuickCPU.Config;
 using MelneZo.QuickCPU.Contract;
 using MelneZo.QuickCPU.Controls;
-using MelneZo.QuickCPU.Core;
 using MelneZo.QuickCPU.Model;
 using DevExpress.Utils.Extensions;
 using DevExpress.XtraBars;
@@ -21,31 +19,18 @@ using System.Security.Cryptography;
 using System.ServiceProcess;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using CoreUtils;
-using MelneZo.QuickCPU.Charts;
-using MelneZo.QuickCPU.Config.Model;
-using MelneZo.QuickCPU.Controls.Shared;
-using MelneZo.QuickCPU.PowerPlanCompare;
 using System.Reflection;
-using Device.Managment.IntelCpuLib.Enums;
 using System.Linq.Expressions;
 using System.Security.Principal;
 using System.Diagnostics.Eventing.Reader;
 using DevExpress.XtraCharts.Native;
 using DevExpress.XtraBars.Ribbon;
-using Device.Managment;
 using MelneZo.QuickCPU.Controls.Memory;
 using DevExpress.XtraLayout;
 using System.Collections.Concurrent;
-using Device.Managment.OpenLibraryHelper;
-using MelneZo.QuickCPU.PowerPlanUtilities;
-using MelneZo.QuickCPU.Interface;
 using System.ComponentModel.Design;
-using static MelneZo.QuickCPU.Core.Def;
-using MelneZo.QuickCPU.Navigation;
 using System.Threading;
 using MelneZo.QuickCPU.Properties;
-using DevExpress.XtraEditors.Filtering;
 
 
 #endregion

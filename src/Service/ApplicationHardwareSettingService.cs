@@ -3,7 +3,6 @@ using MelneZo.QuickCPU.Service.Message;
 using Melnezo.Quickcpu.Infrastructure.Logging;
 using Melnezo.Quickcpu.Infrastructure.Service;
 using Melnezo.Quickcpu.Infrastructure.Service.Message;
-using Melnezo.Quickcpu.Unified;
 using Processor.Management.Cpu.Intel.Service;
 using Processor.Management.Cpu.Intel.Service.Message;
 using Processor.Management.Cpu.Service.Message;
@@ -367,6 +366,196 @@ namespace MelneZo.QuickCPU.Service
             }
         
             return request;
+        }
+
+        /// <summary>
+        ///     Creates an MSR request for the general Intel settings (Turbo Boost, EIST, C1E, HDC, BD PROCHOT) from a domain configuration.
+        /// </summary>
+        /// <remarks>
+        ///     A setting is monitored when the profile set it. The request is marked invalid if no setting is to be monitored.
+        /// </remarks>
+        public IntelSetGeneralMsrRequest CreateIntelGeneralMsrRequestFromDomain(ISettingDomain generalDomain)
+        {
+            IntelSetGeneralMsrRequest request = new IntelSetGeneralMsrRequest();
+
+            try
+            {
+                if (generalDomain != null && generalDomain.IsSupported && generalDomain.HasSupportedSubdomains)
+                {
+                    ISettingSubDomain subdomain = GetUnlockedSubdomain(generalDomain, SettingSubDomainType.Miscellaneous);
+
+                    float? turboBoost = GetProfileValue(subdomain, SettingType.TurboBoost);
+                    float? enhancedSpeedStep = GetProfileValue(subdomain, SettingType.EnhancedSpeedStep);
+                    float? c1e = GetProfileValue(subdomain, SettingType.C1E);
+                    float? hdc = GetProfileValue(subdomain, SettingType.Hdc);
+                    float? bdProcHot = GetProfileValue(subdomain, SettingType.BdProcHot);
+
+                    request.MonitorTurboBoost = turboBoost.HasValue;
+                    request.MonitorEnhancedSpeedStep = enhancedSpeedStep.HasValue;
+                    request.MonitorC1E = c1e.HasValue;
+                    request.MonitorHdc = hdc.HasValue;
+                    request.MonitorBdProcHot = bdProcHot.HasValue;
+                    request.TurboBoost = turboBoost.GetValueOrDefault() != 0;
+                    request.EnhancedSpeedStep = enhancedSpeedStep.GetValueOrDefault() != 0;
+                    request.C1E = c1e.GetValueOrDefault() != 0;
+                    request.Hdc = hdc.GetValueOrDefault() != 0;
+                    request.BdProcHot = bdProcHot.GetValueOrDefault() != 0;
+                    request.IsValid = request.MonitorTurboBoost || request.MonitorEnhancedSpeedStep || request.MonitorC1E || request.MonitorHdc || request.MonitorBdProcHot;
+                }
+            }
+            catch (Exception)
+            {
+                request.IsValid = false;
+            }
+
+            return request;
+        }
+
+        /// <summary>
+        ///     Creates an MSR request for the Intel turbo power limits (PL1, PL2, their time windows, clamping and lock) from a domain configuration.
+        /// </summary>
+        /// <remarks>
+        ///     Settings the profile did not set keep the values read from the register. The request is marked invalid if the
+        ///     subdomain is unavailable or locked, or the profile set none of its settings.
+        /// </remarks>
+        public IntelSetTplMsrRequest CreateIntelTplMsrRequestFromDomain(ISettingDomain domain)
+        {
+            IntelSetTplMsrRequest request = new IntelSetTplMsrRequest();
+
+            try
+            {
+                if (domain != null && domain.IsSupported && domain.HasSupportedSubdomains)
+                {
+                    ISettingSubDomain subdomain = GetUnlockedSubdomain(domain, SettingSubDomainType.TurboPowerLimits);
+
+                    if (subdomain != null && subdomain.HasSettings && subdomain.Settings.Any(s => s.IsActive))
+                    {
+                        request.PackagePowerLimitLong = GetNowValue(subdomain, SettingType.PackagePowerLimitLong);
+                        request.PackagePowerLimitShort = GetNowValue(subdomain, SettingType.PackagePowerLimitShort);
+                        request.TimeWindowForPowerLimitLong = GetNowValue(subdomain, SettingType.TimeWindowForPowerLimitLong);
+                        request.TimeWindowForPowerLimitShort = GetNowValue(subdomain, SettingType.TimeWindowForPowerLimitShort);
+                        request.PowerLimitLongEnabled = GetNowValue(subdomain, SettingType.PowerLimitLongEnabled) != 0;
+                        request.PowerLimitShortEnabled = GetNowValue(subdomain, SettingType.PowerLimitShortEnabled) != 0;
+                        request.ClampLimitLongEnabled = GetNowValue(subdomain, SettingType.ClampLimitLongEnabled) != 0;
+                        request.ClampLimitShortEnabled = GetNowValue(subdomain, SettingType.ClampLimitShortEnabled) != 0;
+                        request.PackagePowerLimitLocked = GetNowValue(subdomain, SettingType.PackagePowerLimitLocked) != 0;
+                        request.IsValid = true;
+                    }
+                }
+            }
+            // Usually a missing setting
+            catch (Exception)
+            {
+                request.IsValid = false;
+            }
+
+            return request;
+        }
+
+        /// <summary>
+        ///     Creates a request for the Intel FIVR voltage planes (CPU core, cache, GPU slice and unslice, system agent) from a domain configuration.
+        /// </summary>
+        /// <remarks>
+        ///     Only values the profile set are filled; the others stay null and are left as they are. Locked planes are skipped.
+        ///     The request is marked invalid if the profile set no value of an unlocked plane.
+        /// </remarks>
+        public IntelSetFivrMsrRequest CreateIntelFivrSettingRequestFromDomain(ISettingDomain domain)
+        {
+            IntelSetFivrMsrRequest request = new IntelSetFivrMsrRequest();
+
+            try
+            {
+                if (domain != null && domain.IsSupported && domain.HasSupportedSubdomains)
+                {
+                    ISettingSubDomain core = GetUnlockedSubdomain(domain, SettingSubDomainType.FivrCpuCore);
+                    ISettingSubDomain cache = GetUnlockedSubdomain(domain, SettingSubDomainType.FivrCpuCache);
+                    ISettingSubDomain slice = GetUnlockedSubdomain(domain, SettingSubDomainType.FivrGraphicSlice);
+                    ISettingSubDomain unslice = GetUnlockedSubdomain(domain, SettingSubDomainType.FivrGraphicUnslice);
+                    ISettingSubDomain systemAgent = GetUnlockedSubdomain(domain, SettingSubDomainType.FivrSystemAgent);
+
+                    request.FivrCpuCoreVoltageModeIsStatic = GetProfileFlag(core);
+                    request.FivrCpuCoreVoltage = (int?)GetProfileValue(core, SettingType.FivrCpuCoreVoltage);
+                    request.FivrCpuCoreVoltageOffset = (int?)GetProfileValue(core, SettingType.FivrCpuCoreVoltageOffset);
+                    request.FivrCpuCoreIccMax = GetProfileValue(core, SettingType.FivrCpuCoreIccMax);
+                    request.FivrCpuCoreRatio = GetProfileValue(core, SettingType.FivrCpuCoreRatio);
+                    request.FivrAvx2RatioOffset = GetProfileValue(core, SettingType.FivrCpuCoreAvx2RatioOffset);
+                    request.FivrAvx512RatioOffset = GetProfileValue(core, SettingType.FivrCpuCoreAvx512RatioOffset);
+                    request.FivrAvx2VoltageGuardbandScaleFactor = GetProfileValue(core, SettingType.FivrCpuCoreAvx2VoltageGBScaleFactor);
+                    request.FivrAvx512VoltageGuardbandScaleFactor = GetProfileValue(core, SettingType.FivrCpuCoreAvx512VoltageGBScaleFactor);
+                    request.RingDownbinState = (FeatureStateReversed?)(int?)GetProfileValue(core, SettingType.FivrCpuCoreRingDownbinState);
+                    request.ThermalTurboState = (FeatureStateReversed?)(int?)GetProfileValue(core, SettingType.FivrCpuCoreThermalTurbo);
+                    request.NegativeIdtState = (FeatureStateReversed?)(int?)GetProfileValue(core, SettingType.FivrCpuCoreNegativeIdt);
+
+                    request.FivrCpuCacheVoltageModeIsStatic = GetProfileFlag(cache);
+                    request.FivrCpuCacheVoltage = (int?)GetProfileValue(cache, SettingType.FivrCpuCoreVoltage);
+                    request.FivrCpuCacheVoltageOffset = (int?)GetProfileValue(cache, SettingType.FivrCpuCoreVoltageOffset);
+                    request.FivrCpuCacheIccMax = GetProfileValue(cache, SettingType.FivrCpuCoreIccMax);
+                    request.FivrCpuCacheRatio = GetProfileValue(cache, SettingType.FivrCpuCoreRatio);
+                    request.FivrCpuEcoresCacheVoltage = (int?)GetProfileValue(cache, SettingType.FivrCpuEcoresCacheVoltage);
+                    request.FivrCpuEcoresCacheVoltageOffset = (int?)GetProfileValue(cache, SettingType.FivrCpuEcoresCacheVoltageOffset);
+
+                    request.FivrGraphicSliceVoltageModeIsStatic = GetProfileFlag(slice);
+                    request.FivrGraphicSliceVoltage = (int?)GetProfileValue(slice, SettingType.FivrCpuCoreVoltage);
+                    request.FivrGraphicSliceVoltageOffset = (int?)GetProfileValue(slice, SettingType.FivrCpuCoreVoltageOffset);
+                    request.FivrGraphicSliceIccMax = GetProfileValue(slice, SettingType.FivrCpuCoreIccMax);
+                    request.FivrGraphicSliceRatio = GetProfileValue(slice, SettingType.FivrCpuCoreRatio);
+
+                    request.FivrGraphicUnsliceVoltageModeIsStatic = GetProfileFlag(unslice);
+                    request.FivrGraphicUnsliceVoltage = (int?)GetProfileValue(unslice, SettingType.FivrCpuCoreVoltage);
+                    request.FivrGraphicUnsliceVoltageOffset = (int?)GetProfileValue(unslice, SettingType.FivrCpuCoreVoltageOffset);
+                    request.FivrGraphicUnsliceIccMax = GetProfileValue(unslice, SettingType.FivrCpuCoreIccMax);
+                    request.FivrGraphicUnsliceRatio = GetProfileValue(unslice, SettingType.FivrCpuCoreRatio);
+
+                    request.FivrSystemAgentVoltageModeIsStatic = GetProfileFlag(systemAgent);
+                    request.FivrSystemAgentVoltage = (int?)GetProfileValue(systemAgent, SettingType.FivrCpuCoreVoltage);
+                    request.FivrSystemAgentVoltageOffset = (int?)GetProfileValue(systemAgent, SettingType.FivrCpuCoreVoltageOffset);
+                    request.FivrSystemAgentIccMax = GetProfileValue(systemAgent, SettingType.FivrCpuCoreIccMax);
+                    request.FivrSystemAgentRatio = GetProfileValue(systemAgent, SettingType.FivrCpuCoreRatio);
+
+                    request.IsValid = new[] { core, cache, slice, unslice, systemAgent }.Any(s => s != null && s.Settings.Any(x => x.IsActive && x.IsAvailable));
+                }
+            }
+            catch (Exception)
+            {
+                request.IsValid = false;
+            }
+
+            return request;
+        }
+
+        /// <summary>
+        ///     Returns the subdomain of the given type if it is supported and not locked; otherwise null.
+        /// </summary>
+        private ISettingSubDomain GetUnlockedSubdomain(ISettingDomain domain, SettingSubDomainType subDomainType)
+        {
+            ISettingSubDomain subdomain = domain.GetSubdomain(subDomainType);
+            return subdomain != null && subdomain.IsSupported && !subdomain.IsLocked ? subdomain : null;
+        }
+
+        /// <summary>
+        ///     Returns the value to apply of a setting the profile set; null if the subdomain lacks it or the profile did not set it.
+        /// </summary>
+        private float? GetProfileValue(ISettingSubDomain subdomain, SettingType settingType)
+        {
+            ISetting setting = subdomain?.Settings.SingleOrDefault(s => s.TypeOfSetting == settingType);
+            return setting != null && setting.IsAvailable && setting.IsActive ? setting.NowValue : null;
+        }
+
+        /// <summary>
+        ///     Returns whether the profile sets the voltage mode of a FIVR plane to static; null if it does not set it.
+        /// </summary>
+        private bool? GetProfileFlag(ISettingSubDomain subdomain)
+        {
+            float? value = GetProfileValue(subdomain, SettingType.FivrCpuCoreVoltageModeIsStatic);
+            return value.HasValue ? value.Value != 0 : (bool?)null;
+        }
+
+        /// <summary>
+        ///     Returns the value to apply of a setting; throws if the subdomain lacks it.
+        /// </summary>
+        private float GetNowValue(ISettingSubDomain subdomain, SettingType settingType)
+        {
+            return subdomain.Settings.Single(s => s.TypeOfSetting == settingType).NowValue.Value;
         }
 
         /// <summary>

@@ -6,6 +6,8 @@ using MelneZo.QuickCPU.Service.Message;
 using Processor.Management.Model.Sensors;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace QuickCPU.Tests
 {
     public class ModelTests

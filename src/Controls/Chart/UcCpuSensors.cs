@@ -635,7 +635,7 @@ namespace MelneZo.QuickCPU.Controls.Chart
             this.chartCpuSensors.Location = new Point(0, 0);
             this.chartCpuSensors.Name = "chartCpuSensors";
             series1.CrosshairLabelPattern = "C";
-            dataMember1.ColumnName = "ArgumentDataMember";
+            dataMember1.ColumnName = "TimeStamp";
             dataMember2.ColumnName = "Temperature";
             dataMember2.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter1.DataMembers.AddRange(new DataMember[] {
@@ -650,8 +650,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
             series1.SeriesID = 0;
             series1.View = swiftPlotSeriesView1;
             series2.CrosshairLabelPattern = "LoadCrosshairPattern";
-            dataMember3.ColumnName = "ArgumentDataMember";
-            dataMember4.ColumnName = _seriesLoad;
+            dataMember3.ColumnName = "TimeStamp";
+            dataMember4.ColumnName = "Load";
             dataMember4.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter2.DataMembers.AddRange(new DataMember[] {
             dataMember3,
@@ -665,8 +665,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
             swiftPlotSeriesView2.PaneName = _paneCpuLoadName;
             series2.View = swiftPlotSeriesView2;
             series3.CrosshairLabelPattern = "ClockCrosshairPattern";
-            dataMember5.ColumnName = "ArgumentDataMember";
-            dataMember6.ColumnName = _seriesClock;
+            dataMember5.ColumnName = "TimeStamp";
+            dataMember6.ColumnName = "Clock";
             dataMember6.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter3.DataMembers.AddRange(new DataMember[] {
             dataMember5,
@@ -680,8 +680,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
             swiftPlotSeriesView3.PaneName = _paneCpuClockName;
             series3.View = swiftPlotSeriesView3;
             series4.CrosshairLabelPattern = "DistanceToTjMaxCrosshairPattern";
-            dataMember7.ColumnName = "ArgumentDataMember";
-            dataMember8.ColumnName = _seriesDistanceToTjMaxName;
+            dataMember7.ColumnName = "TimeStamp";
+            dataMember8.ColumnName = "DistanceToTjMax";
             dataMember8.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter4.DataMembers.AddRange(new DataMember[] {
             dataMember7,
@@ -693,8 +693,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
             series4.SeriesID = 3;
             series4.View = swiftPlotSeriesView4;
             series5.CrosshairLabelPattern = "PowerCrosshairPattern";
-            dataMember9.ColumnName = "ArgumentDataMember";
-            dataMember10.ColumnName = "PowerDataMember";
+            dataMember9.ColumnName = "TimeStamp";
+            dataMember10.ColumnName = "PowerPackage";
             dataMember10.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter5.DataMembers.AddRange(new DataMember[] {
             dataMember9,
@@ -708,8 +708,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
             swiftPlotSeriesView5.PaneName = _paneCpuPowerName;
             series5.View = swiftPlotSeriesView5;
             series6.CrosshairLabelPattern = "LoadPcoresCrosshairPattern";
-            dataMember11.ColumnName = "ArgumentDataMember";
-            dataMember12.ColumnName = _seriesLoadPcores;
+            dataMember11.ColumnName = "TimeStamp";
+            dataMember12.ColumnName = "LoadPcores";
             dataMember12.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter6.DataMembers.AddRange(new DataMember[] {
             dataMember11,
@@ -724,8 +724,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
             series6.View = swiftPlotSeriesView6;
             series6.Visible = false;
             series7.CrosshairLabelPattern = "LoadEcoresCrosshairPattern";
-            dataMember13.ColumnName = "ArgumentDataMember";
-            dataMember14.ColumnName = _seriesLoadEcores;
+            dataMember13.ColumnName = "TimeStamp";
+            dataMember14.ColumnName = "LoadEcores";
             dataMember14.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter7.DataMembers.AddRange(new DataMember[] {
             dataMember13,
@@ -740,8 +740,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
             series7.View = swiftPlotSeriesView7;
             series7.Visible = false;
             series8.CrosshairLabelPattern = "ClockPcoresCrosshairPattern";
-            dataMember15.ColumnName = "ArgumentDataMember";
-            dataMember16.ColumnName = _seriesClockPcores;
+            dataMember15.ColumnName = "TimeStamp";
+            dataMember16.ColumnName = "ClockPcores";
             dataMember16.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter8.DataMembers.AddRange(new DataMember[] {
             dataMember15,
@@ -756,8 +756,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
             series8.View = swiftPlotSeriesView8;
             series8.Visible = false;
             series9.CrosshairLabelPattern = "ClockEcoresCrosshairPattern";
-            dataMember17.ColumnName = "ArgumentDataMember";
-            dataMember18.ColumnName = _seriesClockEcores;
+            dataMember17.ColumnName = "TimeStamp";
+            dataMember18.ColumnName = "ClockEcores";
             dataMember18.DataMemberType = ChartDataMemberType.Value;
             dataSourceAdapter9.DataMembers.AddRange(new DataMember[] {
             dataMember17,

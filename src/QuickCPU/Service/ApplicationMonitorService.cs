@@ -1,6 +1,5 @@
 using Melnezo.Quickcpu.Infrastructure.Logging;
 using MelneZo.QuickCPU.Service.Factory;
-using MelneZo.QuickCPU.Service.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,10 +10,8 @@ using Processor.Management.Cpu.Service.Message;
 using Processor.Management.Cpu.Intel.Service.Message;
 using Processor.Management.Cpu.Intel.Service;
 using MelneZo.CommonTypes;
-using Processor.Management.Cpu.Intel.Service.Message.Platform;
 using System.Diagnostics;
 using Processor.Management.Cpu.Intel.Platform;
-using Melnezo.QuickCPU.Service.MSRMonitoring;
 using Processor.Management.Model;
 using Processor.Management.Model.Settings;
 using SmartAssembly.StringsEncoding;

@@ -5,9 +5,6 @@ using System.Linq;
 
 using System.Windows.Forms;
 
-using MelneZo.QuickCPU.Helpers;
-using MelneZo.QuickCPU.Forms;
-using MelneZo.QuickCPU.Helpers.Sensors;
 using MelneZo.QuickCPU.Model;
 using MelneZo.QuickCPU.Service;
 
@@ -15,7 +12,6 @@ using Melnezo.Quickcpu.Infrastructure.Logging;
 
 using DevExpress.XtraEditors;
 
-using Inframgmtlib;
 
 using Processor.Management.Model.Sensors;
 

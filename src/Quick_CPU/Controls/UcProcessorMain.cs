@@ -2,11 +2,9 @@ using Melnezo.Quickcpu.Infrastructure.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DevExpress.XtraBars.ToolbarForm;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using DevExpress.XtraTab;
 using DevExpress.Utils.Extensions;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraGrid.Columns;
@@ -21,24 +19,12 @@ using MelneZo.QuickCPU.Model.Chart;
 using DevExpress.XtraCharts;
 using System.Drawing.Drawing2D;
 using MelneZo.QuickCPU.Controls.Chart;
-using MelneZo.QuickCPU.Model.Menu;
-using Processor.Management.Panel;
 using MelneZo.QuickCPU.Controls.Sensor;
 using Processor.Management.Cpu.Service.Message;
-using Processor.Management.Capability;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraGauges.Gray.WinExplorerView;
-using DevExpress.XtraGauges.Inclined;
-using DevExpress.XtraGauges.Core.Model.Palettes;
-using DevExpress.XtraTab.Drawing;
 using FontStyle = System.Drawing.FontStyle;
 using Font = System.Drawing.Font;
-using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraLayout;
-using DevExpress.XtraLayout.Customization;
-using DevExpress.XtraLayout.Customization.Controls;
-using DevExpress.XtraBars.Docking2010;
-using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 
 namespace MelneZo.QuickCPU.Controls
 {
@@ -140,7 +126,7 @@ namespace MelneZo.QuickCPU.Controls
 
                 if (!float.IsInfinity(fTryParse) && !float.IsNaN(fTryParse))
                 {
-                    if (fTryParse <= double.MaxValue || fTryParse >= double.MinValue)
+                    if (fTryParse <= double.MaxValue && fTryParse >= double.MinValue)
                     {
                         resData = Convert.ToDouble(fTryParse);
                         result = true;
@@ -153,7 +139,7 @@ namespace MelneZo.QuickCPU.Controls
 
         private double GetCoreLoadPercent(double coreLoad, double totalLoad)
         {
-            return Math.Round((100 * coreLoad) / totalLoad, 2);
+            return totalLoad > 0 ? Math.Round((100 * coreLoad) / totalLoad, 2) : 0;
         }
 
         private double GetCombinedAverageSumForAllSensors(List<ISensor> sensors)

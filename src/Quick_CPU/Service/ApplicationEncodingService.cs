@@ -31,7 +31,7 @@ namespace MelneZo.QuickCPU.Service
 
         private void InitializeServie()
         {
-            _logger = new MelneZo.Quickcpu.Infrastructure.Logging.Logger();
+            _logger = new Melnezo.Quickcpu.Infrastructure.Logging.Logger();
             _systemService = new SystemService();
             _appSettingsManager = new Service.AppSettingsManager();
         }

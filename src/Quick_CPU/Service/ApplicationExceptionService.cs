@@ -3,7 +3,6 @@ using System.ComponentModel.Design;
 using System.Windows.Forms;
 using Melnezo.Quickcpu.Infrastructure.Logging;
 using Melnezo.Quickcpu.Infrastructure.Model;
-using Melnezo.Quickcpu.Infrastructure.UI.MessageUI;
 
 namespace MelneZo.QuickCPU.Service
 {
@@ -12,7 +11,7 @@ namespace MelneZo.QuickCPU.Service
     /// </summary>
     class ApplicationExceptionService
     {
-       private static Melnezo.Quickcpu.Infrastructure.Logging.ILogger _logger;
+       private static Melnezo.Quickcpu.Infrastructure.Logging.ILogger _logger = new Melnezo.Quickcpu.Infrastructure.Logging.Logger();
 
         internal ApplicationExceptionService()
         {

@@ -4,32 +4,16 @@ using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
 using MelneZo.CommonTypes;
-using MelneZo.Monitor.Core.Logging;
-using MelneZo.Monitor.Core.Models;
-using MelneZo.Monitor.Core.NativeManagement.Monitoring;
-using MelneZo.Monitor.Service;
 using MelneZo.QuickCPU.Service;
-using MelneZo.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGauges.Core.Model;
 using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
-using Processor.Drivers;
-using MelneZo.QuickCPU.Factory;
 using Processor.Management.Cpu;
-using Processor.Management.Helper;
-using Processor.Management.Persistence.Service;
-using Processor.Management.Model.Comparer;
-using Processor.Management.Model.DataSource;
 using Processor.Management.Model.Sensors;
 using Processor.Management.Power.Model;
 using Processor.Management.Power.Service;
-using Configuration = Processor.Management.Configuration.Configuration;
 using Processor.Management.Power.Service.Message;
-using Processor.Management.Cpu.Vendor.Intel.Service.Constants;
-using Processor.Management.Cpu.Vendor.Intel.Service.Message;
-using Processor.Management.Cpu.Vendor.Intel.Features;
-using Processor.Management.Persistence.Service.Message;
 using SmartAssembly.StringsEncoding;
 
 namespace MelneZo.QuickCPU.Controls
@@ -355,7 +339,7 @@ namespace MelneZo.QuickCPU.Controls
             }
             else
             {
-                if (SystemInformation.PowerStatus.PowerLineStatus == PowerLineStatus.Offline)
+                if (_processorPowerManager.GetPowerLineStatus() == PowerLineStatus.Offline)
                 {
                     return PowerStateType.DC;
                 }
@@ -384,7 +368,7 @@ namespace MelneZo.QuickCPU.Controls
         /// <returns>'true' if desktop system, else 'false' </returns>
         private bool IsDesktopSystem()
         {
-            if(SystemInformation.PowerStatus.BatteryChargeStatus == BatteryChargeStatus.NoSystemBattery)
+            if(_processorPowerManager.GetBatteryChargeStatus() == BatteryChargeStatus.NoSystemBattery)
             {
                 IsDesktopDeviceResponse gpdtResponse = _processorPowerManager.IsDesktopDevice();
                 if (gpdtResponse.Success && gpdtResponse.DeviteType == PowerDeviceType.Ups)

@@ -3,7 +3,6 @@
 using Melnezo.Quickcpu.Infrastructure.Logging;
 using MelneZo.CommonTypes;
 using MelneZo.QuickCPU.Controls.Chart;
-using MelneZo.QuickCPU.Dialogs;
 using MelneZo.QuickCPU.Model;
 using MelneZo.QuickCPU.Model.Chart;
 using DevExpress.XtraEditors;
@@ -558,12 +557,12 @@ public partial class UcProcessorMain : XtraUserControl
             double aggregateCores = Math.Round((double)(pSensorCpuLoadPCores.Average + pSensorCpuLoadECores.Average), 2);
 
             // Round values for display
-            if (TryParseFloatToDouble(pSensorCpuLoadPCores.Average, out double parsedPLoad))
+            if (aggregateCores > 0 && TryParseFloatToDouble(pSensorCpuLoadPCores.Average, out double parsedPLoad))
             {
                 pCoreLoadPercentage = Math.Round((100 * parsedPLoad) / aggregateCores, 2);
             }
 
-            if (TryParseFloatToDouble(pSensorCpuLoadECores.Average, out double parsedELoad))
+            if (aggregateCores > 0 && TryParseFloatToDouble(pSensorCpuLoadECores.Average, out double parsedELoad))
             {
                 eCoreLoadPercentage = Math.Round((100 * parsedELoad) / aggregateCores, 2);
             }

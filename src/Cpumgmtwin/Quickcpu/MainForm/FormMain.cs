@@ -25,9 +25,7 @@ using MelneZo.QuickCPU.Controls.Chart;
 using MelneZo.QuickCPU.Controls.Memory;
 using MelneZo.QuickCPU.Controls.Sensor;
 using MelneZo.QuickCPU.Model;
-using MelneZo.QuickCPU.Processor.Management.Cpu;
 using MelneZo.QuickCPU.Service;
-using Hwmgmtlib;
 
 
 namespace MelneZo.QuickCPU

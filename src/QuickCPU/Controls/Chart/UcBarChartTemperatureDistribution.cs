@@ -266,10 +266,10 @@ namespace MelneZo.QuickCPU.Controls.Chart
             chartDataDistribution.Location = new System.Drawing.Point(0, 0);
             chartDataDistribution.Name = "chartDataDistribution";
             series.CrosshairLabelPattern = "{A}：{V}°C";
-            dataMember.ColumnName = "Index";
-            dataMember2.ColumnName = "TjMaxDistance";
+            dataMember.ColumnName = "CoreNumber";
+            dataMember2.ColumnName = "Temperature";
             dataMember2.DataMemberType = ChartDataMemberType.Value;
-            dataMember3.ColumnName = "SeriesName";
+            dataMember3.ColumnName = "CoreAttribute";
             dataMember3.DataMemberType = ChartDataMemberType.SeriesName;
             dataSourceAdapter.DataMembers.AddRange(new DataMember[] { dataMember, dataMember2, dataMember3 });
             series.DataAdapter = dataSourceAdapter;
@@ -281,10 +281,10 @@ namespace MelneZo.QuickCPU.Controls.Chart
             series.Name = _seriesNameTemperatureDistribution;
             series.SeriesID = 0;
             series2.CrosshairLabelPattern = "{A}：   {V}°C";
-            dataMember4.ColumnName = "Index";
-            dataMember5.ColumnName = "Temperature";
+            dataMember4.ColumnName = "CoreNumber";
+            dataMember5.ColumnName = "DistanceToTjMax";
             dataMember5.DataMemberType = ChartDataMemberType.Value;
-            dataMember6.ColumnName = "SeriesName";
+            dataMember6.ColumnName = "CoreAttribute";
             dataMember6.DataMemberType = ChartDataMemberType.SeriesName;
             dataSourceAdapter2.DataMembers.AddRange(new DataMember[] { dataMember4, dataMember5, dataMember6 });
             series2.DataAdapter = dataSourceAdapter2;

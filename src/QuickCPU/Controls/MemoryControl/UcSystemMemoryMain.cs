@@ -92,7 +92,7 @@ namespace MelneZo.QuickCPU.Controls.Memory {
                                 VerboseLog(response.Message);
                             }
                         }
-                        if (checkSystemCache.Checked) {
+                        if (checkStandbyList.Checked) {
                             ClearSystemStandbyPagesResponse response = _systemMemoryService.ClearSystemStandbyPages();
                             if (!response.Success) {
                                 VerboseLog(response.Message);

@@ -10,7 +10,6 @@ using DevExpress.Data;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Localization;
 using DevExpress.XtraGrid.Menu;
 using Melnezo.Quickcpu.Infrastructure.Logging;
 using DevExpress.XtraGrid;

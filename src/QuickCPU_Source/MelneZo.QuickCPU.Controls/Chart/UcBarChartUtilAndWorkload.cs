@@ -211,10 +211,10 @@ namespace MelneZo.QuickCPU.Controls.Chart
             chartDataDistribution.Name = "chartDataDistribution";
             chartDataDistribution.PaletteName = "Apex";
             serie1.CrosshairLabelPattern = "{S} - {A}";
-            dataMember1.ColumnName = "ProcessorNumber";
-            dataMember2.ColumnName = "Data";
+            dataMember1.ColumnName = "CoreNumber";
+            dataMember2.ColumnName = "Utilization";
             dataMember2.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.Value;
-            dataMember3.ColumnName = "Argument";
+            dataMember3.ColumnName = "CoreAttribute";
             dataMember3.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.ToolTipHint;
             dataSourceAdapter1.DataMembers.AddRange(new DevExpress.XtraCharts.DataMember[] { dataMember1, dataMember2, dataMember3 });
             serie1.DataAdapter = dataSourceAdapter1;
@@ -226,10 +226,10 @@ namespace MelneZo.QuickCPU.Controls.Chart
             serie1.Name = "BarLoadDistribution";
             serie1.SeriesID = 0;
             serie2.CrosshairLabelPattern = "{S} - {A}";
-            dataMember4.ColumnName = "ProcessorNumber";
-            dataMember5.ColumnName = "DataMax";
+            dataMember4.ColumnName = "CoreNumber";
+            dataMember5.ColumnName = "WorkloadPercent";
             dataMember5.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.Value;
-            dataMember6.ColumnName = "Argument";
+            dataMember6.ColumnName = "CoreAttribute";
             dataMember6.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.ToolTipHint;
             dataSourceAdapter2.DataMembers.AddRange(new DevExpress.XtraCharts.DataMember[] { dataMember4, dataMember5, dataMember6 });
             serie2.DataAdapter = dataSourceAdapter2;

@@ -7,7 +7,7 @@ namespace MelneZo.QuickCPU.Controls.Chart
     public class UcPieChartWorkloadDelegation : DevExpress.XtraEditors.XtraUserControl
     {
         // Data collection for the pie chart
-        private ChartCoreDataCollection _chartLoadDistributionCollection;
+        private ChartHybridCoreDataCollection _chartLoadDistributionCollection;
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraCharts.ChartControl chartWorkloadDelegation;
 
@@ -20,7 +20,7 @@ namespace MelneZo.QuickCPU.Controls.Chart
         private void InitializeData()
         {
             // Initialize the data collection and set it as the chart's data source
-            _chartLoadDistributionCollection = new ChartCoreDataCollection();
+            _chartLoadDistributionCollection = new ChartHybridCoreDataCollection();
             chartWorkloadDelegation.DataSource = _chartLoadDistributionCollection;
         }
 
@@ -83,7 +83,7 @@ namespace MelneZo.QuickCPU.Controls.Chart
             _chartLoadDistributionCollection.Clear();
         }
 
-        public void SetData(ChartCoreData chartData)
+        public void SetData(ChartHybridCoreData chartData)
         {
             // Add chart data if it is not null
             if (chartData != null)
@@ -128,10 +128,10 @@ namespace MelneZo.QuickCPU.Controls.Chart
             chartWorkloadDelegation.Legend.Visibility = DevExpress.Utils.DefaultBoolean.False;
             chartWorkloadDelegation.Location = new System.Drawing.Point(0, 0);
             chartWorkloadDelegation.Name = "chartWorkloadDelegation";
-            dataMember1.ColumnName = "ProcessorNumber";
-            dataMember2.ColumnName = "DataMax";
+            dataMember1.ColumnName = "WorkloadUnitDescription";
+            dataMember2.ColumnName = "WorkloadPercent";
             dataMember2.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.Value;
-            dataMember3.ColumnName = "Data";
+            dataMember3.ColumnName = "WorkloadUnitDescription";
             dataMember3.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.ToolTipHint;
             dataSourceAdapter1.DataMembers.AddRange(new DevExpress.XtraCharts.DataMember[] { dataMember1, dataMember2, dataMember3 });
             serie1.DataAdapter = dataSourceAdapter1;

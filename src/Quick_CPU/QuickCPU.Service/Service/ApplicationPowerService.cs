@@ -8,7 +8,6 @@ using Melnezo.Quickcpu.Infrastructure.Service.Message;
 using Processor.Management.Power.Model;
 using Processor.Management.Power.Service;
 using Processor.Management.Power.Service.Message;
-using Processor.Management.SystemManagementService.Message;
 using Processor.Management.SystemResources;
 using Processor.Management.SystemResources.Message;
 using System;
@@ -1191,7 +1190,7 @@ namespace MelneZo.QuickCPU.Service
             }
             else
             {                
-                if (SystemInformation.PowerStatus.PowerLineStatus == PowerLine.Offline)
+                if (_processorPowerManager.GetPowerLineStatus() == PowerLine.Offline)
                 {
                     return PowerStateType.DC;
                 }
@@ -1204,7 +1203,7 @@ namespace MelneZo.QuickCPU.Service
 
         internal bool IsDesktopSystem() 
         {
-            if (SystemInformation.PowerStatus.BatteryChargeStatus == BatteryChargeStatus.NoSystemBattery)
+            if (_processorPowerManager.GetBatteryChargeStatus() == BatteryChargeStatus.NoSystemBattery)
             {
                 var  response = _processorPowerManager.IsDesktopDevice();
 

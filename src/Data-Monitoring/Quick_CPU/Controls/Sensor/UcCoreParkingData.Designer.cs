@@ -165,9 +165,9 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             this.chartCpuCoreParking.Name = "chartCpuCoreParking";
             series1.CrosshairLabelPattern = "{S}: {V:n2}% ({HINT})";
             dataMember1.ColumnName = "TimeStamp";
-            dataMember2.ColumnName = "PercentParked";
+            dataMember2.ColumnName = "PercentageOfParkedCores";
             dataMember2.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.Value;
-            dataMember3.ColumnName = "ParkedCoresNumber";
+            dataMember3.ColumnName = "NumberOfParkedCores";
             dataMember3.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.ToolTipHint;
             dataSourceAdapter1.DataMembers.AddRange(new DevExpress.XtraCharts.DataMember[] {
             dataMember1,
@@ -181,9 +181,9 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             series1.View = swiftPlotSeriesView1;
             series2.CrosshairLabelPattern = "{S}: {V:n2}% ({HINT})";
             dataMember4.ColumnName = "TimeStamp";
-            dataMember5.ColumnName = "PercentUnparked";
+            dataMember5.ColumnName = "PercentageOfEnabledCores";
             dataMember5.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.Value;
-            dataMember6.ColumnName = "EnabledCoresNumber";
+            dataMember6.ColumnName = "NumberOfEnabledCores";
             dataMember6.DataMemberType = DevExpress.XtraCharts.ChartDataMemberType.ToolTipHint;
             dataSourceAdapter2.DataMembers.AddRange(new DevExpress.XtraCharts.DataMember[] {
             dataMember4,

@@ -9,7 +9,6 @@ namespace MelneZo.QuickCPU.Controls.Sensor
     using DevExpress.XtraCharts;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
-    using DevExpress.XtraEditors.DXErrorProvider;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
@@ -25,7 +24,6 @@ namespace MelneZo.QuickCPU.Controls.Sensor
     using System.Diagnostics.CodeAnalysis;
     using System.Linq;
     using System.Windows.Forms;
-    using DevExpress.XtraEditors.Filtering;
     using DevExpress.Data;
     using DevExpress.XtraBars;
     using DevExpress.Utils.Menu;

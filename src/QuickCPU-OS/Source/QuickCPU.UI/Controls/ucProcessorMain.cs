@@ -24,7 +24,7 @@ namespace MelneZo.QuickCPU.Controls
         ApplicationControlService.SetLayoutControlItemVisibilityState(this.layoutMain, this.lblCTdpValue, false, true);
         if (this._cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel)
         {
-          ISensor sensor = this._cpu.Sensors.Where<ISensor>((Func<ISensor, bool>) (s => s.SensorType == SensorType.Power)).SingleOrDefault<ISensor>();
+          ISensor sensor = this._cpu.Sensors.Where<ISensor>((Func<ISensor, bool>) (s => s.SensorType == SensorType.Power && s.Name == Strings.Get(107206149))).SingleOrDefault<ISensor>();
           if (sensor != null && sensor.Value > 0.0f)
           {
             this.lblTdpValue.Text = string.Format(Strings.Get(107132823), (object) sensor.Value);

@@ -1,17 +1,9 @@
-using MelneZo.QuickCPU.App;
-using MelneZo.QuickCPU.App.Logger;
 using MelneZo.QuickCPU.Controls.Chart;
-using MelneZo.QuickCPU.Controls.Chart.Odds;
 using MelneZo.QuickCPU.Service;
-using MelneZo.QuickCPU.Service.Service;
-using MelneZo.QuickCPU.ViewModel;
-using MelneZo.QuickCPU.ViewModel.ThemeManagement;
 using Processor.Management.Cpu;
-using Processor.Management.Cpu.AMD.AmdOdd;
 using Processor.Management.Cpu.Intel.Platform;
 using Processor.Management.Cpu.Service;
 using Processor.Management.Cpu.Service.Message;
-using Processor.Management.Cpu.Util;
 using Processor.Management.Model.Sensors;
 using System;
 using System.Linq;
@@ -418,7 +410,7 @@ namespace MelneZo.QuickCPU.Controls
                 else if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.GranularityCore)).Count() > 0)
                 {
                     DisableVidExtendedControls();
-                    _isExtendedClockControlsSupported = true;
+                    _isExtendedVidControlsSupported = false;
                 }
                 else
                 {
@@ -436,8 +428,8 @@ namespace MelneZo.QuickCPU.Controls
                 tileItemVid.Visible = false;
                 _isVidTileEnabled = false;
                 _isVidValueEnabled = false;
-                DisableClockExtendedControls();
-                _isExtendedClockControlsSupported = false;
+                DisableVidExtendedControls();
+                _isExtendedVidControlsSupported = false;
             }
         }
 

@@ -10,7 +10,6 @@ using Processor.Management;
 using Processor.Management.Battery;
 using Processor.Management.Cpu;
 using Processor.Management.Cpu.Intel.Platform;
-using Processor.Management.Cpu.Intel.Platform.Data;
 using Processor.Management.Cpu.Intel.Service;
 using Processor.Management.Cpu.Service;
 using Processor.Management.Cpu.Service.Message;

@@ -1,0 +1,13 @@
+namespace MelneZo.QuickCPU.Model
+{
+    /// <summary>
+    /// Unit in which temperatures are shown.
+    /// </summary>
+    public enum TemperatureUnitType
+    {
+        None,
+        Celsius,
+        Fahrenheit,
+        CELCIUS = Celsius
+    }
+}

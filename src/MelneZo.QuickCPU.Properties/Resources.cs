@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace MelneZo.QuickCPU.Properties
+{
+    /// <summary>
+    /// Images of the program (blank placeholders: the original pictures are not in the sources).
+    /// </summary>
+    internal static class Resources
+    {
+        public static Image Edit_16x16 => new Bitmap(16, 16);
+    }
+}
