@@ -395,7 +395,7 @@ namespace MelneZo.QuickCPU.Controls
             this.tileCpuData.Groups.Add(this.tileGroupCpuData);
             this.tileCpuData.Name = "tileCpuData";
             this.tileCpuData.AllowDrag = true;
-            this.tileCpuData.ItemSize = 130;
+            this.tileCpuData.ItemSize = 100;
             this.tileCpuData.MouseDown += this.tileCpuData_MouseDown;
         }
 
@@ -565,6 +565,7 @@ namespace MelneZo.QuickCPU.Controls
             this.ucCpuLineCharts = new MelneZo.QuickCPU.Controls.Chart.UcCpuSensors();
             this.chartCpuLoadDistributionUc = new MelneZo.QuickCPU.Controls.Chart.UcBarChartUtilAndWorkload();
             this.chartCpuClockDistributionUc = new MelneZo.QuickCPU.Controls.Chart.UcBarChartUtilAndWorkload();
+            this.chartCpuClockDistributionUc.ShowClockDistribution();
             this.chartCpuTemperatureDistributionUc = new MelneZo.QuickCPU.Controls.Chart.UcBarChartTemperatureDistribution();
             this.chartCpuHybridWorkloadDelegationUc = new MelneZo.QuickCPU.Controls.Chart.UcPieChartWorkloadDelegation();
             this.dockManager.Form = this;

@@ -505,9 +505,9 @@ namespace MelneZo.QuickCPU.Controls.Memory
             out DevExpress.XtraBars.BarCheckItem autoHide, out DevExpress.XtraBars.BarCheckItem hidden, out DevExpress.XtraBars.BarCheckItem visible)
         {
             DevExpress.XtraBars.BarSubItem subItem = NewSubItem(name, caption);
-            autoHide = new DevExpress.XtraBars.BarCheckItem { Name = name + "AutoHide", Caption = Strings.Get(107131008) };
-            hidden = new DevExpress.XtraBars.BarCheckItem { Name = name + "Hidden", Caption = Strings.Get(107131027) };
-            visible = new DevExpress.XtraBars.BarCheckItem { Name = name + "Visible", Caption = Strings.Get(107130986) };
+            autoHide = new DevExpress.XtraBars.BarCheckItem { Name = name + "AutoHide", Caption = Strings.Get(107131027) };
+            hidden = new DevExpress.XtraBars.BarCheckItem { Name = name + "Hidden", Caption = Strings.Get(107130986) };
+            visible = new DevExpress.XtraBars.BarCheckItem { Name = name + "Visible", Caption = Strings.Get(107131008) };
             foreach (DevExpress.XtraBars.BarCheckItem item in new[] { autoHide, hidden, visible })
             {
                 item.ItemClick += handler;

@@ -273,15 +273,15 @@ namespace MelneZo.QuickCPU.Controls.Memory {
                                     if (itemCheck.Caption == e.Item.Caption) {
                                         itemCheck.Checked = true;
                                         if (dockPanelMemoryDistribution != null) {
-                                            if (itemCheck.Caption == Strings.Get(107131008)) {
+                                            if (itemCheck.Caption == Strings.Get(107131027)) {
                                             
                                                 if (dockPanelMemoryDistribution.Visibility == DockVisibility.Hidden) {
                                                     dockPanelMemoryDistribution.Visibility = DockVisibility.Visible;
                                                 }
                                                 dockPanelMemoryDistribution.Visibility = DockVisibility.AutoHide;
-                                            } else if (itemCheck.Caption == Strings.Get(107131027)) {
-                                                dockPanelMemoryDistribution.Visibility = DockVisibility.Hidden;                                            
                                             } else if (itemCheck.Caption == Strings.Get(107130986)) {
+                                                dockPanelMemoryDistribution.Visibility = DockVisibility.Hidden;                                            
+                                            } else if (itemCheck.Caption == Strings.Get(107131008)) {
                                                 dockPanelMemoryDistribution.Visibility = DockVisibility.Visible;
                                             }
                                         }
@@ -310,14 +310,14 @@ namespace MelneZo.QuickCPU.Controls.Memory {
                                     if (itemCheck.Caption == e.Item.Caption) {
                                         itemCheck.Checked = true;
                                         if (dockPanelStandbyDistribution != null) {
-                                            if (itemCheck.Caption == Strings.Get(107131008)) {
+                                            if (itemCheck.Caption == Strings.Get(107131027)) {
                                                 if (dockPanelStandbyDistribution.Visibility == DockVisibility.Hidden) {
                                                     dockPanelStandbyDistribution.Visibility = DockVisibility.Visible;
                                                 }
                                                 dockPanelStandbyDistribution.Visibility = DockVisibility.AutoHide;
-                                            } else if (itemCheck.Caption == Strings.Get(107131027)) {
-                                                dockPanelStandbyDistribution.Visibility = DockVisibility.Hidden;
                                             } else if (itemCheck.Caption == Strings.Get(107130986)) {
+                                                dockPanelStandbyDistribution.Visibility = DockVisibility.Hidden;
+                                            } else if (itemCheck.Caption == Strings.Get(107131008)) {
                                                 dockPanelStandbyDistribution.Visibility = DockVisibility.Visible;
                                             }
                                         }
@@ -346,15 +346,15 @@ namespace MelneZo.QuickCPU.Controls.Memory {
                                     if (itemCheck.Caption == e.Item.Caption) {
                                         itemCheck.Checked = true;
                                         if (dockPanelMemoryView != null) {
-                                            if (itemCheck.Caption == Strings.Get(107131008)) {
+                                            if (itemCheck.Caption == Strings.Get(107131027)) {
                                             
                                                 if (dockPanelMemoryView.Visibility == DockVisibility.Hidden) {
                                                     dockPanelMemoryView.Visibility = DockVisibility.Visible;
                                                 }
                                                 dockPanelMemoryView.Visibility = DockVisibility.AutoHide;
-                                            } else if (itemCheck.Caption == Strings.Get(107131027)) {
-                                                dockPanelMemoryView.Visibility = DockVisibility.Hidden;                                            
                                             } else if (itemCheck.Caption == Strings.Get(107130986)) {
+                                                dockPanelMemoryView.Visibility = DockVisibility.Hidden;                                            
+                                            } else if (itemCheck.Caption == Strings.Get(107131008)) {
                                                 dockPanelMemoryView.Visibility = DockVisibility.Visible;
                                             }
                                         }

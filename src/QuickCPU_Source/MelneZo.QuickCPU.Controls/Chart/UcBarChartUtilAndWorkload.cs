@@ -154,6 +154,26 @@ namespace MelneZo.QuickCPU.Controls.Chart
             }
         }
 
+        /// <summary>
+        /// Plots another value of the cores' data (the clock, in GHz) in place of the utilization, without the workload series.
+        /// </summary>
+        internal void ShowClockDistribution()
+        {
+            var load = chartDataDistribution.Series[_seriesNameLoadDistribution];
+            var workload = chartDataDistribution.Series[_seriesNameWorkloadDistribution];
+            var value = load?.DataAdapter?.DataMembers.FirstOrDefault(m => m.DataMemberType == DevExpress.XtraCharts.ChartDataMemberType.Value);
+            if (value != null)
+            {
+                value.ColumnName = "Clock";
+                load.LegendTextPattern = "Clock (GHz)";
+                ((DevExpress.XtraCharts.XYDiagram)chartDataDistribution.Diagram).AxisY.Label.TextPattern = "{V} GHz";
+            }
+            if (workload != null)
+            {
+                workload.Visible = false;
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             // Release resources when disposing of the control

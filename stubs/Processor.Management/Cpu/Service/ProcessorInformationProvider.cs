@@ -15,6 +15,8 @@ namespace Processor.Management.Cpu.Service
     {
         private static readonly object sync = new object();
         private static bool driverLoaded;
+        // The machine has one processor: every caller shares it, so the load read between two refreshes is not split.
+        private static readonly Lazy<CpuBase> processor = new Lazy<CpuBase>(() => new CpuBase());
 
         public LoadDriverResponse LoadDriver()
         {
@@ -70,7 +72,7 @@ namespace Processor.Management.Cpu.Service
 
         public GetProcessorSensorInformationResponse GetProcessorSensorInformation()
         {
-            return new GetProcessorSensorInformationResponse { Success = true, Processor = new CpuBase() };
+            return new GetProcessorSensorInformationResponse { Success = true, Processor = processor.Value };
         }
 
         public GetProcessorCoreInformationResponse GetProcessorPackageAndCoreInformation()
