@@ -340,6 +340,7 @@ namespace MelneZo.QuickCPU
         {
             dockControl.CausesValidation = false;
             dockControl.Dock = dock;
+            dockControl.Size = Size.Empty;
             dockControl.Manager = fluentFormDefaultManager1;
             dockControl.Name = "barDockControl" + dock;
             fluentFormDefaultManager1.DockControls.Add(dockControl);

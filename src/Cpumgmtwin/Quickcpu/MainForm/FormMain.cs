@@ -389,6 +389,7 @@ namespace MelneZo.QuickCPU
             if (_minimizeToTrayWhenClosing && !_closeApplicationTriggered && e.CloseReason == CloseReason.UserClosing) {
                 e.Cancel = true;
                 WindowState = FormWindowState.Minimized;
+                Hide();
             }
             else {
                 ucProcessorMain?.SaveApplicationSettings();
