@@ -31,6 +31,11 @@ namespace MelneZo.QuickCPU
             Controls.Add(logText);
             Controls.Add(closeButton);
             CancelButton = closeButton;
+            Shown += (s, e) =>
+            {
+                logText.Select(logText.TextLength, 0);
+                logText.ScrollToCaret();
+            };
         }
 
         // The logger keeps the file open for appending, so it is read with shared access.

@@ -355,6 +355,7 @@ namespace MelneZo.QuickCPU
             bciMinimizeToSystemTray.Checked = _appSettingManager.MinimizeToSystemTray;
             bciStartupOnSystemTray.Checked = _appSettingManager.StartupOnSystemTray;
             bciMinimizeToSystemTrayWhenClosing.Checked = _minimizeToTrayWhenClosing = _appSettingManager.MinimizeToSystemTrayWhenClosing;
+            bciAllowMultipleAppInstances.Checked = _appSettingManager.AllowMultipleApplicationInstances;
 
             if (_appSettingManager.TemperatureUnitFahrenheit)
             {
@@ -475,6 +476,8 @@ namespace MelneZo.QuickCPU
 
                                     locationX = Math.Min(locationX, screenRectangle.Width - width);
                                     locationY = Math.Min(locationY, screenRectangle.Height - height);
+                                    StartPosition = FormStartPosition.Manual;
+                                    Location = new Point(locationX, locationY);
 
                                 }
                             }

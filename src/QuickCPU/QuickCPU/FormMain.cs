@@ -197,11 +197,11 @@ namespace MelneZo.QuickCPU
                         temp = ConvertTemperatureValue(temperature);
                         if (_cpuIdResponse.Success && _isTempDistanceToTjMaxSupported)
                         {
-                            var sd = _cpu.Sensors.Where(s => s.SensorType == SensorType.Temperature).OrderBy(s => s.Index).ToList();
+                            var sd = _cpu.Sensors.Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax).OrderBy(s => s.Index).ToList();
                             if (sd != null && sd.Count > 0)
                             {
                                 var sensor = sd.FirstOrDefault();
-                                lblAlertCpuTjMaxDistTemperature.Text = ConvertTemperatureValue(sensor, SensorValueType.Default);
+                                lblAlertCpuTjMaxDistTemperature.Text = ConvertTemperatureValue(sensor, SensorValueType.Value);
                             }
                         }
                     }

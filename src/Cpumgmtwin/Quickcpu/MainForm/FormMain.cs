@@ -677,7 +677,7 @@ namespace MelneZo.QuickCPU
 
                 Invoke(new MethodInvoker(() =>
                 {
-                    sensorTimer.Stop();
+                    coreParkingTimer.Stop();
                 }));
 
                 _logger.Error(Strings.Get(107399192), ex);
