@@ -93,6 +93,7 @@ namespace MelneZo.QuickCPU
                 InitializeChildControls();
                 CheckWindowsServiceDependencies();
                 UserLookAndFeel.Default.StyleChanged += LookAndFeel_StyleChanged;
+                AppLicenseService.Instance.LicenseStateChanged += AppLicenseService_LicenseStateChanged;
                 _appConstructorExecSuccess = true;
             }
             catch (Exception ex)
@@ -180,6 +181,15 @@ namespace MelneZo.QuickCPU
             if (!_applicationLoading && _appSettingManager != null)
             {
                 _appSettingManager.ApplicationPaletteName = UserLookAndFeel.Default.ActiveSvgPaletteName;
+            }
+        }
+
+        // The licence service raises its change on the watchdog's thread.
+        private void AppLicenseService_LicenseStateChanged(object sender, EventArgs e)
+        {
+            if (IsHandleCreated && !IsDisposed)
+            {
+                BeginInvoke(new EventHandler(OnProceedWithLicenseActivation), sender, e);
             }
         }
 
@@ -310,7 +320,9 @@ namespace MelneZo.QuickCPU
         {
             if (show)
             {
+                // The splash shares the thread that builds the main window: it paints before that work starts.
                 SplashScreenManager.ShowForm(typeof(AppSplashScreen));
+                Application.DoEvents();
             }
             else if (SplashScreenManager.IsSplashFormVisible)
             {
@@ -326,6 +338,7 @@ namespace MelneZo.QuickCPU
             hwpMonitorTimer.Stop();
             _gpuTaskCancellation?.Cancel();
             UserLookAndFeel.Default.StyleChanged -= LookAndFeel_StyleChanged;
+            AppLicenseService.Instance.LicenseStateChanged -= AppLicenseService_LicenseStateChanged;
             notifyIcon.Visible = false;
             try
             {

@@ -8,6 +8,6 @@ namespace MelneZo.QuickCPU.Model.Power
         Minimum,
         Auto,
         Maximum,
-        Efficient
+        Efficient = Minimum
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.ServiceProcess;
+using Microsoft.Win32;
 using MelneZo.CommonTypes;
 using Melnezo.Quickcpu.Infrastructure.Model;
 using Melnezo.Quickcpu.Infrastructure.Service.Message;
@@ -42,9 +43,11 @@ namespace Melnezo.Quickcpu.Infrastructure.Service
             try
             {
                 using (var service = new ServiceController(serviceName.ToString()))
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + serviceName))
                 {
                     response.ServiceStatus = service.Status;
-                    response.StartMode = service.StartType;
+                    // The service manager keeps the start type in the service's registry key.
+                    response.StartMode = (ServiceStartMode)(int)key.GetValue("Start");
                     response.Success = true;
                 }
             }

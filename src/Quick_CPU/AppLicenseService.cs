@@ -273,7 +273,7 @@ namespace MelneZo.QuickCPU.Service
         else
         {
           result.License = null;
-          result.CheckState = QuickCPU.Model.LicenseCheckState.Passed;
+          result.CheckState = QuickCPU.Model.LicenseCheckState.NoLicense;
           result.Success = true;
         }
 

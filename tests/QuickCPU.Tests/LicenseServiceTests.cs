@@ -10,7 +10,7 @@ namespace QuickCPU.Tests
     public class LicenseServiceTests
     {
         [Fact]
-        public void WithoutLicenceFileTheChecksGiveTheStatesTheCodeGives()
+        public void WithoutLicenceFileNoCheckPasses()
         {
             Assert.False(File.Exists(Path.Combine(ApplicationPath.PathToApplicationMiscFolder, LicenseManager.LicenseFileName)));
             var service = new AppLicenseService();
@@ -19,7 +19,7 @@ namespace QuickCPU.Tests
             var local = service.ValidateLocalLicense();
 
             Assert.True(full.Success);
-            Assert.Equal(LicenseCheckState.Passed, full.CheckState);
+            Assert.Equal(LicenseCheckState.NoLicense, full.CheckState);
             Assert.Null(full.License);
             Assert.True(local.Success);
             Assert.Equal(LicenseCheckState.NoLicense, local.CheckState);

@@ -79,7 +79,11 @@ namespace DevExpress.XtraBars
         public BarItemVisibility Visibility
         {
             get { return Available ? BarItemVisibility.Always : BarItemVisibility.Never; }
-            set { Available = value == BarItemVisibility.Always; }
+            set
+            {
+                Available = value == BarItemVisibility.Always;
+                Owner?.PerformLayout();
+            }
         }
 
         public int Id { get; set; }

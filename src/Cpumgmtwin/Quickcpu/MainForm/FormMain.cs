@@ -342,6 +342,7 @@ namespace MelneZo.QuickCPU
                 InitializeApplicationFormUIStartupSettings();
                 InitializeApplicationFormFunctionalityStartupSettings();
                 InitializeMemoryAutoCleanupSettings();
+                InitializeIddleStateMoitorSettings();
 
                 InitializeApplicationVersion();
                 InitializeApplicationEdition();
