@@ -285,7 +285,7 @@ namespace MelneZo.QuickCPU
             // Form
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
-            ClientSize = new Size(1280, 800);
+            ClientSize = new Size(1500, 920);
             MinimumSize = new Size(800, 500);
             StartPosition = FormStartPosition.CenterScreen;
             Name = "FormMain";
