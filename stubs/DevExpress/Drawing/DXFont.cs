@@ -20,10 +20,5 @@ namespace DevExpress.Drawing
         public string Name { get; }
         public float Size { get; }
         public FontStyle Style { get; }
-
-        public Font ToFont()
-        {
-            return new Font(Name, Size, Style);
-        }
     }
 }

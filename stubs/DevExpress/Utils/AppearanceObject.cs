@@ -13,7 +13,6 @@ namespace DevExpress.Utils
 
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
-        public Color BorderColor { get; set; }
         public Font Font { get; set; }
         public FontStyle FontStyleDelta { get; set; }
         public AppearanceOptions Options { get; }
@@ -39,7 +38,6 @@ namespace DevExpress.Utils
         public bool UseFont { get; set; }
         public bool UseForeColor { get; set; }
         public bool UseBackColor { get; set; }
-        public bool UseBorderColor { get; set; }
         public bool UseTextOptions { get; set; }
     }
 

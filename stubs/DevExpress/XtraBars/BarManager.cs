@@ -25,10 +25,7 @@ namespace DevExpress.XtraBars
     public class BarOptions
     {
         public bool DisableClose { get; set; }
-        public bool DrawDragBorder { get; set; } = true;
         public bool UseWholeRow { get; set; }
-        public bool MultiLine { get; set; }
-        public bool DrawSizeGrip { get; set; }
         public bool AllowQuickCustomization { get; set; } = true;
     }
 
@@ -145,7 +142,6 @@ namespace DevExpress.XtraBars
         public bool AllowShowToolbarsPopup { get; set; } = true;
         public bool AllowQuickCustomization { get; set; } = true;
         public Docking.DockManager DockManager { get; set; }
-        public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }
 
         internal List<Bar> BarList { get; } = new List<Bar>();

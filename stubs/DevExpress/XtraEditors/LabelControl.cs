@@ -22,7 +22,6 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public IStyleController StyleController { get; set; }
         public new BorderStyles BorderStyle { get; set; }
-        public bool AllowHtmlString { get; set; }
         public SuperToolTip SuperTip { get; set; }
 
         public string ToolTip

@@ -23,25 +23,9 @@ namespace DevExpress.XtraEditors
         Large,
     }
 
-    public enum TileItemContentAlignment
-    {
-        Default,
-        TopLeft,
-        TopCenter,
-        TopRight,
-        MiddleLeft,
-        MiddleCenter,
-        MiddleRight,
-        BottomLeft,
-        BottomCenter,
-        BottomRight,
-    }
-
     public class TileItemAppearances
     {
         public AppearanceObject Normal { get; } = new AppearanceObject();
-        public AppearanceObject Hovered { get; } = new AppearanceObject();
-        public AppearanceObject Pressed { get; } = new AppearanceObject();
         public AppearanceObject Selected { get; } = new AppearanceObject();
     }
 
@@ -61,7 +45,6 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public TileItemContentAlignment TextAlignment { get; set; }
         public TileItemAppearances Appearance { get; } = new TileItemAppearances();
     }
 
@@ -221,7 +204,6 @@ namespace DevExpress.XtraEditors
         public bool AllowDrag { get; set; }
         public int ItemSize { get; set; } = 110;
         public int IndentBetweenItems { get; set; } = 8;
-        public int MaxId { get; set; }
         public AppearanceObject AppearanceItem { get; } = new AppearanceObject();
 
         public TileItem SelectedItem

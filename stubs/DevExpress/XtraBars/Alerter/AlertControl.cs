@@ -107,8 +107,6 @@ namespace DevExpress.XtraBars.Alerter
 
         // Milliseconds an alert stays before it closes itself.
         public int AutoFormDelay { get; set; } = 7000;
-        public bool AllowHtmlText { get; set; }
-        public bool ShowPinButton { get; set; } = true;
 
         public event AlertFormEventHandler BeforeFormShow;
         public event AlertFormEventHandler FormLoad;

@@ -29,8 +29,6 @@ namespace DevExpress.XtraBars.Docking
             }
         }
 
-        public bool ShowAutoHideButton { get; set; } = true;
-        public bool ShowMaximizeButton { get; set; } = true;
         public bool AllowFloating { get; set; } = true;
     }
 
@@ -70,12 +68,8 @@ namespace DevExpress.XtraBars.Docking
         }
 
         public Guid ID { get; set; }
-        public Size OriginalSize { get; set; }
         public Size FloatSize { get; set; } = new Size(300, 300);
         public Point FloatLocation { get; set; }
-        public DockingStyle SavedDock { get; set; }
-        public int SavedIndex { get; set; }
-        public bool Tabbed { get; set; }
         public DockPanelOptions Options { get; }
         public DockManager Manager { get; internal set; }
 

@@ -8,7 +8,6 @@ namespace DevExpress.XtraBars.Navigation
     public class NavigationPageBase : Panel
     {
         public string Caption { get; set; }
-        public string PageText { get; set; }
     }
 
     public class NavigationPage : NavigationPageBase
@@ -83,12 +82,6 @@ namespace DevExpress.XtraBars.Navigation
                 value.BringToFront();
                 SelectedPageChanged?.Invoke(this, new SelectedPageChangedEventArgs(old, value));
             }
-        }
-
-        public int SelectedPageIndex
-        {
-            get { return PageList.IndexOf(_selectedPage); }
-            set { SelectedPage = PageList[value]; }
         }
 
         public event SelectedPageChangedEventHandler SelectedPageChanged;

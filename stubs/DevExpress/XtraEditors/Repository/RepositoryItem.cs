@@ -111,7 +111,6 @@ namespace DevExpress.XtraEditors.Repository
             set { if (Bar != null) Bar.LargeChange = value; }
         }
 
-        public bool ShowValueToolTip { get; set; }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem
@@ -140,6 +139,5 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemMarqueeProgressBar : RepositoryItem
     {
-        public int MarqueeAnimationSpeed { get; set; } = 100;
     }
 }

@@ -47,33 +47,6 @@ namespace Processor.Management.Data.Service
             }
         }
 
-        // Adds a profile; a profile of the same name is replaced.
-        public Response SaveSettingProfile(SettingProfile profile)
-        {
-            try
-            {
-                lock (sync)
-                {
-                    List<SettingProfile> profiles = ReadProfiles();
-                    profiles.RemoveAll(p => p.Name == profile.Name);
-                    profiles.Add(profile);
-                    List<string> lines = new List<string> { "# QuickCPU setting profiles" };
-                    foreach (SettingProfile p in profiles)
-                    {
-                        lines.Add(string.Join("|", "profile", p.Name.Replace("|", "/"), p.PowerStateType, p.IsStartupProfile ? "1" : "0"));
-                        lines.AddRange(p.Settings.Select(s => string.Join("|", "setting", s.Domain, s.SubDomain, s.TypeOfSetting, s.Name, s.Index,
-                            s.Value.HasValue ? s.Value.Value.ToString(CultureInfo.InvariantCulture) : string.Empty, s.IsActive ? "1" : "0")));
-                    }
-                    File.WriteAllLines(_databaseFilePath, lines);
-                }
-                return new Response { Success = true };
-            }
-            catch (Exception ex)
-            {
-                return new Response { Success = false, Message = ex.Message, StackTrace = ex.StackTrace };
-            }
-        }
-
         private List<SettingProfile> ReadProfiles()
         {
             List<SettingProfile> profiles = new List<SettingProfile>();
