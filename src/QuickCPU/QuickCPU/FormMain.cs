@@ -201,7 +201,7 @@ namespace MelneZo.QuickCPU
                             if (sd != null && sd.Count > 0)
                             {
                                 var sensor = sd.FirstOrDefault();
-                                lblAlertCpuTjMaxDistTemperature.Text = ConvertTemperatureValue(sensor, SensorValueType.Value);
+                                lblAlertCpuTjMaxDistTemperature.Text = ConvertTemperatureValue(sensor, SensorValueType.Default);
                             }
                         }
                     }
