@@ -23,6 +23,8 @@ namespace MelneZo.QuickCPU
             {
                 return;
             }
+            // What a UI handler leaves unhandled goes to the error report, so the program stays up.
+            Application.ThreadException += (sender, e) => ApplicationExceptionService.ShowException(e.Exception, Form.ActiveForm);
             FormMain.ShowSplashScreen(true);
             Application.Run(new FormMain());
         }

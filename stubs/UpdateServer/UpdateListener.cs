@@ -58,8 +58,15 @@ namespace UpdateServer
         {
             int status = 200;
             string body;
+            string contentType = "text/plain";
             NameValueCollection fields = ReadFields(context.Request);
-            if (context.Request.Url.AbsolutePath.TrimEnd('/') != "/update")
+            if (context.Request.Url.AbsolutePath == "/")
+            {
+                // The root is the download page that the program's "new version" links open.
+                contentType = "text/html";
+                body = "<html><body><h1>QuickCPU " + _latestVersion + "</h1><p>QuickCPU " + _latestVersion + " is the latest version.</p></body></html>";
+            }
+            else if (context.Request.Url.AbsolutePath.TrimEnd('/') != "/update")
             {
                 status = 404;
                 body = "error=unknown path " + context.Request.Url.AbsolutePath;
@@ -77,7 +84,7 @@ namespace UpdateServer
             Console.WriteLine("{0} {1} version={2} -> {3}", context.Request.HttpMethod, context.Request.Url.AbsolutePath, fields["version"], body.Replace('\n', ' '));
             byte[] bytes = Encoding.UTF8.GetBytes(body);
             context.Response.StatusCode = status;
-            context.Response.ContentType = "text/plain; charset=utf-8";
+            context.Response.ContentType = contentType + "; charset=utf-8";
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
