@@ -207,6 +207,7 @@ namespace QuickCPU.Tests
             ISensor coreClock = gpu.Sensors.Single(s => s.SensorType == SensorType.Clock && s.Name == Text.DeviceSensorGpuCoreClockSensorName);
             ISensor temperature = gpu.Sensors.Single(s => s.SensorType == SensorType.Temperature && s.Name == Text.DeviceSensorGpuCoreTemperatureSensorName);
             Assert.Equal(Math.Round((double)(coreClock.Value / 1000f), 2), service.GetCoreClockSensorValue(gpu));
+            Assert.InRange(service.GetCoreClockSensorValue(gpu), 200, 2000);
             Assert.Equal(Math.Round((double)temperature.Value, 2), service.GetTemperatureSensorValue(gpu));
             Assert.InRange(service.GetCoreUtilizationSensorValue(gpu), 0, 100);
             Assert.InRange(service.GetHotSpotSensorValue(gpu), service.GetTemperatureSensorValue(gpu), 150);

@@ -31,8 +31,11 @@ namespace Processor.Management.Graphics
             _temperature = AddSensor(SensorType.Temperature, SensorAttributeType.None, 0, "GPU Core");
             _hotSpot = AddSensor(SensorType.Temperature, SensorAttributeType.None, 1, "GPU Hot Spot");
             _power = AddSensor(SensorType.Power, SensorAttributeType.None, 0, "GPU Power");
+            // The library reports the card's clocks in kHz.
             _coreClock = AddSensor(SensorType.Clock, SensorAttributeType.None, 0, "GPU Core");
+            _coreClock.DisplayDivisor = 1000;
             _memoryClock = AddSensor(SensorType.Clock, SensorAttributeType.None, 1, "GPU Memory");
+            _memoryClock.DisplayDivisor = 1000;
             _coreLoad = AddSensor(SensorType.Load, SensorAttributeType.None, 0, "GPU Core");
             _frameBufferLoad = AddSensor(SensorType.Load, SensorAttributeType.None, 1, "GPU Frame Buffer");
             _videoEngineLoad = AddSensor(SensorType.Load, SensorAttributeType.None, 2, "GPU Video Engine");
@@ -53,8 +56,8 @@ namespace Processor.Management.Graphics
             _frameBufferLoad.Update((float)(core * 0.6));
             _videoEngineLoad.Update((float)(12 * wave));
             _memoryLoad.Update((float)(18 + 0.3 * core));
-            _coreClock.Update((float)(210 + (1900 - 210) * core / 100));
-            _memoryClock.Update((float)(405 + (7000 - 405) * Math.Min(1, core / 30)));
+            _coreClock.Update((float)(1000 * (210 + (1900 - 210) * core / 100)));
+            _memoryClock.Update((float)(1000 * (405 + (7000 - 405) * Math.Min(1, core / 30))));
             _power.Update((float)(14 + 156 * core / 100));
             _temperature.Update((float)_coreTemperature);
             _hotSpot.Update((float)(_coreTemperature + 8 + 4 * core / 100));

@@ -380,10 +380,18 @@ namespace MelneZo.QuickCPU.Controls.Memory
             new DevExpress.XtraBars.LinkPersistInfo(this.barMenuPanelView),
             new DevExpress.XtraBars.LinkPersistInfo(this.barMenuReset)});
             this.toolBar.Text = "Memory tools";
-            this.barDockControlTop.Manager = this.barManager;
-            this.barDockControlBottom.Manager = this.barManager;
-            this.barDockControlLeft.Manager = this.barManager;
-            this.barDockControlRight.Manager = this.barManager;
+            InitializeDockControl(this.barDockControlTop, System.Windows.Forms.DockStyle.Top);
+            InitializeDockControl(this.barDockControlBottom, System.Windows.Forms.DockStyle.Bottom);
+            InitializeDockControl(this.barDockControlLeft, System.Windows.Forms.DockStyle.Left);
+            InitializeDockControl(this.barDockControlRight, System.Windows.Forms.DockStyle.Right);
+        }
+
+        private void InitializeDockControl(DevExpress.XtraBars.BarDockControl dockControl, System.Windows.Forms.DockStyle dock)
+        {
+            dockControl.CausesValidation = false;
+            dockControl.Dock = dock;
+            dockControl.Size = System.Drawing.Size.Empty;
+            dockControl.Manager = this.barManager;
         }
 
         private void InitializeDockPanel(DevExpress.XtraBars.Docking.DockPanel panel, string name, string text,

@@ -57,6 +57,9 @@ namespace Processor.Management.Model.Sensors
 
         public SensorValueFormattingType FormattingType { get; set; }
 
+        // Raw units per shown unit: the graphics card's clocks are kept in kHz and shown in MHz.
+        internal float DisplayDivisor { get; set; } = 1;
+
         // Minutes of readings that the average covers.
         public int TimeRangeForAverageSensorValue { get; set; }
 
@@ -244,7 +247,7 @@ namespace Processor.Management.Model.Sensors
             {
                 return "-";
             }
-            double v = value.Value;
+            double v = value.Value / DisplayDivisor;
             if (SensorType == SensorType.CoreParking && (formattingType == SensorValueFormattingType.Display || formattingType == SensorValueFormattingType.GridFormatted))
             {
                 return v >= 1 ? "Parked" : "Unparked";
