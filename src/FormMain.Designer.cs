@@ -8,10 +8,8 @@ using DevExpress.XtraBars.FluentDesignSystem;
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraEditors;
 using MelneZo.QuickCPU.Controls;
-using MelneZo.QuickCPU.Controls.Chart;
 using MelneZo.QuickCPU.Controls.Memory;
 using MelneZo.QuickCPU.Controls.Power;
-using MelneZo.QuickCPU.Controls.Sensor;
 using MelneZo.QuickCPU.Model;
 using SmartAssembly.StringsEncoding;
 using Constants = Processor.Management.Cpu.Intel.Constant.Constants;
@@ -20,8 +18,6 @@ namespace MelneZo.QuickCPU
 {
     partial class FormMain
     {
-        private UcSensorTreeAll ucSensorTreeAll;
-        private UcDataCharts ucDataCharts;
         private UcApplicationSettings ucApplicationSettings;
         private PowerSchemeSettings powerSchemeSettings;
 
@@ -61,8 +57,6 @@ namespace MelneZo.QuickCPU
             backgroundWorkerHwpMonitor = new BackgroundWorker();
             ucProcessorMain = new UcProcessorMain();
             ucSystemMemory = new UcSystemMemoryMain();
-            ucSensorTreeAll = new UcSensorTreeAll();
-            ucDataCharts = new UcDataCharts();
             ucApplicationSettings = new UcApplicationSettings();
             powerSchemeSettings = new PowerSchemeSettings();
             ((ISupportInitialize)fluentDesignFormControl1).BeginInit();
@@ -176,8 +170,8 @@ namespace MelneZo.QuickCPU
 
             // Pages, each holding its control under the name the code looks it up by.
             navPageHome = CreatePage("navPageHome", ucProcessorMain, "ucProcessorMain");
-            navPageMonitor = CreatePage("navPageMonitor", ucSensorTreeAll, Constants.NavigationFramePageMonitorControlName);
-            navPageCharts = CreatePage("navPageCharts", ucDataCharts, Constants.NavigationFramePageChartControlName);
+            navPageMonitor = CreatePage("navPageMonitor", null, null);
+            navPageCharts = CreatePage("navPageCharts", null, null);
             navPageMemory = CreatePage("navPageMemory", ucSystemMemory, "ucSystemMemory");
             navPageSettings = CreatePage("navPageSettings", ucApplicationSettings, Constants.NavigationFramePageAppSettingControlName);
             navPagePowerPlanSettings = CreatePage("navPagePowerPlanSettings", powerSchemeSettings, "powerSchemeSettings");

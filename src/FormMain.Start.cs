@@ -12,6 +12,8 @@ using DevExpress.XtraBars.FluentDesignSystem;
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraSplashScreen;
 using MelneZo.QuickCPU.Contract;
+using MelneZo.QuickCPU.Controls.Chart;
+using MelneZo.QuickCPU.Controls.Sensor;
 using MelneZo.QuickCPU.Model;
 using MelneZo.QuickCPU.Model.Power;
 using MelneZo.QuickCPU.Model.Settings;
@@ -24,6 +26,7 @@ using Processor.Management.Cpu.Intel.Platform;
 using Processor.Management.Cpu.Intel.Service;
 using Processor.Management.Cpu.Service;
 using Processor.Management.Power.Service;
+using Constants = Processor.Management.Cpu.Intel.Constant.Constants;
 
 namespace MelneZo.QuickCPU
 {
@@ -140,8 +143,6 @@ namespace MelneZo.QuickCPU
         // The pages read the main window's processor; the child controls' events come back here.
         private void InitializeChildControls()
         {
-            ucSensorTreeAll.InitializeCpu(_cpu);
-            ucDataCharts.InitializeCpu(_cpu);
             SetTemperatureUnitsForHardwareAndControls(_appSettingManager.TemperatureUnitFahrenheit ? TemperatureUnitType.Fahrenheit : TemperatureUnitType.Celsius);
             ucSystemMemory.ApplyAutoCleanupMemorySettingsEvent += autocleanupSettings_Apply;
             ucProcessorMain.IdleStateSettingMonitorSet += iddleStateSettingMonitor_Apply;
@@ -377,6 +378,7 @@ namespace MelneZo.QuickCPU
                 }
                 SplashScreenManager.ShowDefaultWaitForm();
                 await WaitForInitializationCompleted();
+                CreatePageControl(selectedPage);
                 PerformUserCtrlAction(_selectedPage, selectedPage);
                 _selectedPage = selectedPage;
                 navigationFrame.SelectedPage = GetNavigationPage(selectedPage);
@@ -388,6 +390,25 @@ namespace MelneZo.QuickCPU
             finally
             {
                 SplashScreenManager.CloseDefaultWaitForm();
+            }
+        }
+
+        // The Monitor and Charts pages get their control when first opened (RestoreApplicationUiToDefault expects this);
+        // the control's Load keeps its default layout.
+        private void CreatePageControl(ApplicationPageType page)
+        {
+            if (page == ApplicationPageType.Monitor && CtrlSensorMonitor == null)
+            {
+                var monitor = new UcSensorTreeAll { Name = Constants.NavigationFramePageMonitorControlName, Dock = DockStyle.Fill };
+                monitor.InitializeCpu(_cpu);
+                navPageMonitor.Controls.Add(monitor);
+            }
+            else if (page == ApplicationPageType.Charts && CtrlDataCharts == null)
+            {
+                var charts = new UcDataCharts { Name = Constants.NavigationFramePageChartControlName, Dock = DockStyle.Fill };
+                charts.InitializeCpu(_cpu);
+                charts.SetTemperatureUnits(_temperatureUnitType);
+                navPageCharts.Controls.Add(charts);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
-using System.Drawing;
 using System.Globalization;
-using System.Windows.Forms;
+using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using MelneZo.CommonTypes;
 using Melnezo.Quickcpu.Infrastructure.Model;
@@ -17,8 +16,7 @@ namespace Melnezo.Quickcpu.Infrastructure.Service
         private const string StartupKeyPath = @"Software\Microsoft\Windows\CurrentVersion\Run";
 
         private static readonly object _idleLock = new object();
-        private static Point _lastCursorPosition;
-        private static DateTime _lastInputTime = DateTime.Now;
+        private static IntPtr _display;
 
         public OperatingSystemDataResponse GetOperatingSystemDetails()
         {
@@ -77,21 +75,60 @@ namespace Melnezo.Quickcpu.Infrastructure.Service
         }
 
         /// <summary>
-        /// True when the pointer has not moved for the given number of seconds (checked on every call).
+        /// True when the session has had no user input (keyboard or pointer) for the given number of seconds.
         /// </summary>
         public bool IsSystemIdle(int idleSeconds)
         {
+            return GetIdleMilliseconds() >= idleSeconds * 1000L;
+        }
+
+        // Time since the session's last input: GetLastInputInfo on Windows, the X server's idle time (MIT-SCREEN-SAVER) elsewhere.
+        private static long GetIdleMilliseconds()
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                LastInputInfo info = new LastInputInfo { Size = (uint)Marshal.SizeOf(typeof(LastInputInfo)) };
+                return GetLastInputInfo(ref info) ? (uint)Environment.TickCount - info.Time : 0;
+            }
             lock (_idleLock)
             {
-                Point position = Cursor.Position;
-                if (position != _lastCursorPosition)
+                if (_display == IntPtr.Zero)
                 {
-                    _lastCursorPosition = position;
-                    _lastInputTime = DateTime.Now;
+                    _display = XOpenDisplay(null);
                 }
-                return (DateTime.Now - _lastInputTime).TotalSeconds >= idleSeconds;
+                return _display != IntPtr.Zero && XScreenSaverQueryInfo(_display, XDefaultRootWindow(_display), out XScreenSaverInfo info) != 0 ? (long)info.Idle.ToUInt64() : 0;
             }
         }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct LastInputInfo
+        {
+            public uint Size;
+            public uint Time;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct XScreenSaverInfo
+        {
+            public UIntPtr Window;
+            public int State;
+            public int Kind;
+            public UIntPtr TilOrSince;
+            public UIntPtr Idle;
+            public UIntPtr EventMask;
+        }
+
+        [DllImport("user32.dll")]
+        private static extern bool GetLastInputInfo(ref LastInputInfo info);
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(string displayName);
+
+        [DllImport("libX11.so.6")]
+        private static extern UIntPtr XDefaultRootWindow(IntPtr display);
+
+        [DllImport("libXss.so.1")]
+        private static extern int XScreenSaverQueryInfo(IntPtr display, UIntPtr drawable, out XScreenSaverInfo info);
 
         public GetScheduledTaskByNameResponse GetScheduledTaskByName(string taskName)
         {

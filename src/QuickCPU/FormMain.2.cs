@@ -461,6 +461,7 @@ namespace MelneZo.QuickCPU
 						s.ResetMinMaxAvg();
 					});
 				}
+				CtrlSensorMonitor?.ResetSensorMinMaxData(true);
 			}
 			catch (Exception ex)
 			{
@@ -482,6 +483,7 @@ namespace MelneZo.QuickCPU
 						});
 					}
 					ucProcessorMain?.ClearSensorValueCollection();
+					CtrlSensorMonitor?.ResetSensorMinMaxData(true);
 				}
 			}
 			catch (Exception ex)

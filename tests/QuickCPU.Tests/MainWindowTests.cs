@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Alerter;
@@ -15,10 +17,13 @@ using MelneZo.QuickCPU.Controls.Chart;
 using MelneZo.QuickCPU.Controls.Memory;
 using MelneZo.QuickCPU.Controls.Power;
 using MelneZo.QuickCPU.Controls.Sensor;
+using MelneZo.QuickCPU.Infrastructure;
 using MelneZo.QuickCPU.Model;
 using MelneZo.QuickCPU.Model.Event;
 using MelneZo.QuickCPU.Model.Settings;
 using MelneZo.QuickCPU.Service;
+using Processor.Management.Memory.Service;
+using Processor.Management.Model.Sensors;
 using Processor.Management.Power.Service;
 using Xunit;
 
@@ -114,8 +119,8 @@ namespace QuickCPU.Tests
 
                 WaitFor(() => manager.GetActivePowerSchemeId() == idlePlan);
 
-                Cursor.Position = new Point(200, 200);
-                WaitFor(() => manager.GetActivePowerSchemeId() == previous);
+                // Typing is input too: key presses restore the previous plan.
+                WaitFor(() => PressKey() && manager.GetActivePowerSchemeId() == previous);
             }, restore: s =>
             {
                 s.IddleStateMonitorEnanbled = false;
@@ -170,6 +175,39 @@ namespace QuickCPU.Tests
             }, restore: s => s.MinimizeToSystemTrayWhenClosing = false);
         }
 
+        [Fact]
+        public void ResetSensorDataAlsoResetsTheMonitorPagesMemorySensors()
+        {
+            WithMainWindow(form =>
+            {
+                ClickElement(form, Field<AccordionControlElement>(form, "acMonitor"));
+                var page = Field<NavigationPage>(form, "navPageMonitor");
+                WaitFor(() => page.Controls.OfType<UcSensorTreeAll>().Any());
+                var used = (Sensor)Field<GenericMemory>(page.Controls.OfType<UcSensorTreeAll>().Single(), "_systemMemory").Sensors.Single(s => s.Name == "Used Memory");
+                used.Update(1000000f);
+                used.Update(1f);
+
+                Field<BarButtonItem>(form, "btnRefresh").PerformClick();
+                Assert.True(used.Max < 1000000f);
+            });
+        }
+
+        [Fact]
+        public void ResetUserInterfaceDeletesTheSavedLayoutsOfPagesNotOpenedYet()
+        {
+            WithMainWindow(form =>
+            {
+                foreach (string file in new[] { ApplicationPath.PathToBarLayoutFileForMonitorCtrl, ApplicationPath.PathToApplicationChartsLayoutFile })
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    File.WriteAllText(file, "<Layout />");
+                }
+                Field<BarButtonItem>(form, "bbiResetUi").PerformClick();
+                Assert.False(File.Exists(ApplicationPath.PathToBarLayoutFileForMonitorCtrl));
+                Assert.False(File.Exists(ApplicationPath.PathToApplicationChartsLayoutFile));
+            }, confirm: "Reset UI");
+        }
+
         private static void ApplyMemoryCleanup(FormMain form, int usageAbove)
         {
             var settings = new MemoryCleanupSettings(true, true, false, false, MemoryAutoCleanupType.MemoryUsageCapacity, 60, usageAbove);
@@ -177,8 +215,8 @@ namespace QuickCPU.Tests
         }
 
         // Starts the main window as Program does, runs the test, then closes it from the tray menu.
-        // An error dialog would wait for a user: it is closed and reported as the test's failure.
-        private static void WithMainWindow(Action<FormMain> test, Action<AppSettingsManager> restore = null)
+        // An error dialog would wait for a user: it is closed and reported as the test's failure. The question captioned confirm is answered Yes.
+        private static void WithMainWindow(Action<FormMain> test, Action<AppSettingsManager> restore = null, string confirm = null)
         {
             var dialogs = new List<string>();
             using (var watchdog = new Timer { Interval = 500 })
@@ -187,6 +225,11 @@ namespace QuickCPU.Tests
                 {
                     foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
+                        if (dialog.Text == confirm)
+                        {
+                            dialog.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                            continue;
+                        }
                         dialogs.Add(dialog.Text + ": " + string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
                         dialog.Close();
                     }
@@ -239,6 +282,28 @@ namespace QuickCPU.Tests
                 System.Threading.Thread.Sleep(20);
             }
         }
+
+        // A key press (Shift) through the X server's XTEST extension, as a user's typing arrives.
+        private static bool PressKey()
+        {
+            IntPtr display = XOpenDisplay(null);
+            uint shift = XKeysymToKeycode(display, (UIntPtr)0xffe1);
+            XTestFakeKeyEvent(display, shift, true, UIntPtr.Zero);
+            XTestFakeKeyEvent(display, shift, false, UIntPtr.Zero);
+            return XCloseDisplay(display) == 0;
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(string displayName);
+
+        [DllImport("libX11.so.6")]
+        private static extern byte XKeysymToKeycode(IntPtr display, UIntPtr keysym);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool isPress, UIntPtr delay);
 
         private static double Number(string text)
         {
