@@ -70,6 +70,7 @@ namespace MelneZo.QuickCPU.Service
                 response.Success = false;
                 response.Message = ex.Message;
                 response.StackTrace = ex.StackTrace;
+                return response;
             }
             response.Success = false;
             response.Message = "Unable to locate the application data folder";

@@ -319,9 +319,11 @@ namespace MelneZo.QuickCPU
 				outputFileName = GetOutputFilePathDialog(outputFileName, fileTypeFilter);
 				if (outputFileName != null)
 				{
-					Bitmap clientArea = new Bitmap(base.Width, base.Height);
-					DrawToBitmap(clientArea, new Rectangle(0, 0, clientArea.Width, clientArea.Height));
-					clientArea.Save(outputFileName);
+					using (Bitmap clientArea = new Bitmap(base.Width, base.Height))
+					{
+						DrawToBitmap(clientArea, new Rectangle(0, 0, clientArea.Width, clientArea.Height));
+						clientArea.Save(outputFileName);
+					}
 				}
 				return true;
 			}

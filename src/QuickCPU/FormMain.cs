@@ -142,9 +142,11 @@ namespace MelneZo.QuickCPU
 
         private void ShowException(Exception exception)
         {
-            FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, exception);
-            fErrorEx.StartPosition = FormStartPosition.CenterParent;
-            fErrorEx.ShowDialog(this);
+            using (FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, exception))
+            {
+                fErrorEx.StartPosition = FormStartPosition.CenterParent;
+                fErrorEx.ShowDialog(this);
+            }
         }
 
         private void ShowException(Exception exception, string customError, bool invoke = false)
@@ -154,17 +156,21 @@ namespace MelneZo.QuickCPU
                 Invoke(new MethodInvoker(() =>
                 {
 
-                    FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, customError);
-                    fErrorEx.StartPosition = FormStartPosition.CenterParent;
-                    fErrorEx.ShowDialog(this);
+                    using (FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, customError))
+                    {
+                        fErrorEx.StartPosition = FormStartPosition.CenterParent;
+                        fErrorEx.ShowDialog(this);
+                    }
 
                 }));
             }
             else
             {
-                FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, customError);
-                fErrorEx.StartPosition = FormStartPosition.CenterParent;
-                fErrorEx.ShowDialog(this);
+                using (FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, customError))
+                {
+                    fErrorEx.StartPosition = FormStartPosition.CenterParent;
+                    fErrorEx.ShowDialog(this);
+                }
             }
 
         }
@@ -174,9 +180,11 @@ namespace MelneZo.QuickCPU
             Invoke(new MethodInvoker(() =>
             {
 
-                FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace, customError);
-                fErrorEx.StartPosition = FormStartPosition.CenterParent;
-                fErrorEx.ShowDialog(this);
+                using (FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace, customError))
+                {
+                    fErrorEx.StartPosition = FormStartPosition.CenterParent;
+                    fErrorEx.ShowDialog(this);
+                }
 
             }));
         }
@@ -186,9 +194,11 @@ namespace MelneZo.QuickCPU
             Invoke(new MethodInvoker(() =>
             {
 
-                FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace, customError, exceptionType);
-                fErrorEx.StartPosition = FormStartPosition.CenterParent;
-                fErrorEx.ShowDialog(this);
+                using (FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace, customError, exceptionType))
+                {
+                    fErrorEx.StartPosition = FormStartPosition.CenterParent;
+                    fErrorEx.ShowDialog(this);
+                }
 
             }));
         }
@@ -198,9 +208,11 @@ namespace MelneZo.QuickCPU
             Invoke(new MethodInvoker(() =>
             {
 
-                FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, exceptionType, customError);
-                fErrorEx.StartPosition = FormStartPosition.CenterParent;
-                fErrorEx.ShowDialog(this);
+                using (FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, exceptionType, customError))
+                {
+                    fErrorEx.StartPosition = FormStartPosition.CenterParent;
+                    fErrorEx.ShowDialog(this);
+                }
 
             }));
         }
@@ -210,9 +222,11 @@ namespace MelneZo.QuickCPU
             Invoke(new MethodInvoker(() =>
             {
 
-                FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage);
-                fErrorEx.StartPosition = FormStartPosition.CenterParent;
-                fErrorEx.ShowDialog(this);
+                using (FormErrorReport fErrorEx = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage))
+                {
+                    fErrorEx.StartPosition = FormStartPosition.CenterParent;
+                    fErrorEx.ShowDialog(this);
+                }
 
             }));
         }
@@ -271,6 +285,10 @@ namespace MelneZo.QuickCPU
                         {
                             _isTempDistanceToTjMaxSupported = false;
                         }
+                    }
+                    else
+                    {
+                        _isTempDistanceToTjMaxSupported = false;
                     }
 
                 }
@@ -333,9 +351,11 @@ namespace MelneZo.QuickCPU
         {
             try
             {
-                FormShowMessage showMessaeg = new FormShowMessage(message, caption, showCancelButton);
-                showMessaeg.StartPosition = FormStartPosition.CenterParent;
-                return showMessaeg.ShowDialog(this);
+                using (FormShowMessage showMessaeg = new FormShowMessage(message, caption, showCancelButton))
+                {
+                    showMessaeg.StartPosition = FormStartPosition.CenterParent;
+                    return showMessaeg.ShowDialog(this);
+                }
 
             }
             catch (Exception ex)

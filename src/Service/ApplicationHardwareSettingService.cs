@@ -685,7 +685,7 @@ namespace MelneZo.QuickCPU.Service
                             request.DesiredPerformance = (uint)settingDes.NowValue.Value;
 
                             // Check if Epp Supported and given Settting is supported or not.
-                            if (hwpEppSupported && IsHwpSettingValid((int)settingEpp.NowValue.Value))
+                            if (hwpEppSupported && settingEpp != null && settingEpp.NowValue.HasValue && IsHwpSettingValid((int)settingEpp.NowValue.Value))
                             {
                                 // Assign effective Epp
                                 request.EnergyPerformancePreference = (uint)settingEpp.NowValue.Value;

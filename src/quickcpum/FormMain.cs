@@ -387,15 +387,19 @@ namespace MelneZo.QuickCPU
                     {
                         _logger.Information(Strings.Get(107410455) + serviceName.ToString()/* Starting Windows Service */);
 
-                        var service = new ServiceController(serviceName.ToString());
-                        service.Start();
+                        using (var service = new ServiceController(serviceName.ToString()))
+                        {
+                            service.Start();
+                        }
                     }
                     else if (serviceStatus.ServiceStatus == ServiceControllerStatus.Paused)
                     {
                         _logger.Information(Strings.Get(107410882) + serviceName.ToString() /* Resuming Windows Service */);
 
-                        var service = new ServiceController(serviceName.ToString());
-                        service.Continue();
+                        using (var service = new ServiceController(serviceName.ToString()))
+                        {
+                            service.Continue();
+                        }
                     }
                 }
                 else

@@ -121,6 +121,13 @@ namespace QuickCPU.Tests
             Assert.True(request.SaveEppStatus);
             Assert.Equal(128u, service.CreateIntelHwpMsrRequestFromDomain(domain, false, false).EnergyPerformancePreference);
 
+            // A profile without an EPP setting keeps its HWP values and gets the default EPP.
+            domain.GetSubdomain(SettingSubDomainType.SpeedShiftCore).Settings.RemoveAll(s => s.TypeOfSetting == SettingType.HWPEPP);
+            var withoutEpp = service.CreateIntelHwpMsrRequestFromDomain(domain, true, true);
+            Assert.True(withoutEpp.IsValid);
+            Assert.Equal(128u, withoutEpp.EnergyPerformancePreference);
+            Assert.False(withoutEpp.SaveEppStatus);
+
             SetValue(domain, SettingSubDomainType.SpeedShiftCore, SettingType.HWPMax, 300);
             Assert.False(service.CreateIntelHwpMsrRequestFromDomain(domain, true, true).IsValid);
         }

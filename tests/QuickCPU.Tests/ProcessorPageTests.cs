@@ -10,6 +10,7 @@ using MelneZo.QuickCPU.Controls;
 using MelneZo.QuickCPU.Model;
 using MelneZo.QuickCPU.Model.Event;
 using MelneZo.QuickCPU.Model.Power;
+using MelneZo.QuickCPU.Service;
 using Processor.Management.Cpu.Service;
 using Processor.Management.Model.Sensors;
 using Processor.Management.Power.Model;
@@ -131,6 +132,33 @@ namespace QuickCPU.Tests
                 Tick(page);
                 Assert.Contains("°C", page.TileTemperaturePackageValue);
             });
+        }
+
+        [Fact]
+        public void TheTemperatureRangeIsKeptBelowTjMaxAndFallsBackWhenItReachesIt()
+        {
+            var settings = new AppSettingsManager();
+            int? low = settings.ProcessorTemperatureRangeLow, high = settings.ProcessorTemperatureRangeHigh;
+            try
+            {
+                WithPage(page =>
+                {
+                    settings.ProcessorTemperatureRangeLow = 61;
+                    settings.ProcessorTemperatureRangeHigh = 90;
+                    page.SetCpuThermalStateRange();
+                    Assert.Equal(90, settings.ProcessorTemperatureRangeHigh);
+
+                    // The simulated processor's TjMax is 100 °C.
+                    settings.ProcessorTemperatureRangeHigh = 105;
+                    page.SetCpuThermalStateRange();
+                    Assert.Equal(90, settings.ProcessorTemperatureRangeHigh);
+                });
+            }
+            finally
+            {
+                settings.ProcessorTemperatureRangeLow = low;
+                settings.ProcessorTemperatureRangeHigh = high;
+            }
         }
 
         // What the main window's sensor timer does each tick.

@@ -331,8 +331,8 @@ namespace MelneZo.QuickCPU.Controls.Chart
                 _chartSensorDataCollection.Add(chartData);
                 if (_chartSensorDataCollection.Count > 0)
                 {
-                    // remove first point if over time back
-                    if (_chartSensorDataCollection[0].TimeStamp < chartData.TimeStamp.AddMinutes(-_chartSelectedTimeRange))
+                    // remove the first points while over time back
+                    while (_chartSensorDataCollection[0].TimeStamp < chartData.TimeStamp.AddMinutes(-_chartSelectedTimeRange))
                     {
                         _chartSensorDataCollection.RemoveAt(0);
                     }

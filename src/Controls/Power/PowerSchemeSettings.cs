@@ -570,9 +570,11 @@ namespace MelneZo.QuickCPU.Controls.Power
         private void ProcessEditPowerSetting(PowerSetting powerSetting)
         {
             // Open the edit form for the selected setting
-            FormEditPowerSetting formEditPowerSettingSetting = new FormEditPowerSetting(_selectedScheme, powerSetting)
-            { StartPosition = FormStartPosition.CenterParent };
-            formEditPowerSettingSetting.ShowDialog(this);
+            using (FormEditPowerSetting formEditPowerSettingSetting = new FormEditPowerSetting(_selectedScheme, powerSetting)
+            { StartPosition = FormStartPosition.CenterParent })
+            {
+                formEditPowerSettingSetting.ShowDialog(this);
+            }
         }
 
         /// <summary>
@@ -657,9 +659,11 @@ namespace MelneZo.QuickCPU.Controls.Power
         /// <param name="message">The message to display.</param>
         private void ShowInformationMessage(string message)
         {
-            FormShowMessage formShowProgressMessage = new FormShowMessage(message, null, false)
-            { StartPosition = FormStartPosition.CenterParent };
-            formShowProgressMessage.ShowDialog(this);
+            using (FormShowMessage formShowProgressMessage = new FormShowMessage(message, null, false)
+            { StartPosition = FormStartPosition.CenterParent })
+            {
+                formShowProgressMessage.ShowDialog(this);
+            }
         }
 
         /// <summary>

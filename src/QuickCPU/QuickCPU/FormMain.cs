@@ -47,7 +47,7 @@ namespace MelneZo.QuickCPU
                     e.AlertForm.Controls.Add(lblAlertCpuClockCoresP);
                     e.AlertForm.Controls.Add(lblAlertCpuClockCoresE);
                 }
-                if (_installedMemoryBytes > 0)
+                if (_installedMemoryBytes > 0 && _systemTrayNotificationShowMemoryInfo)
                 {
                     e.AlertForm.Controls.Add(lblAlertMemoryInstalled);
                 }
@@ -254,6 +254,7 @@ namespace MelneZo.QuickCPU
             catch (Exception ex)
             {
                 _invalidateAlertControlDataError = true;
+                _logger.Error(Strings.Get(107402856)/*Error occured while querying hardware sensors for system tray notification window.*/, ex);
             }
         }
 
@@ -357,6 +358,7 @@ namespace MelneZo.QuickCPU
             catch (Exception ex)
             {
                 _invalidateAlertControlDataError = true;
+                _logger.Error(Strings.Get(107402856)/*Error occured while querying hardware sensors for system tray notification window.*/, ex);
             }
         }
         

@@ -330,7 +330,7 @@ namespace MelneZo.QuickCPU.Service
         {
             try
             {
-                if (intelSetTplMsrRequest != null)
+                if (!_intelTplMonitorError && intelSetTplMsrRequest != null)
                 {
                     var tplResponse = _processorInformationProvider.GetCpuTurboBoostPackagePowerLimit();
 
@@ -351,7 +351,7 @@ namespace MelneZo.QuickCPU.Service
                     }
                 }
 
-                else
+                else if (!_intelTplMonitorError)
                 {
                     throw new Exception(Strings.Get(107350514));
                 }

@@ -426,9 +426,9 @@ namespace MelneZo.QuickCPU.Controls
             {
                 if (_cpu != null && _cpu.Sensors != null)
                 {
-                    if (_cpuIdResponse != null && _cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel || (_cpuIdResponse.PlatformData.Vendor == CpuVendor.Amd && _cpuIdResponse.PlatformData.IsRyzenCpu))
+                    if (_cpuIdResponse != null && (_cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel || (_cpuIdResponse.PlatformData.Vendor == CpuVendor.Amd && _cpuIdResponse.PlatformData.IsRyzenCpu)))
                     {
-                        tempDistanceToTjMaxSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax).SingleOrDefault();
+                        tempDistanceToTjMaxSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.TjMax).SingleOrDefault();
 
                         if (tempDistanceToTjMaxSensor != null)
                         {

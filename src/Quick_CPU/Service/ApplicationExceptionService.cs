@@ -33,7 +33,10 @@ namespace MelneZo.QuickCPU.Service
         {
             try
             {
-                new FormErrorReport(ApplicationGlobals.ApplicationID, exception, customError) { StartPosition = FormStartPosition.CenterParent }.ShowDialog(window);
+                using (var errorReport = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, customError) { StartPosition = FormStartPosition.CenterParent })
+                {
+                    errorReport.ShowDialog(window);
+                }
             }
             catch(Exception ex)
             {
@@ -49,7 +52,10 @@ namespace MelneZo.QuickCPU.Service
         {
             try
             {
-                new FormErrorReport(ApplicationGlobals.ApplicationID, exception){ StartPosition = FormStartPosition.CenterParent }.ShowDialog(window);
+                using (var errorReport = new FormErrorReport(ApplicationGlobals.ApplicationID, exception){ StartPosition = FormStartPosition.CenterParent })
+                {
+                    errorReport.ShowDialog(window);
+                }
             }
             catch (Exception ex)
             {
@@ -66,7 +72,10 @@ namespace MelneZo.QuickCPU.Service
         {
             try
             {
-                new FormErrorReport(ApplicationGlobals.ApplicationID, error) { StartPosition = FormStartPosition.CenterParent }.ShowDialog(window);
+                using (var errorReport = new FormErrorReport(ApplicationGlobals.ApplicationID, error) { StartPosition = FormStartPosition.CenterParent })
+                {
+                    errorReport.ShowDialog(window);
+                }
             }
             catch (Exception ex)
             {
@@ -85,7 +94,10 @@ namespace MelneZo.QuickCPU.Service
         {
             try
             {
-                new FormErrorReport(ApplicationGlobals.ApplicationID, exception, exType, customError) { StartPosition = FormStartPosition.CenterParent }.ShowDialog(window);
+                using (var errorReport = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, exType, customError) { StartPosition = FormStartPosition.CenterParent })
+                {
+                    errorReport.ShowDialog(window);
+                }
             }
             catch (Exception ex)
             {
@@ -104,7 +116,10 @@ namespace MelneZo.QuickCPU.Service
         {
             try
             {
-                new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace , customError) { StartPosition = FormStartPosition.CenterParent }.ShowDialog(window);
+                using (var errorReport = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace , customError) { StartPosition = FormStartPosition.CenterParent })
+                {
+                    errorReport.ShowDialog(window);
+                }
             }
             catch (Exception ex)
             {
@@ -122,7 +137,10 @@ namespace MelneZo.QuickCPU.Service
         {
             try
             {
-                new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace, null) { StartPosition = FormStartPosition.CenterParent }.ShowDialog(window);
+                using (var errorReport = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace, null) { StartPosition = FormStartPosition.CenterParent })
+                {
+                    errorReport.ShowDialog(window);
+                }
             }
             catch (Exception ex)
             {
@@ -142,7 +160,10 @@ namespace MelneZo.QuickCPU.Service
         {
             try
             {
-                new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace, customError, exType) { StartPosition = FormStartPosition.CenterParent }.ShowDialog(window);
+                using (var errorReport = new FormErrorReport(ApplicationGlobals.ApplicationID, errorMessage, stackTrace, customError, exType) { StartPosition = FormStartPosition.CenterParent })
+                {
+                    errorReport.ShowDialog(window);
+                }
             }
             catch (Exception ex)
             {

@@ -620,6 +620,7 @@ namespace MelneZo.QuickCPU.Controls
                 FormRestorePowerSchemesSubmit submitIcon = new FormRestorePowerSchemesSubmit();
                 submitIcon.StartPosition = FormStartPosition.CenterParent;
                 DialogResult userResponse = submitIcon.ShowDialog(this);
+                submitIcon.Dispose();
 
                 if (userResponse == DialogResult.OK)
                 {
@@ -732,6 +733,10 @@ namespace MelneZo.QuickCPU.Controls
 
                 //Reapply the power policy to current plan
                 PowerResponse pr = ResetActivePowerPlan();
+                if (!pr.Success)
+                {
+                    throw new Exception(pr.Message);
+                }
 
                 ApplicationControlService.ShowInformationMessage(Strings.Get(107401779), this);
             }

@@ -459,11 +459,11 @@ namespace MelneZo.QuickCPU
         /// </summary>
         private void bbiCheckForUpdate_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var frmUpdate = new FormUpdate(ApplicationGlobals.ApplicationID) {
+            using (var frmUpdate = new FormUpdate(ApplicationGlobals.ApplicationID) {
                 StartPosition = FormStartPosition.CenterParent
-            };
-
-            frmUpdate.ShowDialog(this);
+            }) {
+                frmUpdate.ShowDialog(this);
+            }
         }
 
 
@@ -560,10 +560,11 @@ namespace MelneZo.QuickCPU
         /// </summary>
         private void bbiAbout_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var frmAbout = new FormAbout() {
+            using (var frmAbout = new FormAbout() {
                 StartPosition = FormStartPosition.CenterParent
-            };
-            frmAbout.ShowDialog(this);
+            }) {
+                frmAbout.ShowDialog(this);
+            }
         }
 
         #endregion 

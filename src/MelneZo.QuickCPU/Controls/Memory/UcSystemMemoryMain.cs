@@ -384,7 +384,7 @@ namespace MelneZo.QuickCPU.Controls.Memory
                     memoryTotal = _installedMemoryBytes;
                 }
 
-                memoryTotalAsGB = ConvertToGB(systemMemory.TotalMemory);
+                memoryTotalAsGB = ConvertToGB(memoryTotal);
                 memoryAvailableAsGB = ConvertToGB(systemMemory.AvailableMemory);
                 memoryUsedAsGB = ConvertToGB(systemMemory.UsedMemory);
                 memoryCacheAsGB = ConvertToGB(systemMemory.SystemCache);

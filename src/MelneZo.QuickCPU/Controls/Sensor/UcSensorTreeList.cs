@@ -695,6 +695,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
                 }
             } catch (Exception exportEx) {                
                 _logger.Error(string.Format(Strings.UI_Resporting_Error_Log_Exporting_PData_FormattedString, documentType.ToString()), exportEx);
+                this.ShowException(exportEx, string.Format(Strings.UI_Resporting_Error_Log_Exporting_PData_FormattedString, documentType.ToString()));
             }
         }
 

@@ -546,11 +546,13 @@ namespace MelneZo.QuickCPU.Controls.Memory
         {
             try
             {
-                var ExceptionReport = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, customError)
+                using (var ExceptionReport = new FormErrorReport(ApplicationGlobals.ApplicationID, exception, customError)
                 {
                     StartPosition = FormStartPosition.CenterParent
-                };
-                ExceptionReport.ShowDialog(this);
+                })
+                {
+                    ExceptionReport.ShowDialog(this);
+                }
             }
             catch (Exception ex)
             {

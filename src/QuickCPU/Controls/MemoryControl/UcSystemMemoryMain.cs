@@ -116,11 +116,12 @@ namespace MelneZo.QuickCPU.Controls.Memory {
 
         private void ShowMemoryCleanupSettingsDialog() {
             try {
-                FormCleanMemorySettings form = new FormCleanMemorySettings {
+                using (FormCleanMemorySettings form = new FormCleanMemorySettings {
                     StartPosition = FormStartPosition.CenterParent
-                };
-                form.ApplyAutoCleanupMemorySettingsEvent += autocleanupSettings_Apply;
-                form.ShowDialog(this);
+                }) {
+                    form.ApplyAutoCleanupMemorySettingsEvent += autocleanupSettings_Apply;
+                    form.ShowDialog(this);
+                }
             } catch (Exception ex) {
                 _logger.Error(Strings.Get(107187506), ex);
                 ApplicationExceptionService.ShowException(ex, Strings.Get(107187506), this);

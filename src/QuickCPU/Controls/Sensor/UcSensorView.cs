@@ -498,13 +498,13 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
         }
 
         private void SaveAverageGridColumnDataBarColorForSensor(SensorType sensorType, string ruleName) {
-            if (sensorType == SensorType.Temperature) {
+            if (sensorType == SensorType.Temperature || sensorType == SensorType.TemperatureDistance) {
                 this._appSettingsManager.SensorViewAvgGridColumnDataBarColorForTemperature = (int)DataBarRulePredefinedName.GetPredefinedNameTypeByName(ruleName);
             }
             else if (sensorType == SensorType.Load) {
                 this._appSettingsManager.SensorViewAvgGridColumnDataBarColorForLoad = (int)DataBarRulePredefinedName.GetPredefinedNameTypeByName(ruleName);
             }
-            else if (sensorType == SensorType.Clock) {
+            else if (sensorType == SensorType.Clock || sensorType == SensorType.Multiplier) {
                 this._appSettingsManager.SensorViewAvgGridColumnDataBarColorForClock = (int)DataBarRulePredefinedName.GetPredefinedNameTypeByName(ruleName);
             }
             else if (sensorType == SensorType.Power) {
@@ -513,13 +513,13 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
         }
 
         private void SaveRealtimeGridColumnDataBarColorForSensor(SensorType sensorType, string ruleName) {
-            if (sensorType == SensorType.Temperature) {
+            if (sensorType == SensorType.Temperature || sensorType == SensorType.TemperatureDistance) {
                 this._appSettingsManager.SensorViewRealtimeGridColumnDataBarColorForTemperature = (int)DataBarRulePredefinedName.GetPredefinedNameTypeByName(ruleName);
             }
             else if (sensorType == SensorType.Load) {
                 this._appSettingsManager.SensorViewRealtimeGridColumnDataBarColorForLoad = (int)DataBarRulePredefinedName.GetPredefinedNameTypeByName(ruleName);
             }
-            else if (sensorType == SensorType.Clock) {
+            else if (sensorType == SensorType.Clock || sensorType == SensorType.Multiplier) {
                 this._appSettingsManager.SensorViewRealtimeGridColumnDataBarColorForClock = (int)DataBarRulePredefinedName.GetPredefinedNameTypeByName(ruleName);
             }
             else if (sensorType == SensorType.Power) {

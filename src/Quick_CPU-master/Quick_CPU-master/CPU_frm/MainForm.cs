@@ -160,7 +160,7 @@ namespace MelneZo.QuickCPU
           ShowException(rsLoadDriver.Message, rsLoadDriver.StackTrace, Strings.Get(107406823), rsExceptionType);
         }
       }
-      return false;
+      return rsLoadDriver.Success || rsLoadDriver.DriverServiceWasAlreadyInitialized;
     }
     /// <summary>
     /// Initialize the processor attribute used for reading Sensor data.
@@ -261,13 +261,15 @@ namespace MelneZo.QuickCPU
     {
       try
       {
-        var counter = new PerformanceCounter
+        using (var counter = new PerformanceCounter
         {
           CategoryName = Strings.Get(107406010),
           CounterName = Strings.Get(107405981),
           InstanceName = string.Format(Strings.Get(107405928), Strings.Get(107405951))
-        };
-        var c = counter.NextValue();
+        })
+        {
+          var c = counter.NextValue();
+        }
       }
       catch (Exception ex)
       {

@@ -1090,8 +1090,8 @@ namespace MelneZo.QuickCPU.Service
                         }
                         else
                         {
-                            //delete the existing scheme
-                            if (!_processorPowerManager.DeleteScheme(existingQcPowerPlanId))
+                            //delete the new scheme
+                            if (!_processorPowerManager.DeleteScheme(initResponse.NewPowerPlanId))
                             {
                                 VerboseLog(SmartAssembly.StringsEncoding.Strings.Get(107380139));
                             }

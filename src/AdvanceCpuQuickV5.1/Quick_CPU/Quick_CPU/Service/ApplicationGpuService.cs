@@ -51,6 +51,7 @@ namespace MelneZo.QuickCPU.Service
 
             try
             {
+                CloseResources();
                 _gpuService = new GpuService();
 
                 if (_gpuService.ListOfGpus != null && _gpuService.ListOfGpus.Count > 0)

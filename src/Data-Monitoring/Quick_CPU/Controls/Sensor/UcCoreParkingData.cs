@@ -263,7 +263,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                                 percentOfTimeEnabled,
                                 sensor.ValueFormatted(SensorValueFormattingType.Display),
                                 string.Format(Resources.RetrieveT1P1, percentOfTimeParked),
-                                string.Format(Resources.RetrieveT1P1, percentOfTimeParked)
+                                string.Format(Resources.RetrieveT1P1, percentOfTimeEnabled)
                             );
 
                             _sensorDataLookup.Add(sensor.Identifier, coreParkingData);
@@ -556,7 +556,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                 //remove excess old data
                 if (_chartCoreParkingDataCollection.Count > 0)
                 {
-                    if (_chartCoreParkingDataCollection[0].TimeStamp < chartData.TimeStamp.AddMinutes(_chartSelectedTimeRange * -1))
+                    while (_chartCoreParkingDataCollection[0].TimeStamp < chartData.TimeStamp.AddMinutes(_chartSelectedTimeRange * -1))
                     {
                         _chartCoreParkingDataCollection.RemoveAt(0);
                     }

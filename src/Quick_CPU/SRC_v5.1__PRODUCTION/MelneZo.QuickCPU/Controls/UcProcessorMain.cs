@@ -543,12 +543,12 @@ namespace MelneZo.QuickCPU.Controls
                 if (tempSensorTdie != null)
                 {
                     TileTemperaturePackageValue = ConvertTemperatureValue(tempSensorTdie, SensorValueType.Value);
-                    _cpuTemperaureCurrent = (float)tempSensorTdie.Value;
+                    _cpuTemperaureCurrent = tempSensorTdie.Value ?? -1f;
                 }
                 else if (tempSensorTctlTDie != null)
                 {
                     TileTemperaturePackageValue = ConvertTemperatureValue(tempSensorTctlTDie, SensorValueType.Value);
-                    _cpuTemperaureCurrent = (float)tempSensorTctlTDie.Value;
+                    _cpuTemperaureCurrent = tempSensorTctlTDie.Value ?? -1f;
                 }
                 else
                 {

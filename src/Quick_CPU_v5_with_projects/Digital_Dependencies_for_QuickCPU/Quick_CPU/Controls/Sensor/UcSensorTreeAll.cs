@@ -2026,6 +2026,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             catch (Exception exception)
             {
                 _logger.Error(string.Format(Strings.Get(107101618), documentType.ToString()), exception);
+                ShowException(exception, string.Format(Strings.Get(107101618), documentType.ToString()));
             }
         }
 
