@@ -369,11 +369,11 @@ namespace MelneZo.QuickCPU.Controls.Memory
             this.barBtnLastSavedLayout = NewButton("barBtnLastSavedLayout", "Last saved layout", this.barBtnLastSavedLayout_ItemClick);
             this.barMenuReset = NewSubItem("barMenuReset", "Reset");
             this.barBtnResetDockPanels = NewButton("barBtnResetDockPanels", "Reset panels", this.barBtnResetDockPanels_ItemClick);
-            this.barButtonItem1 = NewButton("barButtonItem1", "Reset tiles", this.barButtonItem1_ItemClick);
+            this.barBtnResetTiles = NewButton("barButtonItem1", "Reset tiles", this.barBtnResetTiles_ItemClick);
             this.barBtnResetToolBarLayout = NewButton("barBtnResetToolBarLayout", "Reset toolbar", this.barBtnResetToolBarLayout_ItemClick);
             this.barSubPanelVisibility.AddItems(new DevExpress.XtraBars.BarItem[] { this.barSubMemoryDistribution, this.barSubMemoryStandbyDistribution, this.barSubMemoryEssentialView });
             this.barMenuPanelView.AddItems(new DevExpress.XtraBars.BarItem[] { this.barSubPanelVisibility, this.barBtnDefaultLayout, this.barBtnSimpleLayout, this.barBtnMultiRowLayout, this.barBtnAutoHidePanelLayout, this.barBtnLastSavedLayout });
-            this.barMenuReset.AddItems(new DevExpress.XtraBars.BarItem[] { this.barBtnResetDockPanels, this.barButtonItem1, this.barBtnResetToolBarLayout });
+            this.barMenuReset.AddItems(new DevExpress.XtraBars.BarItem[] { this.barBtnResetDockPanels, this.barBtnResetTiles, this.barBtnResetToolBarLayout });
             this.toolBar.BarName = "MemoryTools";
             this.toolBar.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.toolBar.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {

@@ -377,7 +377,7 @@ namespace MelneZo.QuickCPU.Controls.Memory {
             RestoreDefaultPanelLayout();
         }
 
-        private void barButtonItem1_ItemClick(object sender, ItemClickEventArgs e) {
+        private void barBtnResetTiles_ItemClick(object sender, ItemClickEventArgs e) {
             RestoreDefaultTileLayout();
         }
 

@@ -28,7 +28,7 @@ namespace MelneZo.QuickCPU.Controls.Memory
         const String _memoryItemNameAvailable = "Available";
         const String _memoryItemNameInUse = "InUse";
         const String _memoryItemNameCommitted = "Committed";
-        const String _memoryItemNameNameUncommitted = "Uncommitted";
+        const String _memoryItemNameUncommitted = "Uncommitted";
         const String _memoryItemNameCached = "Cached";
         //Charts
         private SensorValueCollection _collectionMemoryAvailable = new SensorValueCollection();
@@ -270,7 +270,7 @@ namespace MelneZo.QuickCPU.Controls.Memory
         private DevExpress.XtraBars.BarCheckItem barCheckMemoryEssentialVisible;
         private DevExpress.XtraBars.BarSubItem barMenuReset;
         private DevExpress.XtraBars.BarButtonItem barBtnResetDockPanels;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem1;
+        private DevExpress.XtraBars.BarButtonItem barBtnResetTiles;
         private DevExpress.XtraBars.BarButtonItem barBtnResetToolBarLayout;
         private DevExpress.XtraBars.BarButtonItem barBtnDefaultLayout;
         private DevExpress.XtraBars.BarButtonItem barBtnSimpleLayout;

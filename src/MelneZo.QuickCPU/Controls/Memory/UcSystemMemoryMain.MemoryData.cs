@@ -72,20 +72,20 @@ namespace MelneZo.QuickCPU.Controls.Memory
         private void chartSensorValue_Scroll(object sender, ChartScrollEventArgs e)
         {
             SwiftPlotDiagram diag = (SwiftPlotDiagram)chartSensorValue.Diagram;
-            DateTime diagramVisualRangeMaxValue = ((DateTime)e.NewXRange.MinValue);
-            DateTime diagramVisualRangeMinValue = ((DateTime)e.NewXRange.MaxValue);
+            DateTime diagramVisualRangeMinValue = (DateTime)e.NewXRange.MinValue;
+            DateTime diagramVisualRangeMaxValue = (DateTime)e.NewXRange.MaxValue;
 
-            _mainChartTimeRange = diagramVisualRangeMinValue - diagramVisualRangeMaxValue;
+            _mainChartTimeRange = diagramVisualRangeMaxValue - diagramVisualRangeMinValue;
 
             DateTime diagramWholeRangeMinValue = (DateTime)diag.AxisX.WholeRange.MinValue;
             DateTime diagramWholeRangeMaxValue = (DateTime)diag.AxisX.WholeRange.MaxValue;
 
-            if (Math.Abs(diagramVisualRangeMaxValue
+            if (Math.Abs(diagramVisualRangeMinValue
                     .Subtract(diagramWholeRangeMinValue).TotalSeconds) <= 1)
             {
                 _mainChartManualZoom = false;
             }
-            else if (Math.Abs(diagramVisualRangeMinValue
+            else if (Math.Abs(diagramVisualRangeMaxValue
                     .Subtract(diagramWholeRangeMaxValue).TotalSeconds) > 1)
             {
                 _mainChartManualZoom = true;
@@ -224,7 +224,7 @@ namespace MelneZo.QuickCPU.Controls.Memory
 
         private void InitializeInstalledMemory()
         {
-            _installedMemoryBytes = (ulong)_systemMemoryService.GetPhysicallyInstalledSystemMemory();
+            _installedMemoryBytes = _systemMemoryService.GetPhysicallyInstalledSystemMemory();
 
             if (_installedMemoryBytes <= 0)
             {
