@@ -180,14 +180,14 @@ namespace MelneZo.QuickCPU.Controls.Power
         private void InitializePowerSchemeComboBox()
         {
             // Default to showing only visible power plans
-            PowerPlanCategoryType _powerPlanCategoryType = PowerPlanCategoryType.VisiblePowerPlans;
+            PowerPlanCategoryType powerPlanCategoryType = PowerPlanCategoryType.VisiblePowerPlans;
             if (!_showVisiblePowerPlansOnly)
             {
                 // If user wants all plans including hidden ones
-                _powerPlanCategoryType = PowerPlanCategoryType.HiddenPowerPlans | PowerPlanCategoryType.VisiblePowerPlans;
+                powerPlanCategoryType = PowerPlanCategoryType.HiddenPowerPlans | PowerPlanCategoryType.VisiblePowerPlans;
             }
             // Get all power plans of the specified category
-            GetAllPowerSchemesResponse allPowerSchemeResponse = _processorPowerManager.GetPowerPlanCollectionByCategory(_powerPlanCategoryType);
+            GetAllPowerSchemesResponse allPowerSchemeResponse = _processorPowerManager.GetPowerPlanCollectionByCategory(powerPlanCategoryType);
             // Get currently active power scheme ID for reference
             Guid activeScheme = _processorPowerManager.GetActivePowerSchemeId();
             // Populate the combo box with available power schemes
@@ -207,14 +207,14 @@ namespace MelneZo.QuickCPU.Controls.Power
         private void InitializePowerSchemeControls()
         {
             // Default to showing only visible power plans
-            PowerPlanCategoryType _powerPlanCategoryType = PowerPlanCategoryType.VisiblePowerPlans;
+            PowerPlanCategoryType powerPlanCategoryType = PowerPlanCategoryType.VisiblePowerPlans;
             if (!_showVisiblePowerPlansOnly)
             {
                 // If user wants all plans including hidden ones
-                _powerPlanCategoryType = PowerPlanCategoryType.HiddenPowerPlans | PowerPlanCategoryType.VisiblePowerPlans;
+                powerPlanCategoryType = PowerPlanCategoryType.HiddenPowerPlans | PowerPlanCategoryType.VisiblePowerPlans;
             }
             // Get all power plans of the specified category
-            GetAllPowerSchemesResponse allPowerSchemeResponse = _processorPowerManager.GetPowerPlanCollectionByCategory(_powerPlanCategoryType);
+            GetAllPowerSchemesResponse allPowerSchemeResponse = _processorPowerManager.GetPowerPlanCollectionByCategory(powerPlanCategoryType);
             // Get currently active power scheme ID for reference
             Guid activeScheme = _processorPowerManager.GetActivePowerSchemeId();
             // Populate the combo box with available power schemes
@@ -341,20 +341,20 @@ namespace MelneZo.QuickCPU.Controls.Power
             {
                 printFileName = Strings.Get(107143610);
             }
-            using (XtraSaveFileDialog dlgOpen = new XtraSaveFileDialog())
+            using (XtraSaveFileDialog dlgSave = new XtraSaveFileDialog())
             {
-                dlgOpen.Title = Strings.Get(107145408);
-                dlgOpen.InitialDirectory = System.IO.Path.GetDirectoryName(printFileName);
-                dlgOpen.FileName = printFileName;
-                dlgOpen.Filter = Strings.Get(107143553);
-                dlgOpen.OverwritePrompt = true;
-                dlgOpen.StartPosition = FormStartPosition.CenterParent;
+                dlgSave.Title = Strings.Get(107145408);
+                dlgSave.InitialDirectory = System.IO.Path.GetDirectoryName(printFileName);
+                dlgSave.FileName = printFileName;
+                dlgSave.Filter = Strings.Get(107143553);
+                dlgSave.OverwritePrompt = true;
+                dlgSave.StartPosition = FormStartPosition.CenterParent;
                 // Show the save file dialog and export if user confirms
-                if (dlgOpen.ShowDialog() != DialogResult.OK)
+                if (dlgSave.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
-                printFileName = dlgOpen.FileName;
+                printFileName = dlgSave.FileName;
                 // Export the grid to PDF when user confirms
                 if (gridPowerSettings.MainView is GridView grid)
                 {
@@ -390,18 +390,18 @@ namespace MelneZo.QuickCPU.Controls.Power
                 {
                     outputFileName = string.Format(Strings.Get(107143495), DateTime.Now.ToString(Strings.Get(107392139)), printFileExtn);
                 }
-                using (XtraSaveFileDialog dlgOpen = new XtraSaveFileDialog())
+                using (XtraSaveFileDialog dlgSave = new XtraSaveFileDialog())
                 {
-                    dlgOpen.Title = Strings.Get(107145408);
-                    dlgOpen.InitialDirectory = System.IO.Path.GetDirectoryName(outputFileName);
-                    dlgOpen.FileName = outputFileName;
-                    dlgOpen.Filter = string.Format(Strings.Get(107143470), printFileName, printFileExtn, printFileExtn);
-                    dlgOpen.OverwritePrompt = true;
-                    dlgOpen.StartPosition = FormStartPosition.CenterParent;
+                    dlgSave.Title = Strings.Get(107145408);
+                    dlgSave.InitialDirectory = System.IO.Path.GetDirectoryName(outputFileName);
+                    dlgSave.FileName = outputFileName;
+                    dlgSave.Filter = string.Format(Strings.Get(107143470), printFileName, printFileExtn, printFileExtn);
+                    dlgSave.OverwritePrompt = true;
+                    dlgSave.StartPosition = FormStartPosition.CenterParent;
                     // Show the save file dialog and export if user confirms
-                    if (dlgOpen.ShowDialog() == DialogResult.OK && LicenseGuard.IsLicenseValid())
+                    if (dlgSave.ShowDialog() == DialogResult.OK && LicenseGuard.IsLicenseValid())
                     {
-                        outputFileName = dlgOpen.FileName;
+                        outputFileName = dlgSave.FileName;
                         // Export the grid to the specified format
                         if (gridPowerSettings.MainView is GridView grid)
                         {
@@ -467,7 +467,7 @@ namespace MelneZo.QuickCPU.Controls.Power
         /// Handles menu item clicks from the export to button dropdown.
         /// </summary>
         /// <param name="item">The menu item that was clicked.</param>
-        private void ProcessExportToButtonMenuItemCliched(string item)
+        private void ProcessExportToButtonMenuItemClicked(string item)
         {
             try
             {
@@ -570,10 +570,10 @@ namespace MelneZo.QuickCPU.Controls.Power
         private void ProcessEditPowerSetting(PowerSetting powerSetting)
         {
             // Open the edit form for the selected setting
-            using (FormEditPowerSetting formEditPowerSettingSetting = new FormEditPowerSetting(_selectedScheme, powerSetting)
+            using (FormEditPowerSetting formEditPowerSetting = new FormEditPowerSetting(_selectedScheme, powerSetting)
             { StartPosition = FormStartPosition.CenterParent })
             {
-                formEditPowerSettingSetting.ShowDialog(this);
+                formEditPowerSetting.ShowDialog(this);
             }
         }
 
@@ -633,20 +633,20 @@ namespace MelneZo.QuickCPU.Controls.Power
         /// <returns>The selected file path, or null if cancelled.</returns>
         private string GetOutputFilePathDialog(string initialFileName, string fileTypeFilter)
         {
-            using (XtraSaveFileDialog dlgOpen = new XtraSaveFileDialog())
+            using (XtraSaveFileDialog dlgSave = new XtraSaveFileDialog())
             {
-                dlgOpen.Title = Strings.Get(107145408);
-                dlgOpen.InitialDirectory = System.IO.Path.GetDirectoryName(initialFileName);
-                dlgOpen.FileName = initialFileName;
-                dlgOpen.Filter = fileTypeFilter;
-                dlgOpen.OverwritePrompt = true;
-                dlgOpen.StartPosition = FormStartPosition.CenterParent;
+                dlgSave.Title = Strings.Get(107145408);
+                dlgSave.InitialDirectory = System.IO.Path.GetDirectoryName(initialFileName);
+                dlgSave.FileName = initialFileName;
+                dlgSave.Filter = fileTypeFilter;
+                dlgSave.OverwritePrompt = true;
+                dlgSave.StartPosition = FormStartPosition.CenterParent;
                 // Show the save dialog and return the selected path if user confirms
-                if (dlgOpen.ShowDialog() != DialogResult.OK)
+                if (dlgSave.ShowDialog() != DialogResult.OK)
                 {
                     return null;
                 }
-                initialFileName = dlgOpen.FileName;
+                initialFileName = dlgSave.FileName;
             }
             return initialFileName;
         }
@@ -659,10 +659,10 @@ namespace MelneZo.QuickCPU.Controls.Power
         /// <param name="message">The message to display.</param>
         private void ShowInformationMessage(string message)
         {
-            using (FormShowMessage formShowProgressMessage = new FormShowMessage(message, null, false)
+            using (FormShowMessage formShowMessage = new FormShowMessage(message, null, false)
             { StartPosition = FormStartPosition.CenterParent })
             {
-                formShowProgressMessage.ShowDialog(this);
+                formShowMessage.ShowDialog(this);
             }
         }
 
@@ -676,14 +676,14 @@ namespace MelneZo.QuickCPU.Controls.Power
             {
                 if (powerScheme != null)
                 {
-                    string _fileName = Strings.Get(107146402);
-                    string _filter = Strings.Get(107146894);
+                    string fileName = Strings.Get(107146402);
+                    string filter = Strings.Get(107146894);
                     if (powerScheme.SchemeName != null && powerScheme.SchemeName != string.Empty)
                     {
-                        _fileName = powerScheme.SchemeName;
+                        fileName = powerScheme.SchemeName;
                     }
-                    string lInitialFileName = string.Format(Strings.Get(107146417), _fileName, DateTime.Now.ToString(Strings.Get(107392139)));
-                    lInitialFileName = GetOutputFilePathDialog(lInitialFileName, _filter);
+                    string lInitialFileName = string.Format(Strings.Get(107146417), fileName, DateTime.Now.ToString(Strings.Get(107392139)));
+                    lInitialFileName = GetOutputFilePathDialog(lInitialFileName, filter);
                     // Export the power scheme to the selected file
                     if (lInitialFileName != null)
                     {
@@ -800,14 +800,14 @@ namespace MelneZo.QuickCPU.Controls.Power
             try
             {
                 // Default to showing only visible power plans
-                PowerPlanCategoryType _powerPlanCategoryType = PowerPlanCategoryType.VisiblePowerPlans;
+                PowerPlanCategoryType powerPlanCategoryType = PowerPlanCategoryType.VisiblePowerPlans;
                 if (!_showVisiblePowerPlansOnly)
                 {
                     // If user wants all plans including hidden ones
-                    _powerPlanCategoryType = PowerPlanCategoryType.HiddenPowerPlans | PowerPlanCategoryType.VisiblePowerPlans;
+                    powerPlanCategoryType = PowerPlanCategoryType.HiddenPowerPlans | PowerPlanCategoryType.VisiblePowerPlans;
                 }
                 // Get all power plans of the specified category
-                GetAllPowerSchemesResponse allPowerSchemeResponse = _processorPowerManager.GetPowerPlanCollectionByCategory(_powerPlanCategoryType);
+                GetAllPowerSchemesResponse allPowerSchemeResponse = _processorPowerManager.GetPowerPlanCollectionByCategory(powerPlanCategoryType);
                 // Populate the combo box with available power schemes
                 if (allPowerSchemeResponse.Success && allPowerSchemeResponse.PowerSchemes != null)
                 {
@@ -876,7 +876,7 @@ namespace MelneZo.QuickCPU.Controls.Power
             {
                 if (sender != null)
                 {
-                    ProcessExportToButtonMenuItemCliched(((DXMenuItem)sender).Caption.ToLower());
+                    ProcessExportToButtonMenuItemClicked(((DXMenuItem)sender).Caption.ToLower());
                 }
             }
             catch (Exception error)
