@@ -811,7 +811,7 @@ namespace MelneZo.QuickCPU.Controls.Power
                 // Populate the combo box with available power schemes
                 if (allPowerSchemeResponse.Success && allPowerSchemeResponse.PowerSchemes != null)
                 {
-                    if ((_selectedScheme != null))
+                    if (_selectedScheme != null)
                     {
                         PowerScheme selectedScheme = allPowerSchemeResponse.PowerSchemes.Where(p => p.SchemeGuid == _selectedScheme.SchemeGuid).SingleOrDefault();
                         if (selectedScheme != null)
@@ -854,7 +854,7 @@ namespace MelneZo.QuickCPU.Controls.Power
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (keyData == (Keys.LButton | Keys.MButton | Keys.Back | Keys.Control))
+            if (keyData == (Keys.Control | Keys.Enter))
             {
                 OpenSelectedRow();
             }
