@@ -13,7 +13,7 @@ using MelneZo.QuickCPU.Model.Chart.Collection;
 namespace MelneZo.QuickCPU.Controls.Chart
 {
     /// <summary>
-    /// 温度分布图表-柱状图
+    /// Bar chart of the temperature distribution over the cores.
     /// </summary>
     public class UcBarChartTemperatureDistribution : XtraUserControl
     {
@@ -80,32 +80,32 @@ namespace MelneZo.QuickCPU.Controls.Chart
                 if (axisY != null)
                 {
                     var axisLabel = axisY.Label;
-                    var series1 = chartDataDistribution.Series[_seriesNameTemperatureDistribution];
-                    var series2 = chartDataDistribution.Series[_seriesNameDistanceToTjMaxDistribution];
+                    var temperatureSeries = chartDataDistribution.Series[_seriesNameTemperatureDistribution];
+                    var distanceToTjMaxSeries = chartDataDistribution.Series[_seriesNameDistanceToTjMaxDistribution];
 
-                    if (axisLabel != null && series1 != null)
+                    if (axisLabel != null && temperatureSeries != null)
                     {
                         if (temperatureUnitType == TemperatureUnitType.Fahrenheit)
                         {
                             axisLabel.TextPattern = "{V:N0}°F";
-                            series1.CrosshairLabelPattern = "{A}：{V:N0}°F";
+                            temperatureSeries.CrosshairLabelPattern = "{A}：{V:N0}°F";
                         }
                         else
                         {
                             axisLabel.TextPattern = "{V:N0}°C";
-                            series1.CrosshairLabelPattern = "{A}：{V:N0}°C";
+                            temperatureSeries.CrosshairLabelPattern = "{A}：{V:N0}°C";
                         }
 
-                        if (series2 != null)
+                        if (distanceToTjMaxSeries != null)
                         {
                             if (temperatureUnitType == TemperatureUnitType.Fahrenheit)
                             {
 
-                                series2.CrosshairLabelPattern = "{A}：  {V}°F";
+                                distanceToTjMaxSeries.CrosshairLabelPattern = "{A}：  {V}°F";
                             }
                             else
                             {
-                                series2.CrosshairLabelPattern = "{A}：   {V}°C";
+                                distanceToTjMaxSeries.CrosshairLabelPattern = "{A}：   {V}°C";
                             }
                         }
                     }
@@ -158,30 +158,30 @@ namespace MelneZo.QuickCPU.Controls.Chart
             {
                 if (chartDataDistribution.Series != null && chartDataDistribution.Series.Count >= 2)
                 {
-                    var series1 = chartDataDistribution.Series[_seriesNameTemperatureDistribution];
-                    var series2 = chartDataDistribution.Series[_seriesNameDistanceToTjMaxDistribution];
+                    var temperatureSeries = chartDataDistribution.Series[_seriesNameTemperatureDistribution];
+                    var distanceToTjMaxSeries = chartDataDistribution.Series[_seriesNameDistanceToTjMaxDistribution];
 
-                    if (series1 != null)
+                    if (temperatureSeries != null)
                     {
                         if (value)
                         {
-                            series1.ChangeView(ViewType.StackedBar);
+                            temperatureSeries.ChangeView(ViewType.StackedBar);
                         }
                         else
                         {
-                            series1.ChangeView(ViewType.Bar);
+                            temperatureSeries.ChangeView(ViewType.Bar);
                         }
                     }
 
-                    if (series2 != null)
+                    if (distanceToTjMaxSeries != null)
                     {
                         if (value)
                         {
-                            series2.ChangeView(ViewType.StackedBar);
+                            distanceToTjMaxSeries.ChangeView(ViewType.StackedBar);
                         }
                         else
                         {
-                            series2.ChangeView(ViewType.Bar);
+                            distanceToTjMaxSeries.ChangeView(ViewType.Bar);
                         }
                     }
                 }

@@ -231,7 +231,7 @@ namespace MelneZo.QuickCPU.Controls.Chart
 
                     if (pane != null)
                     {
-                        pane.EnableAxisXScrolling = isScrollable == true ? DefaultBoolean.True : DefaultBoolean.False;
+                        pane.EnableAxisXScrolling = isScrollable ? DefaultBoolean.True : DefaultBoolean.False;
                     }
                 }
             }
@@ -331,7 +331,7 @@ namespace MelneZo.QuickCPU.Controls.Chart
                 _chartSensorDataCollection.Add(chartData);
                 if (_chartSensorDataCollection.Count > 0)
                 {
-                    // remove the first points while over time back
+                    // remove the oldest points that fall outside the selected time range
                     while (_chartSensorDataCollection[0].TimeStamp < chartData.TimeStamp.AddMinutes(-_chartSelectedTimeRange))
                     {
                         _chartSensorDataCollection.RemoveAt(0);
