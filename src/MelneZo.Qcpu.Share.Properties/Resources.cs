@@ -5,7 +5,7 @@ namespace MelneZo.Qcpu.Share.Properties
     /// </summary>
     internal static class Resources
     {
-        public static string RetrieveT1P1 => "{0:0.0} %";
+        public static string PercentFormat => "{0:0.0} %";
         public static string UcCoreParkingData_Initialize_Error => "Core parking view: the grid could not be initialized.";
         public static string UcCoreParkingData_ResetRowFocus_Error => "Core parking view: the row focus could not be reset.";
         public static string UcCoreParkingData_InitializeDataBarRulesPredefinedName_Error => "Core parking view: the data bar colours could not be restored.";

@@ -88,7 +88,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             this.gcTimeEnabled.AppearanceHeader.Options.UseTextOptions = true;
             this.gcTimeEnabled.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             this.gcTimeEnabled.Caption = "Time Enabled";
-            this.gcTimeEnabled.DisplayFormat.FormatString = MelneZo.Qcpu.Share.Properties.Resources.RetrieveT1P1;
+            this.gcTimeEnabled.DisplayFormat.FormatString = MelneZo.Qcpu.Share.Properties.Resources.PercentFormat;
             this.gcTimeEnabled.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
             this.gcTimeEnabled.FieldName = "PercentOfTimeEnabled";
             this.gcTimeEnabled.Name = "gcTimeEnabled";
@@ -109,7 +109,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             this.gcTimeParked.AppearanceHeader.Options.UseTextOptions = true;
             this.gcTimeParked.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             this.gcTimeParked.Caption = "Time Parked";
-            this.gcTimeParked.DisplayFormat.FormatString = MelneZo.Qcpu.Share.Properties.Resources.RetrieveT1P1;
+            this.gcTimeParked.DisplayFormat.FormatString = MelneZo.Qcpu.Share.Properties.Resources.PercentFormat;
             this.gcTimeParked.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
             this.gcTimeParked.FieldName = "PercentOfTimeParked";
             this.gcTimeParked.Name = "gcTimeParked";

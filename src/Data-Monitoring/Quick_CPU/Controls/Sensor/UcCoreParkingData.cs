@@ -262,8 +262,8 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                                 percentOfTimeParked,
                                 percentOfTimeEnabled,
                                 sensor.ValueFormatted(SensorValueFormattingType.Display),
-                                string.Format(Resources.RetrieveT1P1, percentOfTimeParked),
-                                string.Format(Resources.RetrieveT1P1, percentOfTimeEnabled)
+                                string.Format(Resources.PercentFormat, percentOfTimeParked),
+                                string.Format(Resources.PercentFormat, percentOfTimeEnabled)
                             );
 
                             _sensorDataLookup.Add(sensor.Identifier, coreParkingData);
