@@ -20,7 +20,7 @@ namespace Melnezo.Quickcpu.Infrastructure.Service.Message
 
     public class GetOsVersionNtResponse : Response
     {
-        public int MajorVersoin { get; set; }
+        public int MajorVersion { get; set; }
         public int BuildNumber { get; set; }
     }
 

@@ -46,7 +46,7 @@ namespace Melnezo.Quickcpu.Infrastructure.Service
         public GetOsVersionNtResponse GetOsVersionNt()
         {
             Version version = Environment.OSVersion.Version;
-            return new GetOsVersionNtResponse { Success = true, MajorVersoin = version.Major, BuildNumber = version.Build };
+            return new GetOsVersionNtResponse { Success = true, MajorVersion = version.Major, BuildNumber = version.Build };
         }
 
         /// <summary>

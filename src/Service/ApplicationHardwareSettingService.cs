@@ -1152,7 +1152,7 @@ namespace MelneZo.QuickCPU.Service
                     if (responseOsKernelVersion.Success)
                     {
                         // IF Windows Kernel is 10.0.22621 OR newer
-                        if (responseOsKernelVersion.MajorVersoin >= 10 && responseOsKernelVersion.BuildNumber >= 22621)
+                        if (responseOsKernelVersion.MajorVersion >= 10 && responseOsKernelVersion.BuildNumber >= 22621)
                         {
                             // ------------------------ OVERCLOCKING STATUS MSR ------------------------------- //
                             if (responseOcStatus.Success && responseOcStatus.IsOverclockingStatusMsrPresent)
