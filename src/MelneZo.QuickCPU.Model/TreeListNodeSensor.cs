@@ -102,7 +102,7 @@ namespace MelneZo.QuickCPU.Model
             set { if (_averageFormatted != value) { _averageFormatted = value; OnPropertyChanged(nameof(AverageFormatted)); } }
         }
 
-        public void SetParetnId(int parentId)
+        public void SetParentId(int parentId)
         {
             _parentId = parentId;
             OnPropertyChanged(nameof(ParentId));

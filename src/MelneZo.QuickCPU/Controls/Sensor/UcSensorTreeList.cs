@@ -220,9 +220,9 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
 
                             foreach (var childNode in childNodeLp) {
                                 if (coreIndex < _cpu.NumberOfPerformanceCores) {
-                                    childNode.Value.SetParetnId(parentPerfNode.Value.ID);
+                                    childNode.Value.SetParentId(parentPerfNode.Value.ID);
                                 } else {
-                                    childNode.Value.SetParetnId(parentEfficientNode.Value.ID);
+                                    childNode.Value.SetParentId(parentEfficientNode.Value.ID);
                                 }
 
                                 coreIndex++;

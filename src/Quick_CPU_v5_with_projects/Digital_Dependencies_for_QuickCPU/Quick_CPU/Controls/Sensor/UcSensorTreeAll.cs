@@ -583,11 +583,11 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                                         {
                                             if (childSensor.Value.SensorGranularityType.HasFlag(SensorAttributeType.CpuEfficientCluster))
                                             {
-                                                childSensor.Value.SetParetnId(cpuParentNodeSensor.Value.ID);
+                                                childSensor.Value.SetParentId(cpuParentNodeSensor.Value.ID);
                                             }
                                             else
                                             {   // item is of perf or balanced
-                                                childSensor.Value.SetParetnId(coreParentNodeSensor.Value.ID);
+                                                childSensor.Value.SetParentId(coreParentNodeSensor.Value.ID);
                                             }
 
                                             branchIndex++;
