@@ -39,12 +39,12 @@ namespace MelneZo.QuickCPU.Messages
             get { return _fivrDomainSupported; }
         }
 
-        internal bool IgroreQcPowerPlan
+        internal bool IgnoreQcPowerPlan
         {
             get { return _ignoreQcPowerPlan; }
         }
 
-        internal bool IsCutomProfileSettings
+        internal bool IsCustomProfileSettings
         {
             get { return _customProfileSettings; }
         }
