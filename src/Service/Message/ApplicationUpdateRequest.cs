@@ -59,7 +59,7 @@ namespace MelneZo.QuickCPU.Service.Message
         /// </summary>
         public float CpuTdpValue => _cpuTdpValue;
 
-        public string CpucClockFormattedData => _cpucClockFormattedData;
+        public string CpuClockFormattedData => _cpuClockFormattedData;
 
         /// <summary>
         /// Возвращает данные о ядрах ЦП (в шифрованном виде) для обновления в БД (вариант для MSR методики).
@@ -180,7 +180,7 @@ namespace MelneZo.QuickCPU.Service.Message
         /// </summary>
         private float _cpuTdpValue;
 
-        private string _cpucClockFormattedData = Strings.Get(107405951);
+        private string _cpuClockFormattedData = Strings.Get(107405951);
 
         /// <summary>
         /// Данные о ядрах ЦП (в шифрованном виде) для обновления в БД (вариант для MSR методики).
@@ -268,7 +268,7 @@ namespace MelneZo.QuickCPU.Service.Message
             string cpuNameEncrypted,
             string processorCoreData,
             float cpuTdpValue,
-            string cpucClockFormattedData,
+            string cpuClockFormattedData,
             string cpuCoreDataMsr,
             string operatingSystemDataEncr,
             string gpuDataEncr,
@@ -294,7 +294,7 @@ namespace MelneZo.QuickCPU.Service.Message
             _cpuNameEncrypted = cpuNameEncrypted;
             _processorCoreData = processorCoreData;
             _cpuTdpValue = cpuTdpValue;
-            _cpucClockFormattedData = cpucClockFormattedData;
+            _cpuClockFormattedData = cpuClockFormattedData;
             _cpuCoreDataMsr = cpuCoreDataMsr;
             _operatingSystemDataEncr = operatingSystemDataEncr;
             _gpuDataEncr = gpuDataEncr;
