@@ -57,7 +57,7 @@ namespace MelneZo.QuickCPU.Controls
             if (response.Success && response.Settings != null)
             {
                 IddleStateMonitorSettings settings = response.Settings;
-                checkEnabled.Checked = settings.IddleSateMonitorEnabled;
+                checkEnabled.Checked = settings.IddleStateMonitorEnabled;
                 checkLogging.Checked = settings.EnableLogging;
                 if (settings.IddleStatePowerPlanSwitchSeconds.HasValue)
                 {

@@ -7,14 +7,14 @@ namespace MelneZo.QuickCPU.Model.Settings
     /// </summary>
     public class IddleStateMonitorSettings
     {
-        public bool IddleSateMonitorEnabled { get; set; }
+        public bool IddleStateMonitorEnabled { get; set; }
         public int? IddleStatePowerPlanSwitchSeconds { get; set; }
         public Guid? PowerPlanIdForIddleState { get; set; }
         public bool EnableLogging { get; set; }
 
         public IddleStateMonitorSettings(bool enabled, int? powerPlanSwitchSeconds, Guid? powerPlanIdForIddleState, bool enableLogging)
         {
-            IddleSateMonitorEnabled = enabled;
+            IddleStateMonitorEnabled = enabled;
             IddleStatePowerPlanSwitchSeconds = powerPlanSwitchSeconds;
             PowerPlanIdForIddleState = powerPlanIdForIddleState;
             EnableLogging = enableLogging;
@@ -28,7 +28,7 @@ namespace MelneZo.QuickCPU.Model.Settings
 
         public void Reset()
         {
-            IddleSateMonitorEnabled = false;
+            IddleStateMonitorEnabled = false;
             IddleStatePowerPlanSwitchSeconds = null;
             PowerPlanIdForIddleState = null;
             EnableLogging = false;

@@ -607,7 +607,7 @@ namespace MelneZo.QuickCPU
 
                         _applicationFeatureSettingService.SetIddleStateMonitorSettings(settings);
 
-                        SetMonitorIntelSettingsValue(SettingsMonitorGroup.IddleStateMonitor, settings.IddleSateMonitorEnabled);
+                        SetMonitorIntelSettingsValue(SettingsMonitorGroup.IddleStateMonitor, settings.IddleStateMonitorEnabled);
                     }
                     else
                     {
@@ -633,7 +633,7 @@ namespace MelneZo.QuickCPU
 
                     if (_iddleStateMonitorSettings.IsValid())
                     {
-                        SetMonitorIntelSettingsValue(SettingsMonitorGroup.IddleStateMonitor, _iddleStateMonitorSettings.IddleSateMonitorEnabled);
+                        SetMonitorIntelSettingsValue(SettingsMonitorGroup.IddleStateMonitor, _iddleStateMonitorSettings.IddleStateMonitorEnabled);
                     }
                     else
                     {

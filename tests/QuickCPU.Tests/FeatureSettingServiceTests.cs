@@ -48,7 +48,7 @@ namespace QuickCPU.Tests
                 var read = new ApplicationFeatureSettingService().GetIddleStateMonitorSettings();
 
                 Assert.True(read.Success);
-                Assert.True(read.Settings.IddleSateMonitorEnabled);
+                Assert.True(read.Settings.IddleStateMonitorEnabled);
                 Assert.Equal(120, read.Settings.IddleStatePowerPlanSwitchSeconds);
                 Assert.Equal(plan, read.Settings.PowerPlanIdForIddleState);
                 Assert.True(read.Settings.EnableLogging);

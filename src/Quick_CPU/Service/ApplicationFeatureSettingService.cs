@@ -147,7 +147,7 @@ namespace MelneZo.QuickCPU.Service
             CommonTypes.Response response = new CommonTypes.Response();
             try
             {
-                _appsettingService.IddleStateMonitorEnanbled = settings.IddleSateMonitorEnabled;
+                _appsettingService.IddleStateMonitorEnanbled = settings.IddleStateMonitorEnabled;
                 _appsettingService.IddleStatePowerPlanSwitchInSeconds = settings.IddleStatePowerPlanSwitchSeconds;
                 _appsettingService.PowerPlanIdForIddleState = settings.PowerPlanIdForIddleState;
                 _appsettingService.LogIddleStateMonitorEvents = settings.EnableLogging;
