@@ -81,7 +81,7 @@ namespace MelneZo.QuickCPU.Resources
 
         public static string UI_SensorTree_Verbose_Logging_Query_Exception => "Querying the machine data for the sensor tree failed.";
 
-        public static string UI_SensorTree_Debug_Log_Error_HybridArchProf_FormittedString => "Sensor tree: arranging the hybrid cores of the {0} sensors failed.";
+        public static string UI_SensorTree_Debug_Log_Error_HybridArchProf_FormattedString => "Sensor tree: arranging the hybrid cores of the {0} sensors failed.";
 
         public static string UI_SensorTree_Debug_Log_Error_MinMaxAvgDataReset => "Sensor tree: resetting the minimum, maximum and average values failed.";
 
@@ -89,6 +89,6 @@ namespace MelneZo.QuickCPU.Resources
 
         public static string Ui_SensorTree_Debug_Log_Error_LoadDialogInitException => "Sensor tree: loading the sensors failed.";
 
-        public static string UI_Resporting_Error_Log_Exporting_PData_FormattedString => "Exporting the sensor data to {0} failed.";
+        public static string UI_Reporting_Error_Log_Exporting_PData_FormattedString => "Exporting the sensor data to {0} failed.";
     }
 }

@@ -232,7 +232,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
                     }
                 }
             } catch (Exception ex) {                
-                _logger.Error(string.Format(Strings.UI_SensorTree_Debug_Log_Error_HybridArchProf_FormittedString, sensorType.ToString()), ex);
+                _logger.Error(string.Format(Strings.UI_SensorTree_Debug_Log_Error_HybridArchProf_FormattedString, sensorType.ToString()), ex);
             }
         }
 
@@ -694,8 +694,8 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
                         break;
                 }
             } catch (Exception exportEx) {                
-                _logger.Error(string.Format(Strings.UI_Resporting_Error_Log_Exporting_PData_FormattedString, documentType.ToString()), exportEx);
-                this.ShowException(exportEx, string.Format(Strings.UI_Resporting_Error_Log_Exporting_PData_FormattedString, documentType.ToString()));
+                _logger.Error(string.Format(Strings.UI_Reporting_Error_Log_Exporting_PData_FormattedString, documentType.ToString()), exportEx);
+                this.ShowException(exportEx, string.Format(Strings.UI_Reporting_Error_Log_Exporting_PData_FormattedString, documentType.ToString()));
             }
         }
 
