@@ -6,8 +6,8 @@ namespace MelneZo.QuickCPU.Model.Settings
     public class MemoryCleanupSettings
     {
         private const MemoryAutoCleanupType DefaultCleanupType = MemoryAutoCleanupType.MemoryUsageCapacity;
-        private const int DefaultTimeInterval = 90;
-        private const int DefaultUsageIsAbove = 60;
+        internal const int DefaultTimeInterval = 90;
+        internal const int DefaultUsageIsAbove = 60;
 
         public bool MemoryAutoCleanupEnabled { get; set; }
         public bool MemoryAutoCleanupWorkingSet { get; set; }

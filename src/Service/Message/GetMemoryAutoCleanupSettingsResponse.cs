@@ -16,7 +16,8 @@ namespace MelneZo.QuickCPU.Service.Message
 
         public GetMemoryAutoCleanupSettingsResponse()
         {
-            this.MemoryCleanupSettings = new MemoryCleanupSettings(false, true, true, true, MemoryAutoCleanupType.MemoryUsageCapacity, 90, 60);
+            this.MemoryCleanupSettings = new MemoryCleanupSettings(false, true, true, true, MemoryAutoCleanupType.MemoryUsageCapacity,
+                MemoryCleanupSettings.DefaultTimeInterval, MemoryCleanupSettings.DefaultUsageIsAbove);
         }
     }
 }
