@@ -3,7 +3,7 @@ using System.Drawing;
 namespace MelneZo.QuickCPU.Properties
 {
     /// <summary>
-    /// Images of the program (blank placeholders: the original pictures are not in the sources).
+    /// Images of the program (blank 16x16 bitmaps).
     /// </summary>
     internal static class Resources
     {
