@@ -131,9 +131,9 @@ namespace MelneZo.QuickCPU
 
         #endregion
 
-        #region FormMain_MouseClick
+        #region notifyIcon_MouseClick
 
-        private async void FormMain_MouseClick(object sender, MouseEventArgs e)
+        private async void notifyIcon_MouseClick(object sender, MouseEventArgs e)
         {
             if(e.Button == MouseButtons.Right)
             {

@@ -258,7 +258,7 @@ namespace MelneZo.QuickCPU
             notifyIcon.Icon = SystemIcons.Application;
             notifyIcon.Text = "QuickCPU";
             notifyIcon.Visible = true;
-            notifyIcon.MouseClick += FormMain_MouseClick;
+            notifyIcon.MouseClick += notifyIcon_MouseClick;
             notifyIcon.MouseMove += notifyIcon_MouseMove;
             notifyIcon.MouseDoubleClick += notifyIcon_MouseDoubleClick;
 

@@ -133,7 +133,7 @@ namespace QuickCPU.Tests
         {
             WithMainWindow(form =>
             {
-                Call(form, "FormMain_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Call(form, "notifyIcon_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 WaitFor(() => Application.OpenForms.OfType<AlertForm>().Any());
                 AlertForm alert = Application.OpenForms.OfType<AlertForm>().Single();
 
