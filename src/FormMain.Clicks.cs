@@ -39,9 +39,9 @@ namespace MelneZo.QuickCPU
 {
     public partial class FormMain : FluentDesignForm, ISettingMonitorDataProvider
     {
-        #region OnControlTabEntrie
+        #region OnControlTabEntry
 
-        private async void OnControlTabEntrie(object sender, EventArgs e)
+        private async void OnControlTabEntry(object sender, EventArgs e)
         {
             var controlTag = sender != null ? ((DevExpress.XtraEditors.BaseControl)sender).Tag : null;
             try
@@ -57,7 +57,7 @@ namespace MelneZo.QuickCPU
 
                     if (selectedPage == ApplicationPageType.IntelCpuSettings)
                     {
-                        ShowIncopatibleSettingsDialog();
+                        ShowIncompatibleSettingsDialog();
                     }
 
                     SplashScreenManager.ShowDefaultWaitForm();

@@ -197,7 +197,7 @@ namespace MelneZo.QuickCPU
         /// <summary>
         /// Disable and enable application skins.
         /// </summary>
-        private void InvalidateeAvailablePalettes()
+        private void InvalidateAvailablePalettes()
         {
             try {
                 if (!_applicationLoading) {
@@ -248,7 +248,7 @@ namespace MelneZo.QuickCPU
         {
             InvalidateSkinControl();
             InvalidateApplicationSkin();
-            InvalidateeAvailablePalettes();
+            InvalidateAvailablePalettes();
             InitializeApplicationLicenseControls();
 
             InitializeApplicationEdition();
@@ -342,7 +342,7 @@ namespace MelneZo.QuickCPU
                 InitializeApplicationFormUIStartupSettings();
                 InitializeApplicationFormFunctionalityStartupSettings();
                 InitializeMemoryAutoCleanupSettings();
-                InitializeIddleStateMoitorSettings();
+                InitializeIddleStateMonitorSettings();
 
                 InitializeApplicationVersion();
                 InitializeApplicationEdition();
@@ -397,7 +397,7 @@ namespace MelneZo.QuickCPU
                 ucProcessorMain?.SaveDistributionSettingValues();
 
                 SaveDockPanelLayoutForSelectedPage();
-                SaveFormDimentionsOnExit();
+                SaveFormDimensionsOnExit();
             }
         }
 
@@ -418,7 +418,7 @@ namespace MelneZo.QuickCPU
         private void FormMain_Shown(object sender, EventArgs e)
         {
             try {
-                SaveFormDimentionsOnStart();
+                SaveFormDimensionsOnStart();
 
                 ucProcessorMain?.ResetGridRowFocusForControls();
 

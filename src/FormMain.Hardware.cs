@@ -436,7 +436,7 @@ namespace MelneZo.QuickCPU
         _logger.Error(Strings.Get(107405416), ex);
       }
     }
-    private void InitlializeAlertControlCaption()
+    private void InitializeAlertControlCaption()
     {
       try
       {

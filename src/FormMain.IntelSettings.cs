@@ -33,7 +33,7 @@ namespace MelneZo.QuickCPU
             }
         }
 
-        private void InitializeApplicationPalete()
+        private void InitializeApplicationPalette()
         {
             try
             {
@@ -42,7 +42,7 @@ namespace MelneZo.QuickCPU
                     if (_appSettingManager.ApplicationPaletteName != string.Empty || DevExpress.LookAndFeel.UserLookAndFeel.Default.ActiveSkinName == DevExpress.LookAndFeel.SkinStyle.Basic)
                     {
                         var paletteName = _appSettingManager.ApplicationPaletteName;
-                        var palette = GetPaleteByName(paletteName);
+                        var palette = GetPaletteByName(paletteName);
                         if (palette != null)
                         {
                             if (MelneZo.QuickCPU.Service.AppLicenseService.IsLicenseAvailable == true)
@@ -91,7 +91,7 @@ namespace MelneZo.QuickCPU
             }
         }
 
-        private SvgPalette GetPaleteByName(string paletteName)
+        private SvgPalette GetPaletteByName(string paletteName)
         {
             SvgPalette result = null;
 
@@ -231,7 +231,7 @@ namespace MelneZo.QuickCPU
         {
             try
             {
-                CheckItelCpuServiceDependencies();
+                CheckIntelCpuServiceDependencies();
                 CheckOSServiceDependencies();
             }
             catch (Exception ex)
@@ -268,7 +268,7 @@ namespace MelneZo.QuickCPU
             }
         }
 
-        private void CheckItelCpuServiceDependencies()
+        private void CheckIntelCpuServiceDependencies()
         {
             if (_cpuIdResponse.Success && _cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel)
             {
@@ -471,7 +471,7 @@ namespace MelneZo.QuickCPU
                 if (e != null && e is DomainSettingMonitorStatusEventArgs)
                 {
                     var eArg = (DomainSettingMonitorStatusEventArgs)e;
-                    SetDomainSettingMonitoStatus(eArg.DomainType, eArg.IsEnabled);
+                    SetDomainSettingMonitorStatus(eArg.DomainType, eArg.IsEnabled);
                 }
             }
             catch (Exception ex)
@@ -520,7 +520,7 @@ namespace MelneZo.QuickCPU
             }
         }
 
-        internal void SetDomainSettingMonitoStatus(SettingDomainType domainType, bool isEnabled)
+        internal void SetDomainSettingMonitorStatus(SettingDomainType domainType, bool isEnabled)
         {
             try
             {

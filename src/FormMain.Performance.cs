@@ -656,7 +656,7 @@ namespace MelneZo.QuickCPU
 			InitializeSkinControl();
 			InitializeApplicationSkin();
 			InitializeAvailablePalettes();
-			InitializeApplicationPalete();
+			InitializeApplicationPalette();
 		}
 
 		private void EnableApplicationSkins(SkinPaletteDropDownButtonItem skinItem, bool isEnabled)

@@ -430,7 +430,7 @@ namespace MelneZo.QuickCPU
             }
         }
 
-        private void SaveFormDimentionsOnExit()
+        private void SaveFormDimensionsOnExit()
         {
             try
             {
@@ -448,7 +448,7 @@ namespace MelneZo.QuickCPU
             }
         }
 
-        private void SaveFormDimentionsOnStart()
+        private void SaveFormDimensionsOnStart()
         {
             try
             {
@@ -621,7 +621,7 @@ namespace MelneZo.QuickCPU
             }
         }
 
-        private void InitializeIddleStateMoitorSettings()
+        private void InitializeIddleStateMonitorSettings()
         {
             try
             {

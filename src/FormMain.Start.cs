@@ -200,7 +200,7 @@ namespace MelneZo.QuickCPU
             bbiTuningServices.Visibility = servicesEnabled ? BarItemVisibility.Always : BarItemVisibility.Never;
         }
 
-        private void ShowIncopatibleSettingsDialog()
+        private void ShowIncompatibleSettingsDialog()
         {
             if (_intelDynamicServiceEnabled || _intelInnovationServicePlatformFrameworkEnabled)
             {
@@ -374,7 +374,7 @@ namespace MelneZo.QuickCPU
                 SaveDockPanelLayoutForSelectedPage();
                 if (selectedPage == ApplicationPageType.IntelCpuSettings)
                 {
-                    ShowIncopatibleSettingsDialog();
+                    ShowIncompatibleSettingsDialog();
                 }
                 SplashScreenManager.ShowDefaultWaitForm();
                 await WaitForInitializationCompleted();
@@ -516,7 +516,7 @@ namespace MelneZo.QuickCPU
         private void alertControl_BeforeFormShow(object sender, AlertFormEventArgs e)
         {
             e.AlertForm.BackColor = Color.FromArgb(37, 37, 38);
-            InitlializeAlertControlCaption();
+            InitializeAlertControlCaption();
             Color labelColor = GetBrushColorForPalette(UserLookAndFeel.Default);
             _alertCtrlLabelBrushColor = labelColor == Color.Empty ? Color.White : labelColor;
             SetSysTrayNotificationControlForeColor(_alertCtrlLabelBrushColor);
@@ -588,7 +588,7 @@ namespace MelneZo.QuickCPU
 
         private void bbiTuningServices_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ShowIncopatibleSettingsDialog();
+            ShowIncompatibleSettingsDialog();
         }
 
         #endregion
