@@ -704,7 +704,7 @@ namespace MelneZo.QuickCPU
 
         private void InitializeSettingsForTplAndRatiosDomain(ISettingDomain domain, bool monitorSettings)
         {
-            _tplAdnRatiosDomain = domain;
+            _tplAndRatiosDomain = domain;
 
             if (monitorSettings)
             {

@@ -423,9 +423,9 @@ namespace MelneZo.QuickCPU
             Show();
             WindowState = FormWindowState.Normal;
 
-            if (_isAppStartedInSysTray && _isAppFirsRunFromSysTray)
+            if (_isAppStartedInSysTray && _isAppFirstRunFromSysTray)
             {
-                _isAppFirsRunFromSysTray = false;
+                _isAppFirstRunFromSysTray = false;
                 ucProcessorMain.RestorePanelLayoutFromXml();
             }
         }
@@ -810,19 +810,19 @@ namespace MelneZo.QuickCPU
 
                 if (response.Success)
                 {
-                    _memoryCleanypSettings = response.MemoryCleanupSettings;
+                    _memoryCleanupSettings = response.MemoryCleanupSettings;
 
-                    if (_memoryCleanypSettings.IsValid())
+                    if (_memoryCleanupSettings.IsValid())
                     {
 
-                        if (_memoryCleanypSettings.AutoCleanupType == MemoryAutoCleanupType.Any ||
-                            _memoryCleanypSettings.AutoCleanupType == MemoryAutoCleanupType.TimeInterval)
+                        if (_memoryCleanupSettings.AutoCleanupType == MemoryAutoCleanupType.Any ||
+                            _memoryCleanupSettings.AutoCleanupType == MemoryAutoCleanupType.TimeInterval)
                         {
                             MemoryAutoCleanupLastScheduled = DateTime.Now;
                         }
 
                         _memoryAutoCleanupMonitorIntervalCounter = 0;
-                        SetMonitorIntelSettingsValue(SettingsMonitorGroup.SystemMemoryCleanup, _memoryCleanypSettings.MemoryAutoCleanupEnabled);
+                        SetMonitorIntelSettingsValue(SettingsMonitorGroup.SystemMemoryCleanup, _memoryCleanupSettings.MemoryAutoCleanupEnabled);
 
                         if (!IsMemoryAutoCleanupMonitorEnabled)
                         {
@@ -837,8 +837,8 @@ namespace MelneZo.QuickCPU
                     else
                     {
                         _logger.Error("Failed to initialize memory auto cleanup settings. Setting to default.");
-                        _memoryCleanypSettings.ResetAutoCleanupValuesToDefault();
-                        _applicationFeatureSettingService.SetMemoryAutoCleanupSettings(_memoryCleanypSettings);
+                        _memoryCleanupSettings.ResetAutoCleanupValuesToDefault();
+                        _applicationFeatureSettingService.SetMemoryAutoCleanupSettings(_memoryCleanupSettings);
                     }
                 }
             }
@@ -856,18 +856,18 @@ namespace MelneZo.QuickCPU
                 {
                     if (settings.IsValid())
                     {
-                        _memoryCleanypSettings = settings;
+                        _memoryCleanupSettings = settings;
 
-                        _applicationFeatureSettingService.SetMemoryAutoCleanupSettings(_memoryCleanypSettings);
+                        _applicationFeatureSettingService.SetMemoryAutoCleanupSettings(_memoryCleanupSettings);
 
-                        if (_memoryCleanypSettings.AutoCleanupType == MemoryAutoCleanupType.Any ||
-                            _memoryCleanypSettings.AutoCleanupType == MemoryAutoCleanupType.TimeInterval)
+                        if (_memoryCleanupSettings.AutoCleanupType == MemoryAutoCleanupType.Any ||
+                            _memoryCleanupSettings.AutoCleanupType == MemoryAutoCleanupType.TimeInterval)
                         {
                             MemoryAutoCleanupLastScheduled = DateTime.Now;
                         }
 
                         _memoryAutoCleanupMonitorIntervalCounter = 0;
-                        SetMonitorIntelSettingsValue(SettingsMonitorGroup.SystemMemoryCleanup, _memoryCleanypSettings.MemoryAutoCleanupEnabled);
+                        SetMonitorIntelSettingsValue(SettingsMonitorGroup.SystemMemoryCleanup, _memoryCleanupSettings.MemoryAutoCleanupEnabled);
 
                         if (!IsMemoryAutoCleanupMonitorEnabled)
                         {
@@ -893,14 +893,14 @@ namespace MelneZo.QuickCPU
             {
                 if (_memoryAutoCleanupMonitorIntervalCounter == 0)
                 {
-                    if (IsMemoryAutoCleanupMonitorEnabled && !_memoryAutoCleanupMontorError)
+                    if (IsMemoryAutoCleanupMonitorEnabled && !_memoryAutoCleanupMonitorError)
                     {
                         //Don't perform auto cleanup more than once a minute
                         if ((DateTime.Now > MemoryAutoCleanupLastPerformed.AddMinutes(1) || MemoryAutoCleanupLastPerformed == DateTime.MinValue))
                         {
-                            if (_memoryCleanypSettings != null && _memoryCleanypSettings.IsValid())
+                            if (_memoryCleanupSettings != null && _memoryCleanupSettings.IsValid())
                             {
-                                if (_memoryCleanypSettings.AutoCleanupType == MemoryAutoCleanupType.Any)
+                                if (_memoryCleanupSettings.AutoCleanupType == MemoryAutoCleanupType.Any)
                                 {
                                     bool memoryUsageCapacity = false;
                                     bool invokeTimeInterval = false;
@@ -908,49 +908,49 @@ namespace MelneZo.QuickCPU
                                     GetSysMemoryCapacityPercentageResponse memCapacityResponse = _systemMemoryService.GetSysMemoryCapacityPercentage();
                                     if (memCapacityResponse.Success)
                                     {
-                                        memoryUsageCapacity = memCapacityResponse.MemoryUsed > _memoryCleanypSettings.AutoCleanupAfterUsageIsAbove;
+                                        memoryUsageCapacity = memCapacityResponse.MemoryUsed > _memoryCleanupSettings.AutoCleanupAfterUsageIsAbove;
                                     }
 
                                     if (MemoryAutoCleanupLastScheduled != DateTime.MinValue)
                                     {
-                                        invokeTimeInterval = DateTime.Now > MemoryAutoCleanupLastScheduled.AddMinutes(_memoryCleanypSettings.AutoCleanupAfterTimeInterval);
+                                        invokeTimeInterval = DateTime.Now > MemoryAutoCleanupLastScheduled.AddMinutes(_memoryCleanupSettings.AutoCleanupAfterTimeInterval);
                                     }
 
                                     if (memoryUsageCapacity || invokeTimeInterval)
                                     {
-                                        CleanMemory(false, _memoryCleanypSettings.MemoryAutoCleanupWorkingSet, _memoryCleanypSettings.MemoryAutoCleanupSystemCache, _memoryCleanypSettings.MemoryAutoCleanupStandbyList);
+                                        CleanMemory(false, _memoryCleanupSettings.MemoryAutoCleanupWorkingSet, _memoryCleanupSettings.MemoryAutoCleanupSystemCache, _memoryCleanupSettings.MemoryAutoCleanupStandbyList);
                                         MemoryAutoCleanupLastPerformed = DateTime.Now;
                                         MemoryAutoCleanupLastScheduled = DateTime.Now;
                                     }
                                 }
-                                else if (_memoryCleanypSettings.AutoCleanupType == MemoryAutoCleanupType.MemoryUsageCapacity)
+                                else if (_memoryCleanupSettings.AutoCleanupType == MemoryAutoCleanupType.MemoryUsageCapacity)
                                 {
                                     bool memoryUsageCapacity = false;
 
                                     GetSysMemoryCapacityPercentageResponse memCapacityResponse = _systemMemoryService.GetSysMemoryCapacityPercentage();
                                     if (memCapacityResponse.Success)
                                     {
-                                        memoryUsageCapacity = memCapacityResponse.MemoryUsed > _memoryCleanypSettings.AutoCleanupAfterUsageIsAbove;
+                                        memoryUsageCapacity = memCapacityResponse.MemoryUsed > _memoryCleanupSettings.AutoCleanupAfterUsageIsAbove;
                                     }
 
                                     if (memoryUsageCapacity)
                                     {
-                                        CleanMemory(false, _memoryCleanypSettings.MemoryAutoCleanupWorkingSet, _memoryCleanypSettings.MemoryAutoCleanupSystemCache, _memoryCleanypSettings.MemoryAutoCleanupStandbyList);
+                                        CleanMemory(false, _memoryCleanupSettings.MemoryAutoCleanupWorkingSet, _memoryCleanupSettings.MemoryAutoCleanupSystemCache, _memoryCleanupSettings.MemoryAutoCleanupStandbyList);
                                         MemoryAutoCleanupLastPerformed = DateTime.Now;
                                     }
                                 }
-                                else if (_memoryCleanypSettings.AutoCleanupType == MemoryAutoCleanupType.TimeInterval)
+                                else if (_memoryCleanupSettings.AutoCleanupType == MemoryAutoCleanupType.TimeInterval)
                                 {
                                     bool invokeTimeInterval = false;
 
                                     if (MemoryAutoCleanupLastScheduled != DateTime.MinValue)
                                     {
-                                        invokeTimeInterval = DateTime.Now > MemoryAutoCleanupLastScheduled.AddMinutes(_memoryCleanypSettings.AutoCleanupAfterTimeInterval);
+                                        invokeTimeInterval = DateTime.Now > MemoryAutoCleanupLastScheduled.AddMinutes(_memoryCleanupSettings.AutoCleanupAfterTimeInterval);
                                     }
 
                                     if (invokeTimeInterval)
                                     {
-                                        CleanMemory(false, _memoryCleanypSettings.MemoryAutoCleanupWorkingSet, _memoryCleanypSettings.MemoryAutoCleanupSystemCache, _memoryCleanypSettings.MemoryAutoCleanupStandbyList);
+                                        CleanMemory(false, _memoryCleanupSettings.MemoryAutoCleanupWorkingSet, _memoryCleanupSettings.MemoryAutoCleanupSystemCache, _memoryCleanupSettings.MemoryAutoCleanupStandbyList);
                                         MemoryAutoCleanupLastPerformed = DateTime.Now;
                                         MemoryAutoCleanupLastScheduled = DateTime.Now;
                                     }
@@ -960,7 +960,7 @@ namespace MelneZo.QuickCPU
                             else
                             {
                                 _logger.Error("Failed to monitor memory settings. Invalid settings.");
-                                _memoryAutoCleanupMontorError = true;
+                                _memoryAutoCleanupMonitorError = true;
                             }
                         }
                     }
@@ -972,7 +972,7 @@ namespace MelneZo.QuickCPU
             catch (Exception ex)
             {
                 _logger.Error("Failed to monitor memory settings. Unexpected generic error.", ex);
-                _memoryAutoCleanupMontorError = true;
+                _memoryAutoCleanupMonitorError = true;
             }
         }
     }

@@ -46,7 +46,7 @@ namespace MelneZo.QuickCPU
         private readonly int _iddleStateMonitorIntervalRate = 2;
         private readonly int _memoryAutoCleanupMonitorIntervalRate = 5;
         private IddleStateMonitorSettings _iddleStateMonitorSettings;
-        private MemoryCleanupSettings _memoryCleanypSettings;
+        private MemoryCleanupSettings _memoryCleanupSettings;
         private DateTime _memoryAutoCleanupLastPerformed = DateTime.MinValue;
         private DateTime _memoryAutoCleanupLastScheduled = DateTime.MinValue;
         private Guid _powerPlanPriorToIddleStateSwitch = Guid.Empty;
@@ -216,7 +216,7 @@ namespace MelneZo.QuickCPU
             _isAppStartedInSysTray = _appIsAutostarted && _appSettingManager.StartupOnSystemTray;
             if (_isAppStartedInSysTray)
             {
-                _isAppFirsRunFromSysTray = true;
+                _isAppFirstRunFromSysTray = true;
                 WindowState = FormWindowState.Minimized;
                 BeginInvoke(new MethodInvoker(Hide));
             }

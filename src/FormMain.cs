@@ -163,7 +163,7 @@ namespace MelneZo.QuickCPU
         private bool _intelGeneralMonitorError = false;
         private bool _intelPepMonitorError = false;
         private bool _intelTurboRatioMonitorError = false;
-        private bool _memoryAutoCleanupMontorError = false;
+        private bool _memoryAutoCleanupMonitorError = false;
         private bool _invalidateAlertControlDataError = false;
         private bool _iddleStateMonitorError = false;
         private bool _beginShowFromSystemTray = false;
@@ -178,7 +178,7 @@ namespace MelneZo.QuickCPU
         private bool _iddleStateMonitorEnabled = false;
 
         private ISettingDomain _generalDomain;
-        private ISettingDomain _tplAdnRatiosDomain;
+        private ISettingDomain _tplAndRatiosDomain;
         private ISettingDomain _speedShiftDomain;
         private ISettingDomain _fivrDomain;
         private static IntelSetHwpMsrRequest _intelSetHwpMsrRequest = null;
@@ -206,7 +206,7 @@ namespace MelneZo.QuickCPU
 
         private bool _appIsAutostarted = false;
         private bool _isAppStartedInSysTray = false;
-        private bool _isAppFirsRunFromSysTray = false;
+        private bool _isAppFirstRunFromSysTray = false;
         private bool _applicationLoading = false;
         private bool _intelDynamicServiceEnabled;
         private bool _intelInnovationServicePlatformFrameworkEnabled;
