@@ -43,10 +43,10 @@ namespace MelneZo.QuickCPU
 
             if (cleanWorkingSet)
             {
-              var rsEmptyProcessWorkingSetfinfo = _systemMemoryService.EmptyProcessesWorkingSet();
-              if (!rsEmptyProcessWorkingSetfinfo.Success)
+              var rsEmptyProcessWorkingSetInfo = _systemMemoryService.EmptyProcessesWorkingSet();
+              if (!rsEmptyProcessWorkingSetInfo.Success)
               {
-                VerboseLog(rsEmptyProcessWorkingSetfinfo.Message);
+                VerboseLog(rsEmptyProcessWorkingSetInfo.Message);
               }
             }
 
@@ -241,10 +241,10 @@ namespace MelneZo.QuickCPU
               ucProcessorMain.CoreParkingController.ShowGridLoadingPanel(false);
             }
           }
-          catch (Exception apppcEx)
+          catch (Exception counterEx)
           {
-            _logger.Error(Strings.Get(107360273), apppcEx);
-            ShowException(apppcEx, Strings.Get(107360273), true);
+            _logger.Error(Strings.Get(107360273), counterEx);
+            ShowException(counterEx, Strings.Get(107360273), true);
             ucProcessorMain.SetCoreParkingLabelControlsToInitState(false);
             ucProcessorMain.CoreParkingController.ShowGridLoadingPanel(false);
           }
@@ -388,23 +388,23 @@ namespace MelneZo.QuickCPU
       {
         lock (_syncCoreParkingSensors)
         {
-          int _numberParkedCores = 0;
-          int _numberEnabledCores = 0;
+          int parkedCores = 0;
+          int enabledCores = 0;
 
           for (int i = 0; i < lstParkingState.Count; i++)
           {
             _sensorCollectionCoreParking.UpdateCollectionItem(i, lstParkingState[i]);
             if (lstParkingState[i] == 0)
             {
-              _numberEnabledCores++;
+              enabledCores++;
             }
             else
             {
-              _numberParkedCores++;
+              parkedCores++;
             }
           }
-          _numberOfEnabledCores = _numberEnabledCores;
-          _numberOfParkedCores = _numberParkedCores;
+          _numberOfEnabledCores = enabledCores;
+          _numberOfParkedCores = parkedCores;
         }
       }
     }
@@ -444,10 +444,10 @@ namespace MelneZo.QuickCPU
         {
           if ((_cpu != null) && (_cpu.Name != string.Empty))
           {
-            var formatterCpuName = _processorInformationProvider.GetCpuFormattedName(_cpu.Name);
-            if ((null != formatterCpuName) && (string.Empty != formatterCpuName))
+            var formattedCpuName = _processorInformationProvider.GetCpuFormattedName(_cpu.Name);
+            if ((null != formattedCpuName) && (string.Empty != formattedCpuName))
             {
-              lblAlertCpuHeaderText.Text = formatterCpuName;
+              lblAlertCpuHeaderText.Text = formattedCpuName;
             }
             else
             {
@@ -706,9 +706,9 @@ namespace MelneZo.QuickCPU
           dpiScalingFactor = graphics.DpiY / 96;
         }
       }
-      catch (Exception dpiex)
+      catch (Exception ex)
       {
-        _logger.Error(Strings.Get(107405818), dpiex);
+        _logger.Error(Strings.Get(107405818), ex);
       }
       return dpiScalingFactor;
     }

@@ -244,24 +244,24 @@ namespace MelneZo.QuickCPU
         {
             OSServiceName serviceName2 = OSServiceName.WmiApSrv;
 
-            var res = _applicationDependencyService.IsWmiServiceRunning();
-            var res2 = _applicationDependencyService.IsServiceRunning(serviceName2);
+            var wmiResponse = _applicationDependencyService.IsWmiServiceRunning();
+            var wmiApSrvResponse = _applicationDependencyService.IsServiceRunning(serviceName2);
 
-            if (!res.Success && !res2.Success)
+            if (!wmiResponse.Success && !wmiApSrvResponse.Success)
             {
                 return;
             }
 
-            if ((res.Success && !res.IsServiceRunning) || (res2.Success && !res2.IsServiceRunning))
+            if ((wmiResponse.Success && !wmiResponse.IsServiceRunning) || (wmiApSrvResponse.Success && !wmiApSrvResponse.IsServiceRunning))
             {
                 VerboseLog(Strings.Get(107411898) /* Windows WMI services are not running. Attempting to set the startup type to automatic and start the services. */);
 
-                if (res.Success && !res.IsServiceRunning)
+                if (wmiResponse.Success && !wmiResponse.IsServiceRunning)
                 {
                     StartWindowsServiceEx(OSServiceName.Winmgmt);
                 }
 
-                if (res2.Success && !res2.IsServiceRunning)
+                if (wmiApSrvResponse.Success && !wmiApSrvResponse.IsServiceRunning)
                 {
                     StartWindowsServiceEx(OSServiceName.WmiApSrv);
                 }
@@ -572,9 +572,9 @@ namespace MelneZo.QuickCPU
             {
                 if (!_appResourceService.IntelSettingDatabaseFileExists())
                 {
-                    var intialized = _appResourceService.InitializeAppDatabaseFile();
+                    var initialized = _appResourceService.InitializeAppDatabaseFile();
 
-                    if (intialized.Success)
+                    if (initialized.Success)
                     {
                         _settingProfilePresenceStatusType = SettingProfilePresentStatusType.NoProfile;
                         var result = _applicationHwSettingService.InitializeDomainSettingsOnAppStartup(_applicationPowerService.IsDesktopSystem(), _applicationPowerService.GetPowerState());
@@ -609,7 +609,7 @@ namespace MelneZo.QuickCPU
                     {
                         _settingProfilePresenceStatusType = SettingProfilePresentStatusType.ProfileDbInitError;
 
-                        _logger.Error(Strings.Get(107409917) /* Attempted to initialize application database file, but operation failed. */, intialized.Message, intialized.StackTrace);
+                        _logger.Error(Strings.Get(107409917) /* Attempted to initialize application database file, but operation failed. */, initialized.Message, initialized.StackTrace);
                     }
                 }
                 else

@@ -351,10 +351,10 @@ namespace MelneZo.QuickCPU
         {
             try
             {
-                using (FormShowMessage showMessaeg = new FormShowMessage(message, caption, showCancelButton))
+                using (FormShowMessage messageForm = new FormShowMessage(message, caption, showCancelButton))
                 {
-                    showMessaeg.StartPosition = FormStartPosition.CenterParent;
-                    return showMessaeg.ShowDialog(this);
+                    messageForm.StartPosition = FormStartPosition.CenterParent;
+                    return messageForm.ShowDialog(this);
                 }
 
             }

@@ -190,17 +190,17 @@ namespace MelneZo.QuickCPU
 
                     var temp = string.Empty;
                     var load = string.Empty;
-                    var qcClock = string.Empty;
+                    var clockText = string.Empty;
 
                     if (temperature != null && temperature.HasValue)
                     {
                         temp = ConvertTemperatureValue(temperature);
                         if (_cpuIdResponse.Success && _isTempDistanceToTjMaxSupported)
                         {
-                            var sd = _cpu.Sensors.Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax).OrderBy(s => s.Index).ToList();
-                            if (sd != null && sd.Count > 0)
+                            var distanceSensors = _cpu.Sensors.Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax).OrderBy(s => s.Index).ToList();
+                            if (distanceSensors != null && distanceSensors.Count > 0)
                             {
-                                var sensor = sd.FirstOrDefault();
+                                var sensor = distanceSensors.FirstOrDefault();
                                 lblAlertCpuTjMaxDistTemperature.Text = ConvertTemperatureValue(sensor, SensorValueType.Default);
                             }
                         }
@@ -209,12 +209,12 @@ namespace MelneZo.QuickCPU
                     {
                         load = string.Format(Strings.Get(107402795)/*{0} %*/, utilization);
                     }
-                    qcClock = string.Format(Strings.Get(107402814)/*{0} MHz*/, clock);
+                    clockText = string.Format(Strings.Get(107402814)/*{0} MHz*/, clock);
                     lblAlertCpuTemperature.Text = temp;
                     lblAlertCpuUtilization.Text = load;
                     if (clock > 0.0)
                     {
-                        lblAlertCpuClock.Text = qcClock;
+                        lblAlertCpuClock.Text = clockText;
                     }
 
                     if (_cpu.IsHybridCoreArchitectureSupported)
@@ -224,30 +224,30 @@ namespace MelneZo.QuickCPU
                         var clockP = _cpu.GetClockValue(SensorAttributeType.Clock_PCore);
                         var clockE = _cpu.GetClockValue(SensorAttributeType.Clock_ECoreCpuModule);
 
-                        var tempUP = string.Empty;
-                        var tempUE = string.Empty;
-                        var tempQP = string.Format(Strings.Get(107402814)/*{0} MHz*/, clockP);
-                        var tempQE = string.Format(Strings.Get(107402814)/*{0} MHz*/, clockE);
+                        var utilizationPText = string.Empty;
+                        var utilizationEText = string.Empty;
+                        var clockPText = string.Format(Strings.Get(107402814)/*{0} MHz*/, clockP);
+                        var clockEText = string.Format(Strings.Get(107402814)/*{0} MHz*/, clockE);
 
                         if (utilizationP != null && utilizationP.HasValue)
                         {
-                            tempUP = string.Format(Strings.Get(107402795)/*{0} %*/, utilizationP);
+                            utilizationPText = string.Format(Strings.Get(107402795)/*{0} %*/, utilizationP);
                         }
                         if (utilizationE != null && utilizationE.HasValue)
                         {
-                            tempUE = string.Format(Strings.Get(107402795)/*{0} %*/, utilizationE);
+                            utilizationEText = string.Format(Strings.Get(107402795)/*{0} %*/, utilizationE);
                         }
                         if (clockP > 0.0)
                         {
-                            lblAlertCpuClockCoresP.Text = tempQP;
+                            lblAlertCpuClockCoresP.Text = clockPText;
                         }
                         if (clockE > 0.0)
                         {
-                            lblAlertCpuClockCoresE.Text = tempQE;
+                            lblAlertCpuClockCoresE.Text = clockEText;
                         }
 
-                        lblAlertCpuUtilizationCoresP.Text = tempUP;
-                        lblAlertCpuUtilizationCoresE.Text = tempUE;
+                        lblAlertCpuUtilizationCoresP.Text = utilizationPText;
+                        lblAlertCpuUtilizationCoresE.Text = utilizationEText;
                     }
                 }
             }
@@ -262,11 +262,11 @@ namespace MelneZo.QuickCPU
         {
             if (_systemTrayNotificationShowPowerSensors && _isPowerPackageEnabled)
             {
-                var pow = _cpu.GetPowerPackageValue();
+                var packagePower = _cpu.GetPowerPackageValue();
 
-                if (pow != null && pow.HasValue)
+                if (packagePower != null && packagePower.HasValue)
                 {
-                    lblAlertCpuPowerPackage.Text = string.Format(Strings.Get(107402765)/*{0} W*/, pow);
+                    lblAlertCpuPowerPackage.Text = string.Format(Strings.Get(107402765)/*{0} W*/, packagePower);
                 }
                 else
                 {
@@ -275,10 +275,10 @@ namespace MelneZo.QuickCPU
 
                 if (_cpuIdResponse.Success && _cpuIdResponse.PlatformData.Vendor == CpuVendor.GenuineIntel && _isPowerCoresEnabled)
                 {
-                    var p = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.Name == Strings.Get(107206816)).SingleOrDefault();
-                    if (p != null && p.Value != null && p.Value.HasValue)
+                    var powerCoresSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.Name == Strings.Get(107206816)).SingleOrDefault();
+                    if (powerCoresSensor != null && powerCoresSensor.Value != null && powerCoresSensor.Value.HasValue)
                     {
-                        lblAlertCpuPowerCores.Text = p.ValueFormatted(SensorValueFormattingType.Default);
+                        lblAlertCpuPowerCores.Text = powerCoresSensor.ValueFormatted(SensorValueFormattingType.Default);
                     }
                     else
                     {
