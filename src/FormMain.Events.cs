@@ -502,7 +502,7 @@ namespace MelneZo.QuickCPU
                         }
                         else {
                             var taskResponse =
-                                _systemService.StartApplicationTaskOnSystemStartup(Application.ExecutablePath.ToString(),
+                                _systemService.StartApplicationTaskOnSystemStartup(Application.ExecutablePath,
                                                  _appParameter, _scheduledTaskName, _applicationName);
 
                             if (!taskResponse.Success) {

@@ -268,7 +268,7 @@ namespace MelneZo.QuickCPU
           InstanceName = string.Format(Strings.Get(107405928), Strings.Get(107405951))
         })
         {
-          var c = counter.NextValue();
+          counter.NextValue();
         }
       }
       catch (Exception ex)
@@ -374,9 +374,7 @@ namespace MelneZo.QuickCPU
 
         for (int x = 0; x < listOfPCsCount; x++)
         {
-          var nextVal = _listOfCountersParkingStatus[x].NextValue();
-          var value = (int)nextVal;
-          lstParkingStates.Add(value);
+          lstParkingStates.Add((int)_listOfCountersParkingStatus[x].NextValue());
         }
         InitializeCoreParkingCollectionSensors(lstParkingStates);
       }

@@ -242,10 +242,8 @@ namespace MelneZo.QuickCPU
 
         private void CheckOSServiceDependencies()
         {
-            OSServiceName serviceName2 = OSServiceName.WmiApSrv;
-
             var wmiResponse = _applicationDependencyService.IsWmiServiceRunning();
-            var wmiApSrvResponse = _applicationDependencyService.IsServiceRunning(serviceName2);
+            var wmiApSrvResponse = _applicationDependencyService.IsServiceRunning(OSServiceName.WmiApSrv);
 
             if (!wmiResponse.Success && !wmiApSrvResponse.Success)
             {
@@ -272,10 +270,8 @@ namespace MelneZo.QuickCPU
         {
             if (_cpuIdResponse.Success && _cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel)
             {
-                OSServiceName serviceName = OSServiceName.DcfSrv;
-                OSServiceName serviceName2 = OSServiceName.ipfsvc;
-                var dcf = _applicationDependencyService.GetServiceStatus(serviceName);
-                var ipf = _applicationDependencyService.GetServiceStatus(serviceName2);
+                var dcf = _applicationDependencyService.GetServiceStatus(OSServiceName.DcfSrv);
+                var ipf = _applicationDependencyService.GetServiceStatus(OSServiceName.ipfsvc);
 
                 if (dcf.Success)
                 {

@@ -412,7 +412,7 @@ namespace MelneZo.QuickCPU
                 {
                     if (bciStartupOnSystemTray.Enabled)
                     {
-                        bciStartupOnSystemTray.Enabled = false; ;
+                        bciStartupOnSystemTray.Enabled = false;
                     }
                 }
             }
@@ -645,7 +645,7 @@ namespace MelneZo.QuickCPU
             catch (Exception ex)
             {
                 _logger.Error("Failed to initialize iddle state monitor settings operation. Unexpected generic error.", ex);
-            };
+            }
         }
 
         private void MonitorIddleStateSettings()
@@ -775,7 +775,7 @@ namespace MelneZo.QuickCPU
                     }
                 }
             }
-            catch (Exception) { };
+            catch (Exception) { }
         }
 
         private void autocleanupSettings_Apply(object sender, EventArgs e)

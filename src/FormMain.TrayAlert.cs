@@ -522,7 +522,7 @@ namespace MelneZo.QuickCPU
 
                     if (showDialogs)
                     {
-                        ShowSetPerformanceTypeDialog(performanceSettingsType, (CpuVendor)_cpuIdResponse.PlatformData.Vendor, isHwpEnabled, isHwpSupported, isHyperVmEnable, isHybridCpu);
+                        ShowSetPerformanceTypeDialog(performanceSettingsType, _cpuIdResponse.PlatformData.Vendor, isHwpEnabled, isHwpSupported, isHyperVmEnable, isHybridCpu);
                     }
                     else
                     {
