@@ -48,10 +48,10 @@ namespace MelneZo.QuickCPU
             {
                 if (controlTag != null
                     && controlTag is string
-                    && int.TryParse(controlTag as string, out int intRetVal)
-                    && Enum.IsDefined(typeof(ApplicationPageType), intRetVal))
+                    && int.TryParse(controlTag as string, out int pageNumber)
+                    && Enum.IsDefined(typeof(ApplicationPageType), pageNumber))
                 {
-                    var selectedPage = (ApplicationPageType)intRetVal;
+                    var selectedPage = (ApplicationPageType)pageNumber;
 
                     SaveDockPanelLayoutForSelectedPage();
 

@@ -468,7 +468,7 @@ namespace MelneZo.QuickCPU
 
 
         /// <summary>
-        /// Opens dialog form for sensor temperature unit.
+        /// Switches the sensors to the clicked temperature unit.
         /// </summary>
         private void bbiTemperatureUnits_ItemClick(object sender, ItemClickEventArgs e)
         {
@@ -704,7 +704,7 @@ namespace MelneZo.QuickCPU
         }
 
         /// <summary>
-        /// Opens application log in text editor. It can be useful on error.
+        /// Opens the application log window. It can be useful on error.
         /// </summary>
         private void bbiLog_ItemClick(object sender, ItemClickEventArgs e)
         {
