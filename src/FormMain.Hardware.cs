@@ -153,7 +153,7 @@ namespace MelneZo.QuickCPU
       var rsLoadDriver = _processorInformationProvider.LoadDriver();
       if ((!rsLoadDriver.Success) && (!rsLoadDriver.DriverServiceWasAlreadyInitialized))
       {
-        _logger.Error($"{Strings.Get(107406392)}", rsLoadDriver.Message, rsLoadDriver.StackTrace);
+        _logger.Error(Strings.Get(107406392), rsLoadDriver.Message, rsLoadDriver.StackTrace);
         var rsExceptionType = GetExceptionTypeForDriverLoadFailure(rsLoadDriver.Message);
         if (rsExceptionType != ExceptionType.None)
         {
@@ -200,14 +200,14 @@ namespace MelneZo.QuickCPU
         }
         else
         {
-          _logger.Error($"{Strings.Get(107406661)}",
+          _logger.Error(Strings.Get(107406661),
                                       rsGetProcessorSensorInfo.Message,
                                       rsGetProcessorSensorInfo.StackTrace);
         }
       }
       catch (Exception ex)
       {
-        _logger.Error($"{Strings.Get(107406604)}", ex);
+        _logger.Error(Strings.Get(107406604), ex);
       }
       return false;
     }
@@ -332,7 +332,7 @@ namespace MelneZo.QuickCPU
           {
             if (!rsListOfPCInstances.Success)
             {
-              _logger.Error($"{Strings.Get(107406127)}", rsListOfPCInstances.Message, rsListOfPCInstances.StackTrace);
+              _logger.Error(Strings.Get(107406127), rsListOfPCInstances.Message, rsListOfPCInstances.StackTrace);
             }
             for (int i = 0; i < numberOfLogicalProcessors; i++)
             {
