@@ -45,7 +45,7 @@ namespace QuickCPU.Tests
                 TreeListNodeSensor cpuNode = rows.Single(r => r.ParentId == root.ID && r.HardwareType == HardwareType.Cpu);
                 Assert.Contains(rows, r => r.ParentId == root.ID && r.HardwareType == HardwareType.Memory);
                 TreeListNodeSensor loadGroup = rows.Single(r => r.ParentId == cpuNode.ID && r.SensorType == SensorType.Load);
-                List<ISensor> loadSensors = cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.TypeOfSensorData() == SensorDataType.Marquee).ToList();
+                List<ISensor> loadSensors = cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.TypeOfSensorData() == SensorDataType.ValueType).ToList();
                 Assert.Equal(loadSensors.Count, rows.Count(r => r.SensorType == SensorType.Load && r.HardwareType == HardwareType.Cpu && r.ID != loadGroup.ID));
                 Assert.Equal(1, Field<TreeList>(tree, "treeListSensors").Nodes.Count);
 

@@ -685,7 +685,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                 if (_cpu.Sensors != null)
                 {
                     List<ISensor> cpuSensors = _cpu.Sensors
-                                        .Where(s => s.TypeOfSensorData() == SensorDataType.Marquee)
+                                        .Where(s => s.TypeOfSensorData() == SensorDataType.ValueType)
                                         .OrderBy(s => s.SensorType)
                                         .ThenBy(s => s.Index)
                                         .ToList();
@@ -1117,7 +1117,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                     if (_cpu != null && _cpu.Sensors != null)
                     {
                         List<ISensor> cpuSensors = _cpu.Sensors
-                                        .Where(s => s.TypeOfSensorData() == SensorDataType.Marquee)
+                                        .Where(s => s.TypeOfSensorData() == SensorDataType.ValueType)
                                         .ToList();
 
                         if (cpuSensors != null)

@@ -4,7 +4,6 @@ namespace Processor.Management.Model.Sensors
     public enum SensorDataType
     {
         ValueType,
-        Marquee = ValueType,
         State,
     }
 }
