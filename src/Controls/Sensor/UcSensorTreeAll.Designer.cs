@@ -416,7 +416,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             this.Controls.Add(this.barDockControlTop);
             this.Name = Strings.Get(107413186);
             this.Size = new System.Drawing.Size(749, 381);
-            this.Load += new System.EventHandler(this.UcSensorTreeList_Load);
+            this.Load += new System.EventHandler(this.UcSensorTreeAll_Load);
             ((System.ComponentModel.ISupportInitialize)(this.treeListSensors)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.imageCollection)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).EndInit();

@@ -2170,7 +2170,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
 
         #region Events
 
-        private void UcSensorTreeList_Load(object sender, EventArgs e)
+        private void UcSensorTreeAll_Load(object sender, EventArgs e)
         {
             try
             {
