@@ -495,7 +495,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                 throw new ArgumentException(string.Format(Strings.Get(107135812), hardwareId));
             }
 
-            int imgIndex = GetImegaIndexBySensorType(sensor.SensorType);
+            int imgIndex = GetImageIndexBySensorType(sensor.SensorType);
 
             _sensorDataSource.Add(
                 new TreeListNodeSensor(
@@ -706,7 +706,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                     }
 
                     int rootNodeId = NextTreeListItemId;
-                    int imgIndex = GetImegaIndexByHardwareTypeName(_cpu.TypeOfHardware);
+                    int imgIndex = GetImageIndexByHardwareTypeName(_cpu.TypeOfHardware);
                     string friendlyName = GetHardwareFriendlyNameByType(_cpu);
 
                     _sensorDataSource.Add(
@@ -863,7 +863,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                 if (sensors != null)
                 {
                     int rootNodeId = NextTreeListItemId;
-                    int imgIndex = GetImegaIndexByHardwareTypeName(HardwareType.Memory);
+                    int imgIndex = GetImageIndexByHardwareTypeName(HardwareType.Memory);
                     string friendlyName = GetHardwareFriendlyNameByType(_systemMemory);
 
                     _sensorDataSource.Add(
@@ -925,7 +925,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                     if (gpu.Sensors != null)
                     {
                         int rootNodeId = NextTreeListItemId;
-                        int imgIndex = GetImegaIndexByHardwareTypeName(gpu.TypeOfHardware);
+                        int imgIndex = GetImageIndexByHardwareTypeName(gpu.TypeOfHardware);
                         string friendlyName = GetHardwareFriendlyNameByType(gpu);
 
                         _sensorDataSource.Add(
@@ -988,7 +988,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                     if (hdd.Sensors != null)
                     {
                         int rootNodeId = NextTreeListItemId;
-                        int imgIndex = GetImegaIndexByHardwareTypeName(hdd.TypeOfHardware);
+                        int imgIndex = GetImageIndexByHardwareTypeName(hdd.TypeOfHardware);
                         string friendlyName = GetHardwareFriendlyNameByType(hdd);
 
                         _sensorDataSource.Add(
@@ -1051,7 +1051,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                     if (battery.Sensors != null)
                     {
                         int rootNodeId = NextTreeListItemId;
-                        int imgIndex = GetImegaIndexByHardwareTypeName(battery.TypeOfHardware);
+                        int imgIndex = GetImageIndexByHardwareTypeName(battery.TypeOfHardware);
                         string friendlyName = GetHardwareFriendlyNameByType(battery);
 
                         _sensorDataSource.Add(
@@ -1372,7 +1372,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
 
         #region Helper Methods
 
-        private int GetImegaIndexByHardwareTypeName(HardwareType hardwareType)
+        private int GetImageIndexByHardwareTypeName(HardwareType hardwareType)
         {
             int imgIndex = 0;
 
@@ -1512,7 +1512,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             return friendlyName;
         }
 
-        private int GetImegaIndexBySensorType(SensorType sensorType)
+        private int GetImageIndexBySensorType(SensorType sensorType)
         {
             int imgIndex = 0;
 

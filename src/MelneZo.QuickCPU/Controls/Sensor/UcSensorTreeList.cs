@@ -158,7 +158,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
                 throw new ArgumentException(String.Format(Strings.UI_SensorTree_Exception_Device_FormattedString, hardwareId));
             }                        
 
-            var imageIndex = GetImegaIndexBySensorType(sensor.SensorType);
+            var imageIndex = GetImageIndexBySensorType(sensor.SensorType);
 
             _sensorDataSource.Add(new TreeListNodeSensor(NextTreeListItemId, hardwareId, hardwareType, 
                  sensor.SensorType, GetSensorFriendlyNameByType(sensor.SensorType), imageIndex));
@@ -301,7 +301,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
 
                 // Add CPU hardware node
                 var cpuNodeId = NextTreeListItemId;
-                var cpuImgIndex = GetImegaIndexByHardwareTypeName(this._cpu.TypeOfHardware);               
+                var cpuImgIndex = GetImageIndexByHardwareTypeName(this._cpu.TypeOfHardware);               
                 _sensorDataSource.Add(new TreeListNodeSensor(cpuNodeId, _rootNodeId, this._cpu.TypeOfHardware, 
                     SensorType.Unknown, GetHardwareFriendlyNameByType(this._cpu), cpuImgIndex));                
 
@@ -373,7 +373,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
             }            
         }
 
-        private int GetImegaIndexByHardwareTypeName (HardwareType hardwareType)
+        private int GetImageIndexByHardwareTypeName (HardwareType hardwareType)
         {
             int imageIndex;
 
@@ -456,52 +456,52 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
             return name;
         }
 
-        private int GetImegaIndexBySensorType (SensorType sensorType)
+        private int GetImageIndexBySensorType (SensorType sensorType)
         {
-            int imegeIndex;
+            int imageIndex;
 
             switch (sensorType) {
                 case SensorType.Clock:
                 case SensorType.Frequency:
-                    imegeIndex = 1;
+                    imageIndex = 1;
                     break;
                 case SensorType.Frequency_PLL:
-                    imegeIndex = 2;
+                    imageIndex = 2;
                     break;
                 case SensorType.Ratio:
                 case SensorType.Multiplier:
-                    imegeIndex = 3;
+                    imageIndex = 3;
                     break;
                 case SensorType.Ratio_PLL:
-                    imegeIndex = 4;
+                    imageIndex = 4;
                     break;
                 case SensorType.Temperature:
-                    imegeIndex = 5;
+                    imageIndex = 5;
                     break;
                 case SensorType.Load:
-                    imegeIndex = 6;
+                    imageIndex = 6;
                     break;
                 case SensorType.Factor:
-                    imegeIndex = 27;
+                    imageIndex = 27;
                     break;
                 case SensorType.Request_Duty_Cycle:
-                    imegeIndex = 7;
+                    imageIndex = 7;
                     break;
                 case SensorType.Voltage:
-                    imegeIndex = 8;
+                    imageIndex = 8;
                     break;
                 case SensorType.Fan:
                 case SensorType.Control:
                 case SensorType.Control_Linear:
                 case SensorType.Control_Logarithmic:
                 case SensorType.FanController:
-                    imegeIndex = 10;
+                    imageIndex = 10;
                     break;
                 case SensorType.Power:
-                    imegeIndex = 26;
+                    imageIndex = 26;
                     break;
                 case SensorType.Energy:
-                    imegeIndex = 28;
+                    imageIndex = 28;
                     break;
                 case SensorType.Data:
                 case SensorType.Invalid_State:
@@ -509,41 +509,41 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
                 case SensorType.Cstate:
                 case SensorType.MTRR_Fixed:
                 case SensorType.MTRR_Variable:
-                    imegeIndex = 11;
+                    imageIndex = 11;
                     break;
                 case SensorType.WattHour:
-                    imegeIndex = 29;
+                    imageIndex = 29;
                     break;
                 case SensorType.Time_Ns:
                 case SensorType.Time_Us:
                 case SensorType.Time_Ms:
                 case SensorType.Time:
-                    imegeIndex = 9;
+                    imageIndex = 9;
                     break;
                 case SensorType.BatteryCapacity:
-                    imegeIndex = 31;
+                    imageIndex = 31;
                     break;
                 case SensorType.AvgBatteryCapacity:
-                    imegeIndex = 32;
+                    imageIndex = 32;
                     break;
                 case SensorType.AmpHour:
-                    imegeIndex = 33;
+                    imageIndex = 33;
                     break;
                 case SensorType.Decibel:
-                    imegeIndex = 34;
+                    imageIndex = 34;
                     break;
                 case SensorType.Decibel_A:
-                    imegeIndex = 35;
+                    imageIndex = 35;
                     break;
                 case SensorType.Current:
-                    imegeIndex = 37;
+                    imageIndex = 37;
                     break;
                 default:
-                    imegeIndex = 0;
+                    imageIndex = 0;
                     break;
             }
 
-            return imegeIndex;
+            return imageIndex;
         }
 
         string GetSensorFriendlyNameByType (SensorType sensorType)
