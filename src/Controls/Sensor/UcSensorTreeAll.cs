@@ -565,15 +565,15 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                         if (cpuTypedFilteredList != null && cpuTypedFilteredList.Count > 0)
                         {
                             // Find parent node for efficient cores
-                            KeyValuePair<DeviceId, TreeListNodeSensor> cpuParentNodeSensor = cpuTypedFilteredList.Where(kvp => kvp.Value.SensorGranularityType.HasFlag(SensorAttributeType.CpuEfficientCore)).SingleOrDefault();
+                            KeyValuePair<DeviceId, TreeListNodeSensor> efficientParentNodeSensor = cpuTypedFilteredList.Where(kvp => kvp.Value.SensorGranularityType.HasFlag(SensorAttributeType.CpuEfficientCore)).SingleOrDefault();
                             // Find parent node for performance cores
-                            KeyValuePair<DeviceId, TreeListNodeSensor> coreParentNodeSensor = cpuTypedFilteredList.Where(kvp => kvp.Value.SensorGranularityType.HasFlag(SensorAttributeType.CpuPerfCore)).SingleOrDefault();
+                            KeyValuePair<DeviceId, TreeListNodeSensor> perfParentNodeSensor = cpuTypedFilteredList.Where(kvp => kvp.Value.SensorGranularityType.HasFlag(SensorAttributeType.CpuPerfCore)).SingleOrDefault();
                             // Find child nodes
                             List<KeyValuePair<DeviceId, TreeListNodeSensor>> cpuChildTypedFilteredList = cpuTypedFilteredList.Where(kvp => kvp.Value.SensorGranularityType.HasFlag(SensorAttributeType.CpuCore)).ToList();
 
-                            if (!cpuParentNodeSensor.Equals(default(KeyValuePair<DeviceId, TreeListNodeSensor>)))
+                            if (!efficientParentNodeSensor.Equals(default(KeyValuePair<DeviceId, TreeListNodeSensor>)))
                             {
-                                if (!coreParentNodeSensor.Equals(default(KeyValuePair<DeviceId, TreeListNodeSensor>)))
+                                if (!perfParentNodeSensor.Equals(default(KeyValuePair<DeviceId, TreeListNodeSensor>)))
                                 {
                                     if (cpuChildTypedFilteredList != null && cpuChildTypedFilteredList.Count > 1)
                                     {
@@ -583,11 +583,11 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                                         {
                                             if (childSensor.Value.SensorGranularityType.HasFlag(SensorAttributeType.CpuEfficientCluster))
                                             {
-                                                childSensor.Value.SetParentId(cpuParentNodeSensor.Value.ID);
+                                                childSensor.Value.SetParentId(efficientParentNodeSensor.Value.ID);
                                             }
                                             else
                                             {   // item is of perf or balanced
-                                                childSensor.Value.SetParentId(coreParentNodeSensor.Value.ID);
+                                                childSensor.Value.SetParentId(perfParentNodeSensor.Value.ID);
                                             }
 
                                             branchIndex++;
