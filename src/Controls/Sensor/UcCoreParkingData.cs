@@ -512,8 +512,8 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             {
                 if (this.gridViewCoreData.Columns != null && this.gridViewCoreData.Columns.Count > 0)
                 {
-                    GridColumn gridColumnTimeEnabled = this.gridViewCoreData.Columns.ColumnByName(gridColumnTimeParkedName);
-                    GridColumn gridColumnTimeParked = this.gridViewCoreData.Columns.ColumnByName(gridColumnTimeEnabledName);
+                    GridColumn gridColumnTimeEnabled = this.gridViewCoreData.Columns.ColumnByName(gridColumnTimeEnabledName);
+                    GridColumn gridColumnTimeParked = this.gridViewCoreData.Columns.ColumnByName(gridColumnTimeParkedName);
 
                     if (gridColumnTimeEnabled != null && gridColumnTimeEnabled.Caption != null)
                     {
@@ -531,8 +531,8 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             {
                 if (this.gridViewCoreData.Columns != null && this.gridViewCoreData.Columns.Count > 0)
                 {
-                    GridColumn gridColumnTimeEnabled = this.gridViewCoreData.Columns.ColumnByName(gridColumnTimeParkedName);
-                    GridColumn gridColumnTimeParked = this.gridViewCoreData.Columns.ColumnByName(gridColumnTimeEnabledName);
+                    GridColumn gridColumnTimeEnabled = this.gridViewCoreData.Columns.ColumnByName(gridColumnTimeEnabledName);
+                    GridColumn gridColumnTimeParked = this.gridViewCoreData.Columns.ColumnByName(gridColumnTimeParkedName);
 
                     if (gridColumnTimeEnabled != null && gridColumnTimeEnabled.Caption != null)
                     {
