@@ -327,7 +327,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
 
                             this.SetData(chartCoreParkingData);
 
-                            this.SetTittle(percentParked, percentUnparked);
+                            this.SetTitle(percentParked, percentUnparked);
 
                             foreach (var sensor in coreParkingSensors)
                             {
@@ -585,7 +585,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
         }
 
         // Set diagram title
-        private void SetTittle(double percentParked, double percentUnparked)
+        private void SetTitle(double percentParked, double percentUnparked)
         {
             if (percentParked >= 0 && percentUnparked >= 0)
             {
