@@ -340,9 +340,9 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                                     {
                                         if (sensor.Average != null)
                                         {
-                                            _sensorDataLookup[sensor.Identifier].PercentOfTimeEnabled = (float)Math.Round((double)(100 - ((float)sensor.Average * 100)), 2);
+                                            _sensorDataLookup[sensor.Identifier].PercentOfTimeEnabled = (float)Math.Round(100 - ((float)sensor.Average * 100), 2);
 
-                                            _sensorDataLookup[sensor.Identifier].PercentOfTimeParked = (float)Math.Round((double)(100 - (100 - ((float)sensor.Average * 100))), 2);
+                                            _sensorDataLookup[sensor.Identifier].PercentOfTimeParked = (float)Math.Round(100 - (100 - ((float)sensor.Average * 100)), 2);
 
                                             continue;
                                         }
@@ -754,7 +754,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
         {
             try
             {
-                return (FormatConditionRuleDataBar)rule.RuleCast<FormatConditionRuleDataBar>();
+                return rule.RuleCast<FormatConditionRuleDataBar>();
             }
             catch (Exception) { }
 
