@@ -161,29 +161,29 @@ namespace MelneZo.QuickCPU.Controls.Sensor
 
             try
             {
-                GridFormatRule gridFormatRuleNumberMatch = new GridFormatRule();
-                gridFormatRuleNumberMatch.Name = ruleParkedName;
-                DevExpress.XtraEditors.FormatConditionRuleValue formatConditionRuleValueGreen = new DevExpress.XtraEditors.FormatConditionRuleValue();
-                formatConditionRuleValueGreen.PredefinedName = GridFormattingPredefinedConditionStyleNames.LightGreen;
-                formatConditionRuleValueGreen.Condition = DevExpress.XtraEditors.FormatCondition.Equal;
-                formatConditionRuleValueGreen.Value1 = 1;
-                formatConditionRuleValueGreen.AllowAnimation = DevExpress.Utils.DefaultBoolean.False;
-                gridFormatRuleNumberMatch.Rule = formatConditionRuleValueGreen;
-                gridFormatRuleNumberMatch.Column = this.gcCurrentValue;
-                gridFormatRuleNumberMatch.ColumnApplyTo = gcCurrentValueFormatted;
+                GridFormatRule gridFormatRuleParked = new GridFormatRule();
+                gridFormatRuleParked.Name = ruleParkedName;
+                DevExpress.XtraEditors.FormatConditionRuleValue formatConditionRuleParked = new DevExpress.XtraEditors.FormatConditionRuleValue();
+                formatConditionRuleParked.PredefinedName = GridFormattingPredefinedConditionStyleNames.LightGreen;
+                formatConditionRuleParked.Condition = DevExpress.XtraEditors.FormatCondition.Equal;
+                formatConditionRuleParked.Value1 = 1;
+                formatConditionRuleParked.AllowAnimation = DevExpress.Utils.DefaultBoolean.False;
+                gridFormatRuleParked.Rule = formatConditionRuleParked;
+                gridFormatRuleParked.Column = this.gcCurrentValue;
+                gridFormatRuleParked.ColumnApplyTo = gcCurrentValueFormatted;
 
-                GridFormatRule gridFormatRuleNumberMatch1 = new GridFormatRule();
-                gridFormatRuleNumberMatch1.Name = ruleUnparkedName;
-                DevExpress.XtraEditors.FormatConditionRuleValue formatConditionRuleValueGreen1 = new DevExpress.XtraEditors.FormatConditionRuleValue();
-                formatConditionRuleValueGreen1.Condition = DevExpress.XtraEditors.FormatCondition.Equal;
-                formatConditionRuleValueGreen1.Value1 = 0;
-                formatConditionRuleValueGreen1.AllowAnimation = DevExpress.Utils.DefaultBoolean.False;
-                gridFormatRuleNumberMatch1.Rule = formatConditionRuleValueGreen1;
-                gridFormatRuleNumberMatch1.Column = this.gcCurrentValue;
-                gridFormatRuleNumberMatch1.ColumnApplyTo = gcCurrentValueFormatted;
+                GridFormatRule gridFormatRuleUnparked = new GridFormatRule();
+                gridFormatRuleUnparked.Name = ruleUnparkedName;
+                DevExpress.XtraEditors.FormatConditionRuleValue formatConditionRuleUnparked = new DevExpress.XtraEditors.FormatConditionRuleValue();
+                formatConditionRuleUnparked.Condition = DevExpress.XtraEditors.FormatCondition.Equal;
+                formatConditionRuleUnparked.Value1 = 0;
+                formatConditionRuleUnparked.AllowAnimation = DevExpress.Utils.DefaultBoolean.False;
+                gridFormatRuleUnparked.Rule = formatConditionRuleUnparked;
+                gridFormatRuleUnparked.Column = this.gcCurrentValue;
+                gridFormatRuleUnparked.ColumnApplyTo = gcCurrentValueFormatted;
 
-                gridViewCoreData.FormatRules.Add(gridFormatRuleNumberMatch);
-                gridViewCoreData.FormatRules.Add(gridFormatRuleNumberMatch1);
+                gridViewCoreData.FormatRules.Add(gridFormatRuleParked);
+                gridViewCoreData.FormatRules.Add(gridFormatRuleUnparked);
             }
             catch (Exception ex)
             {
@@ -200,20 +200,20 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             {
                 if (this.gridViewCoreData.FormatRules != null && AppLicenseService.IsLicenseAvailable)
                 {
-                    GridFormatRule formatRuleCoresEnabledName = this.gridViewCoreData.FormatRules.Where(r => r.Name == ruleCoresEnabledName).SingleOrDefault();
-                    GridFormatRule formatRuleCoresParkedName = this.gridViewCoreData.FormatRules.Where(r => r.Name == ruleCoresParkedName).SingleOrDefault();
+                    GridFormatRule formatRuleCoresEnabled = this.gridViewCoreData.FormatRules.Where(r => r.Name == ruleCoresEnabledName).SingleOrDefault();
+                    GridFormatRule formatRuleCoresParked = this.gridViewCoreData.FormatRules.Where(r => r.Name == ruleCoresParkedName).SingleOrDefault();
 
-                    if (formatRuleCoresEnabledName != null && formatRuleCoresParkedName != null)
+                    if (formatRuleCoresEnabled != null && formatRuleCoresParked != null)
                     {
-                        string predefinedNameNameByTypeIdForCoresEnabled = DataBarRulePredefinedName.GetPredefinedNameByTypeId(_appSettingManager.GridDataBarRulePredefinedNameCoresEnabled);
+                        string predefinedNameByTypeIdForCoresEnabled = DataBarRulePredefinedName.GetPredefinedNameByTypeId(_appSettingManager.GridDataBarRulePredefinedNameCoresEnabled);
                         string predefinedNameByTypeIdForCoresParked = DataBarRulePredefinedName.GetPredefinedNameByTypeId(_appSettingManager.GridDataBarRulePredefinedNameCoresParked);
 
-                        if (predefinedNameNameByTypeIdForCoresEnabled != null && predefinedNameByTypeIdForCoresParked != null &&
-                            formatRuleCoresEnabledName.Rule != null && formatRuleCoresEnabledName.Rule.GetType() == typeof(FormatConditionRuleDataBar) &&
-                            formatRuleCoresParkedName.Rule != null && formatRuleCoresParkedName.Rule.GetType() == typeof(FormatConditionRuleDataBar))
+                        if (predefinedNameByTypeIdForCoresEnabled != null && predefinedNameByTypeIdForCoresParked != null &&
+                            formatRuleCoresEnabled.Rule != null && formatRuleCoresEnabled.Rule.GetType() == typeof(FormatConditionRuleDataBar) &&
+                            formatRuleCoresParked.Rule != null && formatRuleCoresParked.Rule.GetType() == typeof(FormatConditionRuleDataBar))
                         {
-                            ((DevExpress.XtraEditors.FormatConditionRuleDataBar)formatRuleCoresEnabledName.Rule).PredefinedName = predefinedNameNameByTypeIdForCoresEnabled;
-                            ((DevExpress.XtraEditors.FormatConditionRuleDataBar)formatRuleCoresParkedName.Rule).PredefinedName = predefinedNameByTypeIdForCoresParked;
+                            ((DevExpress.XtraEditors.FormatConditionRuleDataBar)formatRuleCoresEnabled.Rule).PredefinedName = predefinedNameByTypeIdForCoresEnabled;
+                            ((DevExpress.XtraEditors.FormatConditionRuleDataBar)formatRuleCoresParked.Rule).PredefinedName = predefinedNameByTypeIdForCoresParked;
                         }
                     }
                 }
