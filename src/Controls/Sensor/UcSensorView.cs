@@ -472,15 +472,15 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
                     var rule = this.TryCastFormatConditionBaseRule(e.Element);
 
                     if (rule != null) {
-                        var column = this.gridViewSensorData.FormatRules.Where(r => r.Rule == rule).SingleOrDefault();
+                        var gridRule = this.gridViewSensorData.FormatRules.Where(r => r.Rule == rule).SingleOrDefault();
 
-                        if (column != null && column.Column != null) {
-                            if (column.Column.Name == this._gridColumnAverageName) {
+                        if (gridRule != null && gridRule.Column != null) {
+                            if (gridRule.Column.Name == this._gridColumnAverageName) {
                                 if (DataBarRulePredefinedName.NameExists(rule.PredefinedName)) {
                                     SaveAverageGridColumnDataBarColorForSensor(this._sensorType, rule.PredefinedName);
                                 }
                             } 
-                            else if (column.Column.Name == this._gridColumnValueName) {
+                            else if (gridRule.Column.Name == this._gridColumnValueName) {
                                 if (DataBarRulePredefinedName.NameExists(rule.PredefinedName)) {
                                     SaveRealtimeGridColumnDataBarColorForSensor(this._sensorType, rule.PredefinedName);
                                 }
