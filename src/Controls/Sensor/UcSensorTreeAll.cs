@@ -705,13 +705,13 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                         }
                     }
 
-                    int rootNodeId = NextTreeListItemId;
+                    int hardwareNodeId = NextTreeListItemId;
                     int imgIndex = GetImageIndexByHardwareTypeName(_cpu.TypeOfHardware);
                     string friendlyName = GetHardwareFriendlyNameByType(_cpu);
 
                     _sensorDataSource.Add(
                         new TreeListNodeSensor(
-                            rootNodeId,
+                            hardwareNodeId,
                             _rootNodeId,
                             _cpu.TypeOfHardware,
                             SensorType.None,
@@ -726,7 +726,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                     {
                         if (!groupedNodes.ContainsKey(sensor.SensorType))
                         {
-                            groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, _cpu.TypeOfHardware, rootNodeId);
+                            groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, _cpu.TypeOfHardware, hardwareNodeId);
 
                         }
 
@@ -862,13 +862,13 @@ namespace MelneZo.QuickCPU.Controls.Sensor
 
                 if (sensors != null)
                 {
-                    int rootNodeId = NextTreeListItemId;
+                    int hardwareNodeId = NextTreeListItemId;
                     int imgIndex = GetImageIndexByHardwareTypeName(HardwareType.Memory);
                     string friendlyName = GetHardwareFriendlyNameByType(_systemMemory);
 
                     _sensorDataSource.Add(
                         new TreeListNodeSensor(
-                            rootNodeId,
+                            hardwareNodeId,
                             _rootNodeId,
                             HardwareType.Memory,
                             SensorType.None,
@@ -883,7 +883,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                     {
                         if (!groupedNodes.ContainsKey(sensor.SensorType))
                         {
-                            groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, HardwareType.Memory, rootNodeId);
+                            groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, HardwareType.Memory, hardwareNodeId);
                         }
 
                         if (!_sensorDataLookup.ContainsKey(sensor.Identifier))
@@ -924,13 +924,13 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                 {
                     if (gpu.Sensors != null)
                     {
-                        int rootNodeId = NextTreeListItemId;
+                        int hardwareNodeId = NextTreeListItemId;
                         int imgIndex = GetImageIndexByHardwareTypeName(gpu.TypeOfHardware);
                         string friendlyName = GetHardwareFriendlyNameByType(gpu);
 
                         _sensorDataSource.Add(
                             new TreeListNodeSensor(
-                                rootNodeId,
+                                hardwareNodeId,
                                 _rootNodeId,
                                 gpu.TypeOfHardware,
                                 SensorType.None,
@@ -945,7 +945,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                         {
                             if (!groupedNodes.ContainsKey(sensor.SensorType))
                             {
-                                groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, gpu.TypeOfHardware, rootNodeId);
+                                groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, gpu.TypeOfHardware, hardwareNodeId);
                             }
 
                             if (!_sensorDataLookup.ContainsKey(sensor.Identifier))
@@ -987,13 +987,13 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                 {
                     if (hdd.Sensors != null)
                     {
-                        int rootNodeId = NextTreeListItemId;
+                        int hardwareNodeId = NextTreeListItemId;
                         int imgIndex = GetImageIndexByHardwareTypeName(hdd.TypeOfHardware);
                         string friendlyName = GetHardwareFriendlyNameByType(hdd);
 
                         _sensorDataSource.Add(
                             new TreeListNodeSensor(
-                                rootNodeId,
+                                hardwareNodeId,
                                 _rootNodeId,
                                 hdd.TypeOfHardware,
                                 SensorType.None,
@@ -1008,7 +1008,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                         {
                             if (!groupedNodes.ContainsKey(sensor.SensorType))
                             {
-                                groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, hdd.TypeOfHardware, rootNodeId);
+                                groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, hdd.TypeOfHardware, hardwareNodeId);
                             }
 
                             if (!_sensorDataLookup.ContainsKey(sensor.Identifier))
@@ -1050,13 +1050,13 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                 {
                     if (battery.Sensors != null)
                     {
-                        int rootNodeId = NextTreeListItemId;
+                        int hardwareNodeId = NextTreeListItemId;
                         int imgIndex = GetImageIndexByHardwareTypeName(battery.TypeOfHardware);
                         string friendlyName = GetHardwareFriendlyNameByType(battery);
 
                         _sensorDataSource.Add(
                             new TreeListNodeSensor(
-                                rootNodeId,
+                                hardwareNodeId,
                                 _rootNodeId,
                                 battery.TypeOfHardware,
                                 SensorType.None,
@@ -1071,7 +1071,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
                         {
                             if (!groupedNodes.ContainsKey(sensor.SensorType))
                             {
-                                groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, battery.TypeOfHardware, rootNodeId);
+                                groupedNodes[sensor.SensorType] = AddTreeListNodeForSensor(sensor, battery.TypeOfHardware, hardwareNodeId);
                             }
 
                             if (!_sensorDataLookup.ContainsKey(sensor.Identifier))
