@@ -2030,7 +2030,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor
             }
         }
 
-        public void ExportPrinOptionExpandAllDetails(bool expandAllDetails)
+        public void ExportPrintOptionExpandAllDetails(bool expandAllDetails)
         {
         }
 
