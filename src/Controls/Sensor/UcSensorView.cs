@@ -22,7 +22,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
         readonly string _gridColumnAverageName  = "gcAverage";
         readonly string _gridColumnValueName    = "gcValue";
 
-        readonly string _formatRuleTagForCurrectValue = "CORETFR";
+        readonly string _formatRuleTagForCurrentValue = "CORETFR";
         readonly string _formatRuleTagForAverageValue = "AVGTFR";
         readonly string _formatRuleNameValue = "SensorViewBarRule";
         readonly string _formatRuleNameAverage = "SensorViewAverageBarRule";
@@ -98,7 +98,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
             try {
                 #region first conditional formatting bar rule for realtime value value
                 var ruleBarConditionCurrentValue = new GridFormatRule();
-                ruleBarConditionCurrentValue.Tag = _formatRuleTagForCurrectValue;
+                ruleBarConditionCurrentValue.Tag = _formatRuleTagForCurrentValue;
                 ruleBarConditionCurrentValue.Name = string.Format("{0}_{1}", _formatRuleNameValue, sensorType);
 
                 var ruleBarCurrent = new FormatConditionRuleDataBar();
@@ -237,7 +237,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
         internal decimal? CurrentColumnFormatRuleMinimumValue {
             set {
                 if (value.HasValue) {
-                    var ruleCondition = GetFormatConditionRuleBarForColumn(this._formatRuleTagForCurrectValue);
+                    var ruleCondition = GetFormatConditionRuleBarForColumn(this._formatRuleTagForCurrentValue);
 
                     if (ruleCondition != null && ruleCondition is FormatConditionRuleDataBar) {
                         (ruleCondition as FormatConditionRuleDataBar).Minimum = value.Value;
@@ -245,7 +245,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
                 }
             }
             get {
-                var ruleCondition = GetFormatConditionRuleBarForColumn(this._formatRuleTagForCurrectValue);
+                var ruleCondition = GetFormatConditionRuleBarForColumn(this._formatRuleTagForCurrentValue);
 
                 if (ruleCondition != null && ruleCondition is FormatConditionRuleDataBar) {
                     return (ruleCondition as FormatConditionRuleDataBar).Minimum;
@@ -261,7 +261,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
         internal decimal? CurrentColumnFormatRuleMaximumValue {
             set {
                 if (value.HasValue) {
-                    var ruleCondition = GetFormatConditionRuleBarForColumn(this._formatRuleTagForCurrectValue);
+                    var ruleCondition = GetFormatConditionRuleBarForColumn(this._formatRuleTagForCurrentValue);
 
                     if (ruleCondition != null && ruleCondition is FormatConditionRuleDataBar) {
                         (ruleCondition as FormatConditionRuleDataBar).Maximum = value.Value;
@@ -269,7 +269,7 @@ namespace MelneZo.QuickCPU.Controls.Sensor {
                 }
             }
             get {
-                var ruleCondition = GetFormatConditionRuleBarForColumn(this._formatRuleTagForCurrectValue);
+                var ruleCondition = GetFormatConditionRuleBarForColumn(this._formatRuleTagForCurrentValue);
 
                 if (ruleCondition != null && ruleCondition is FormatConditionRuleDataBar) {
                     return (ruleCondition as FormatConditionRuleDataBar).Maximum;
