@@ -32,26 +32,26 @@ public partial class UcProcessorMain : XtraUserControl
     /// (i) Corsair Lp: this is the primary choice;
     /// (ii) Core0_Voltage_VID: some boards will expose this alias for Vcore;
     /// (iii) Vcc SA: a distant alternative for Vcore, let's not test this for now;
-    /// (v) finally, the first SensorType.VOLTAGE if none can be retrieved from previous sources.
+    /// (v) finally, the first SensorType.Voltage if none can be retrieved from previous sources.
     /// (2) and according to the supplied Granularity information based on {SensorAttributeType}.
     /// </summary>
     /// <param name="granularity">this param prefers that a certain granularity of sensors be chosen</param>
     /// <param name="maxVal">valid for Core granularities</param>
-    /// <returns>the requested ISensor instance, or null if no sensor of SensorsType.VOLTAGE exists that meets the selection criteria.</returns>
-    private ISensor GetCpuVoltageSensor(SensorAttributeType granularity = SensorAttributeType.Average, bool maxVal = false)
+    /// <returns>the requested ISensor instance, or null if no sensor of SensorType.Voltage exists that meets the selection criteria.</returns>
+    private ISensor GetCpuVoltageSensor(SensorAttributeType granularity = SensorAttributeType.Package, bool maxVal = false)
     {
         ISensor selectedSensor = null;
 
         if (_cpu is { Sensors: not null })
         {
-            if (granularity.HasFlag(SensorAttributeType.Average))
+            if (granularity.HasFlag(SensorAttributeType.Package))
             {
                 if (_cpu.Vendor == CpuVendor.Intel)
                 {
                     #region check corsair Lp via querying by granularity AVERAGE
 
                     List<ISensor> vcoreSelection = _cpu.Sensors!
-                        .Where(s => s.SensorType == SensorType.VOLTAGE && s.SensorGranularity.HasFlag(SensorAttributeType.Average))
+                        .Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.Package))
                         .ToList();
 
                     if (vcoreSelection is { Count: 1 })
@@ -66,7 +66,7 @@ public partial class UcProcessorMain : XtraUserControl
                     if (selectedSensor == null)
                     {
                         selectedSensor = _cpu.Sensors!
-                            .Where(s => s.SensorType == SensorType.VOLTAGE && s.Name == UiConstants.Core0VoltageVid)
+                            .Where(s => s.SensorType == SensorType.Voltage && s.Name == UiConstants.Core0VoltageVid)
                             .SingleOrDefault();
                     }
 
@@ -78,7 +78,7 @@ public partial class UcProcessorMain : XtraUserControl
                     if (selectedSensor == null)
                     {
                         vcoreSelection = _cpu.Sensors!
-                            .Where(s => s.SensorType == SensorType.VOLTAGE)
+                            .Where(s => s.SensorType == SensorType.Voltage)
                             .ToList();
 
                         if (vcoreSelection is { Count: > 0 })
@@ -97,7 +97,7 @@ public partial class UcProcessorMain : XtraUserControl
                     #region check for cpu voltages for cores
 
                     List<ISensor> vcoreSelection = _cpu.Sensors!
-                        .Where(s => s.SensorType == SensorType.VOLTAGE && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                        .Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                         .ToList();
 
                     if (
@@ -116,19 +116,19 @@ public partial class UcProcessorMain : XtraUserControl
             else if (granularity.HasFlag(SensorAttributeType.PCore))
             {
                 selectedSensor = _cpu.Sensors!
-                    .Where(s => s.SensorType == SensorType.VOLTAGE && s.SensorGranularity.HasFlag(SensorAttributeType.PCore))
+                    .Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.PCore))
                     .SingleOrDefault();
             }
             else if (granularity.HasFlag(SensorAttributeType.ECore))
             {
                 selectedSensor = _cpu.Sensors!
-                    .Where(s => s.SensorType == SensorType.VOLTAGE && s.SensorGranularity.HasFlag(SensorAttributeType.ECore))
+                    .Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.ECore))
                     .SingleOrDefault();
             }
             else if (granularity.HasFlag(SensorAttributeType.Core) && maxVal)
             {
                 List<ISensor> vcoreSelection = _cpu.Sensors!
-                    .Where(s => s.SensorType == SensorType.VOLTAGE && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                    .Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                     .ToList();
 
                 if (
@@ -150,7 +150,7 @@ public partial class UcProcessorMain : XtraUserControl
             else if (granularity.HasFlag(SensorAttributeType.Core) && !maxVal)
             {
                 List<ISensor> vcoreSelection = _cpu.Sensors!
-                    .Where(s => s.SensorType == SensorType.VOLTAGE && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                    .Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                     .ToList();
 
                 if (
@@ -206,7 +206,7 @@ public partial class UcProcessorMain : XtraUserControl
                 {
                     // Attempt to query the Temperature [Distance] To Tjmax package Sensor for the [average total] package construct, generic averaged packages
                     List<ISensor> temperatureTjMaxQuery = _cpu.Sensors!
-                        .Where(s => s.SensorType == SensorType.TEMPERATURE_TJMAX_DIFF)
+                        .Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax)
                         .OrderBy(s => s.Index)
                         .ToList();
 
@@ -253,7 +253,7 @@ public partial class UcProcessorMain : XtraUserControl
                 }
                 if (cpuCoreTemp != null && cpuCoreTemp != null)
                 {
-                    if (_temperatureUnitType == TemperatureUnitType.CELCIUS)
+                    if (_temperatureUnitType == TemperatureUnitType.Celsius)
                     {
                         cpuTempPackage = Math.Round((double)cpuCoreTemp, 0);
                     }
@@ -265,7 +265,7 @@ public partial class UcProcessorMain : XtraUserControl
 
                 if (dist_To_Tjmax != null && dist_To_Tjmax != null && _isTempDistanceToTjMaxSupported)
                 {
-                    if (_temperatureUnitType == TemperatureUnitType.CELCIUS)
+                    if (_temperatureUnitType == TemperatureUnitType.Celsius)
                     {
                         cpuTempDistPackage = Math.Round((double)dist_To_Tjmax, 0);
                     }
@@ -370,16 +370,16 @@ public partial class UcProcessorMain : XtraUserControl
         if (_cpu is { Sensors: not null })
         {
             List<ISensor> loadSensors = _cpu.Sensors!
-                .Where(s => s.SensorType == SensorType.LOAD && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                .Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                 .ToList();
             List<ISensor> clockSensors = _cpu.Sensors!
-                .Where(s => s.SensorType == SensorType.CLOCK && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                .Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                 .ToList();
             List<ISensor> temperatureSensors = _cpu.Sensors!
-                .Where(s => s.SensorType == SensorType.TEMPERATURE && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                .Where(s => s.SensorType == SensorType.Temperature && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                 .ToList();
             List<ISensor> pwrSensors = _cpu.Sensors!
-                .Where(s => s.SensorType == SensorType.TEMPERATURE_TJMAX_DIFF && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                .Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                 .ToList();
 
             if (
@@ -445,7 +445,7 @@ public partial class UcProcessorMain : XtraUserControl
                                     )
                                 {
                                     double.TryParse(pTemperatureSensor.Average.ToString(), out cpuTemp);
-                                    if (_temperatureUnitType == TemperatureUnitType.CELCIUS)
+                                    if (_temperatureUnitType == TemperatureUnitType.Celsius)
                                     {
                                         cpuTemp = Math.Round(cpuTemp, 2);
                                     }
@@ -465,7 +465,7 @@ public partial class UcProcessorMain : XtraUserControl
                                     )
                                 {
                                     double.TryParse(pPowerSensor.Average.ToString(), out cpuPower);
-                                    if (_temperatureUnitType == TemperatureUnitType.CELCIUS)
+                                    if (_temperatureUnitType == TemperatureUnitType.Celsius)
                                     {
                                         cpuPower = Math.Round(cpuPower, 2);
                                     }
@@ -537,11 +537,11 @@ public partial class UcProcessorMain : XtraUserControl
 
         // query the hybrid cpu distribution load sensors, two are exposed; per hardware now
         ISensor pSensorCpuLoadPCores = _cpu.Sensors!.SingleOrDefault(
-            s => s.SensorType == SensorType.LOAD && s.SensorGranularity == SensorAttributeType.PCore
+            s => s.SensorType == SensorType.Load && s.SensorGranularity == SensorAttributeType.PCore
                 );
 
         ISensor pSensorCpuLoadECores = _cpu.Sensors!.SingleOrDefault(
-            s => s.SensorType == SensorType.LOAD && s.SensorGranularity == SensorAttributeType.ECore
+            s => s.SensorType == SensorType.Load && s.SensorGranularity == SensorAttributeType.ECore
                 );
 
         if (
@@ -590,10 +590,10 @@ public partial class UcProcessorMain : XtraUserControl
         if (_cpu is { Sensors: not null })
         {
             List<ISensor> loadSensors = _cpu.Sensors!
-                .Where(s => s.SensorType == SensorType.LOAD && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                .Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                 .ToList();
             List<ISensor> clockSensors = _cpu.Sensors!
-                .Where(s => s.SensorType == SensorType.CLOCK && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
+                .Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                 .ToList();
 
             if (

@@ -77,7 +77,7 @@ namespace MelneZo.QuickCPU.Controls
                     ctrlPowerSettingsEx.RefreshData(powerState);
                 }
             }
-            else if (_cpuIdResponse.PlatformData.Vendor == CpuVendor.Amd)
+            else if (_cpuIdResponse.PlatformData.Vendor == CpuVendor.AMD)
             {
                 if (this._cpuIdResponse.PlatformData.Family == 0x1A && this._cpuIdResponse.PlatformData.ModelEx == 0x24)
                 {

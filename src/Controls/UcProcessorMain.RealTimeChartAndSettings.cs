@@ -364,7 +364,7 @@ namespace MelneZo.QuickCPU.Controls
             {
                 if (_temperatureUnitType == TemperatureUnitType.Fahrenheit)
                 {
-                    if (valueType == SensorValueType.Current)
+                    if (valueType == SensorValueType.Value)
                     {
                         return sensor.ValueFormatted(SensorValueFormattingType.Fahrenheit);
                     }
@@ -387,7 +387,7 @@ namespace MelneZo.QuickCPU.Controls
                 }
                 else
                 {
-                    if (valueType == SensorValueType.Current)
+                    if (valueType == SensorValueType.Value)
                     {
                         return sensor.ValueFormatted(SensorValueFormattingType.Default);
                     }
@@ -426,7 +426,7 @@ namespace MelneZo.QuickCPU.Controls
             {
                 if (_cpu != null && _cpu.Sensors != null)
                 {
-                    if (_cpuIdResponse != null && (_cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel || (_cpuIdResponse.PlatformData.Vendor == CpuVendor.Amd && _cpuIdResponse.PlatformData.IsRyzenCpu)))
+                    if (_cpuIdResponse != null && (_cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel || (_cpuIdResponse.PlatformData.Vendor == CpuVendor.AMD && _cpuIdResponse.PlatformData.IsRyzenCpu)))
                     {
                         tempDistanceToTjMaxSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.TjMax).SingleOrDefault();
 
@@ -522,7 +522,7 @@ namespace MelneZo.QuickCPU.Controls
             {
                 ucCpuLineCharts.CombineCrosshairOption = true;
 
-                if (_cpu.HasSensorType(SensorType.TemperatureCore))
+                if (_cpu.HasSensorType(SensorType.Temperature))
                 {
                     ucCpuLineCharts.DistanceToTjMaxTempSeriesVisible = true;
                 }

@@ -38,7 +38,7 @@ namespace MelneZo.QuickCPU.Controls
         {
             if (this._isPowerTileEnabled)
             {
-                if (this._cpuIdResponse.PlatformData.Vendor == CpuVendor.INTEL)
+                if (this._cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel)
                 {
                     if (this._isPowerPackageEnabled)
                     {
@@ -58,7 +58,7 @@ namespace MelneZo.QuickCPU.Controls
                     {
                         if (this._isPowerPackageEnabled)
                         {
-                            var cpuPowerPackageSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.SensorGranularity.HasFlag(SensorAttributeType.CPUTotal)).FirstOrDefault();
+                            var cpuPowerPackageSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).FirstOrDefault();
                             if (cpuPowerPackageSensor != null)
                             {
                                 if (cpuPowerPackageSensor.Average.HasValue)
@@ -137,14 +137,14 @@ namespace MelneZo.QuickCPU.Controls
         /// <param name="granularity">The input granularity for the CPU load sensor object.</param>
         /// <param name="maxVal">Specifies whether the max overal CPU loac load is obtained.</param>
         /// <returns>The cpu load sensor object.</returns>
-        private ISensor GetCpuLoadSensor(SensorAttributeType granularity = SensorAttributeType.CPUTotal, bool maxVal = false)
+        private ISensor GetCpuLoadSensor(SensorAttributeType granularity = SensorAttributeType.Package, bool maxVal = false)
         {
             ISensor cpuLoadSensor = null;
             if (this._cpu != null && this._cpu.Sensors != null)
             {
-                if (granularity.HasFlag(SensorAttributeType.CPUTotal))
+                if (granularity.HasFlag(SensorAttributeType.Package))
                 {
-                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.CPUTotal)).SingleOrDefault();
+                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).SingleOrDefault();
                     if (cpuLoadSensor == null)
                     {
                         var sensorList = this._cpu.Sensors.Where(s => s.SensorType == SensorType.Load).ToList();
@@ -154,21 +154,21 @@ namespace MelneZo.QuickCPU.Controls
                         }
                     }
                 }
-                else if (granularity.HasFlag(SensorAttributeType.CPUSystem))
+                else if (granularity.HasFlag(SensorAttributeType.PCore))
                 {
-                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.CPUSystem)).SingleOrDefault();
+                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.PCore)).SingleOrDefault();
                 }
-                else if (granularity.HasFlag(SensorAttributeType.CPUProcessor))
+                else if (granularity.HasFlag(SensorAttributeType.ECore))
                 {
-                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.CPUProcessor)).SingleOrDefault();
+                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.ECore)).SingleOrDefault();
                 }
-                else if (granularity.HasFlag(SensorAttributeType.CPUCore) && maxVal)
+                else if (granularity.HasFlag(SensorAttributeType.Core) && maxVal)
                 {
-                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.CPUCore)).Aggregate((v1, v2) => v1.Value > v2.Value ? v1 : v2);
+                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.Core)).Aggregate((v1, v2) => v1.Value > v2.Value ? v1 : v2);
                 }
-                else if (granularity.HasFlag(SensorAttributeType.CPUCore) && !maxVal)
+                else if (granularity.HasFlag(SensorAttributeType.Core) && !maxVal)
                 {
-                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.CPUCore)).Aggregate((v1, v2) => v1.Value > v2.Value ? v2 : v1);
+                    cpuLoadSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Load && s.SensorGranularity.HasFlag(SensorAttributeType.Core)).Aggregate((v1, v2) => v1.Value > v2.Value ? v2 : v1);
                 }
             }
             return cpuLoadSensor;
@@ -182,7 +182,7 @@ namespace MelneZo.QuickCPU.Controls
         /// <param name="granularity">The CPU load registration level.</param>
         /// <param name="maxVal">Specifies whether the max overal CPU loac load is obtained.</param>
         /// <returns>The value of the CPU load.</returns>
-        private float? GetCpuLoad(SensorAttributeType granularity = SensorAttributeType.CPUTotal, bool maxVal = false)
+        private float? GetCpuLoad(SensorAttributeType granularity = SensorAttributeType.Package, bool maxVal = false)
         {
             ISensor cpuLoadSensor = GetCpuLoadSensor(granularity, maxVal);
             if (cpuLoadSensor != null)
@@ -203,34 +203,34 @@ namespace MelneZo.QuickCPU.Controls
         /// <param name="granularity">The input granularity for the CPU clock sensor object.</param>
         /// <param name="maxVal">Specifies whether the max overal CPU clock load is obtained.</param>
         /// <returns>The cpu clock sensor object.</returns>
-        private ISensor GetCpuClockSensor(SensorAttributeType granularity = SensorAttributeType.CPUTotal, bool maxVal = false)
+        private ISensor GetCpuClockSensor(SensorAttributeType granularity = SensorAttributeType.Package, bool maxVal = false)
         {
             ISensor cpuClockSensor = null;
             if (this._cpu != null && this._cpu.Sensors != null)
             {
-                if (granularity.HasFlag(SensorAttributeType.CPUTotal))
+                if (granularity.HasFlag(SensorAttributeType.Package))
                 {
-                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.CPUTotal)).SingleOrDefault();
+                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).SingleOrDefault();
                     if (cpuClockSensor == null)
                     {
                         cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.Name == AppConstants.CPU_POWER_PACKAGE).SingleOrDefault();
                     }
                 }
-                else if (granularity.HasFlag(SensorAttributeType.CPUSystem))
+                else if (granularity.HasFlag(SensorAttributeType.PCore))
                 {
-                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.CPUSystem)).SingleOrDefault();
+                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.PCore)).SingleOrDefault();
                 }
-                else if (granularity.HasFlag(SensorAttributeType.CPUProcessor))
+                else if (granularity.HasFlag(SensorAttributeType.ECore))
                 {
-                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.CPUProcessor)).SingleOrDefault();
+                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.ECore)).SingleOrDefault();
                 }
-                else if (granularity.HasFlag(SensorAttributeType.CPUCore) && maxVal)
+                else if (granularity.HasFlag(SensorAttributeType.Core) && maxVal)
                 {
-                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.CPUCore)).Aggregate((v1, v2) => v1.Value > v2.Value ? v1 : v2);
+                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.Core)).Aggregate((v1, v2) => v1.Value > v2.Value ? v1 : v2);
                 }
-                else if (granularity.HasFlag(SensorAttributeType.CPUCore) && !maxVal)
+                else if (granularity.HasFlag(SensorAttributeType.Core) && !maxVal)
                 {
-                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.CPUCore)).Aggregate((v1, v2) => v1.Value > v2.Value ? v2 : v1);
+                    cpuClockSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && s.SensorGranularity.HasFlag(SensorAttributeType.Core)).Aggregate((v1, v2) => v1.Value > v2.Value ? v2 : v1);
                 }
             }
             return cpuClockSensor;
@@ -244,7 +244,7 @@ namespace MelneZo.QuickCPU.Controls
         /// <param name="granularity">The input granularity for the CPU clock sensor object.</param>
         /// <param name="maxVal">Specifies whether the max overal CPU clock load is obtained.</param>
         /// <returns>The CPU clock value.</returns>
-        private double GetCpuClock(SensorAttributeType granularity = SensorAttributeType.CPUTotal, bool maxVal = false)
+        private double GetCpuClock(SensorAttributeType granularity = SensorAttributeType.Package, bool maxVal = false)
         {
             //cpu clock
             double result = 0;
@@ -273,7 +273,7 @@ namespace MelneZo.QuickCPU.Controls
             ISensor cpuTemperatureSensor = null;
             if (this._cpu != null && this._cpu.Sensors != null)
             {
-                if (this._cpuIdResponse.PlatformData.Vendor == CpuVendor.INTEL)
+                if (this._cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel)
                 {
                     //CPU package temperature API reading
                     var listSensors = this._cpu.Sensors.Where(s => s.SensorType == SensorType.Temperature).OrderBy(s => s.Index).ToList();
@@ -358,7 +358,7 @@ namespace MelneZo.QuickCPU.Controls
         private ISensor GetCpuPackagePowerSensor()
         {
             ISensor cpuPowerSensor = null;
-            if (this._cpuIdResponse.PlatformData.Vendor == CpuVendor.INTEL)
+            if (this._cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel)
             {
                 //CPU power API reading
                 var cpuPower = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.Name == AppConstants.CPU_POWER_PACKAGE).SingleOrDefault();
@@ -373,7 +373,7 @@ namespace MelneZo.QuickCPU.Controls
             else if (_cpuIdResponse.PlatformData.Vendor == CpuVendor.AMD)
             if (_cpuIdResponse.PlatformData.IsRyzenCpu)
             {
-                var cpuPower = this._cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.SensorGranularity.HasFlag(SensorAttributeType.CPUTotal)).FirstOrDefault();
+                var cpuPower = this._cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).FirstOrDefault();
                 if (cpuPower != null)
                 {
                     if (cpuPower.Value.HasValue)

@@ -42,7 +42,7 @@ namespace MelneZo.QuickCPU.Controls
                     t1 = sensorList.Aggregate((v1, v2) => (v1.Value > v2.Value) ? v1 : v2);
                 }
 
-                TileTemperaturePackageValue = ConvertTemperatureValue(t1, SensorValueType.Raw);
+                TileTemperaturePackageValue = ConvertTemperatureValue(t1, SensorValueType.Value);
 
                 if (t1 != null && t1.Value.HasValue)
                 {
@@ -310,7 +310,7 @@ namespace MelneZo.QuickCPU.Controls
             if (_isBusMultiplierCtrlEnabled)
             {
                 ISensor s1 = _cpu.Sensors.Where(s => s.SensorType == SensorType.Frequency).FirstOrDefault();
-                ISensor s2 = _cpu.Sensors.Where(s => s.SensorType == SensorType.FrequencyNumber && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).FirstOrDefault();
+                ISensor s2 = _cpu.Sensors.Where(s => s.SensorType == SensorType.Multiplier && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).FirstOrDefault();
 
                 if (s1 != null && s2 != null)
                 {

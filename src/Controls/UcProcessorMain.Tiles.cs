@@ -192,9 +192,9 @@ namespace MelneZo.QuickCPU.Controls
             {
                 if (_cpu != null && _cpu.Sensors != null)
                 {
-                    if (_cpu.Sensors.Where(s => s.SensorType == SensorType.TDistanceToTjMax).Count() > 0)
+                    if (_cpu.Sensors.Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax).Count() > 0)
                     {
-                        var tempSensorDistanceToTjMax = _cpu.Sensors.Where(s => s.SensorType == SensorType.TDistanceToTjMax)
+                        var tempSensorDistanceToTjMax = _cpu.Sensors.Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax)
                             .OrderBy(s => s.Index).FirstOrDefault();
                         if (tempSensorDistanceToTjMax == null || tempSensorDistanceToTjMax.Value == null)
                         {
@@ -234,7 +234,7 @@ namespace MelneZo.QuickCPU.Controls
 
                 if (_cpu.Vendor == CpuVendor.Intel && _cpu.IsHybridCoreArchitectureSupported)
                 {
-                    if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Utilization && (s.SensorGranularity.HasFlag(SensorAttributeType.GranularityECore) || s.SensorGranularity.HasFlag(SensorAttributeType.GranularityPCore))).Count() == 2)
+                    if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Load && (s.SensorGranularity.HasFlag(SensorAttributeType.ECore) || s.SensorGranularity.HasFlag(SensorAttributeType.PCore))).Count() == 2)
                     {
                         TileUtilizationExMaxText = SmartAssembly.StringsEncoding.Strings.Get(107303906);
                         TileUtilizationExMinText = SmartAssembly.StringsEncoding.Strings.Get(107303925);
@@ -246,7 +246,7 @@ namespace MelneZo.QuickCPU.Controls
                         _isExtendedUtilizationControlsSupported = false;
                     }
                 }
-                else if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Utilization).Count() > 2)
+                else if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Load).Count() > 2)
                 {
                     TileUtilizationExMaxText = SmartAssembly.StringsEncoding.Strings.Get(107298968);
                     TileUtilizationExMinText = SmartAssembly.StringsEncoding.Strings.Get(107298923);
@@ -271,7 +271,7 @@ namespace MelneZo.QuickCPU.Controls
             {
                 if (_cpu.Vendor == CpuVendor.Intel && _cpu.IsHybridCoreArchitectureSupported)
                 {
-                    if (_cpu.Sensors.Where(s => s.SensorType == SensorType.CoreClock && (s.SensorGranularity.HasFlag(SensorAttributeType.GranularityECore) || s.SensorGranularity.HasFlag(SensorAttributeType.GranularityPCore))).Count() == 2)
+                    if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Clock && (s.SensorGranularity.HasFlag(SensorAttributeType.ECore) || s.SensorGranularity.HasFlag(SensorAttributeType.PCore))).Count() == 2)
                     {
                         TileClockExMaxText = SmartAssembly.StringsEncoding.Strings.Get(107303906);
                         TileClockExMinText = SmartAssembly.StringsEncoding.Strings.Get(107303925);
@@ -283,7 +283,7 @@ namespace MelneZo.QuickCPU.Controls
                         _isExtendedClockControlsSupported = false;
                     }
                 }
-                else if (_cpu.Sensors.Where(s => s.SensorType == SensorType.CoreClock).Count() > 2)
+                else if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Clock).Count() > 2)
                 {
                     TileClockExMaxText = SmartAssembly.StringsEncoding.Strings.Get(107298968);
                     TileClockExMinText = SmartAssembly.StringsEncoding.Strings.Get(107298923);
@@ -355,7 +355,7 @@ namespace MelneZo.QuickCPU.Controls
                 {
                     if (_cpu.IsHybridCoreArchitectureSupported)
                     {
-                        if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Voltage && (s.SensorGranularity.HasFlag(SensorAttributeType.GranularityECore) || s.SensorGranularity.HasFlag(SensorAttributeType.GranularityPCore))).Count() == 2)
+                        if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Voltage && (s.SensorGranularity.HasFlag(SensorAttributeType.ECore) || s.SensorGranularity.HasFlag(SensorAttributeType.PCore))).Count() == 2)
                         {
                             TileVidExMaxText = SmartAssembly.StringsEncoding.Strings.Get(107303906);
                             TileVidExMinText = SmartAssembly.StringsEncoding.Strings.Get(107303925);
@@ -407,7 +407,7 @@ namespace MelneZo.QuickCPU.Controls
                         }
                     }
                 }
-                else if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.GranularityCore)).Count() > 0)
+                else if (_cpu.Sensors.Where(s => s.SensorType == SensorType.Voltage && s.SensorGranularity.HasFlag(SensorAttributeType.Core)).Count() > 0)
                 {
                     DisableVidExtendedControls();
                     _isExtendedVidControlsSupported = false;
@@ -522,7 +522,7 @@ namespace MelneZo.QuickCPU.Controls
                 }
                 if (_isTempDistanceToTjMaxSupported)
                 {
-                    var tempDistanceToTjMaxSensors = _cpu.Sensors.Where(s => s.SensorType == SensorType.TDistanceToTjMax).OrderBy(s => s.Index).ToList();
+                    var tempDistanceToTjMaxSensors = _cpu.Sensors.Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax).OrderBy(s => s.Index).ToList();
                     if (tempDistanceToTjMaxSensors != null && tempDistanceToTjMaxSensors.Count > 0)
                     {
                         var tempDistanceToTjMaxPackage = tempDistanceToTjMaxSensors.FirstOrDefault();
@@ -558,7 +558,7 @@ namespace MelneZo.QuickCPU.Controls
 
                 if (_isTempDistanceToTjMaxSupported)
                 {
-                    var tempDistanceToTjMaxSensors = _cpu.Sensors.Where(s => s.SensorType == SensorType.TDistanceToTjMax).OrderBy(s => s.Index).ToList();
+                    var tempDistanceToTjMaxSensors = _cpu.Sensors.Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax).OrderBy(s => s.Index).ToList();
                     if (tempDistanceToTjMaxSensors != null && tempDistanceToTjMaxSensors.Count > 0)
                     {
                         var tempDistanceToTjMaxPackage = tempDistanceToTjMaxSensors.FirstOrDefault();

@@ -7,7 +7,6 @@ namespace MelneZo.QuickCPU.Model
     {
         None,
         Celsius,
-        Fahrenheit,
-        CELCIUS = Celsius
+        Fahrenheit
     }
 }

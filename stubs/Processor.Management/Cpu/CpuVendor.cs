@@ -5,7 +5,6 @@ namespace Processor.Management.Cpu
     {
         Unknown,
         Intel,
-        INTEL = Intel,
         GenuineIntel = Intel,
         AMD,
         Amd = AMD,

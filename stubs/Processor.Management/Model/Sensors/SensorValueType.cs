@@ -4,8 +4,6 @@ namespace Processor.Management.Model.Sensors
     public enum SensorValueType
     {
         Value,
-        Current = Value,
-        Raw = Value,
         Default = Value,
         Min,
         Max,
