@@ -193,7 +193,7 @@ public partial class UcProcessorMain : XtraUserControl
                 float? cpuCoreTemp = GetCpuPackageTemperature();
                 float? cpuTotalLoad = GetCpuLoad(); // default granularity = Average
                 double cpuAvgClock = GetCpuClock(); // default average
-                float? dist_To_Tjmax = null;
+                float? distanceToTjMax = null;
 
                 float? cpuPackagePower = new float?(0);
                 if (_isPowerPackageEnabled)
@@ -218,7 +218,7 @@ public partial class UcProcessorMain : XtraUserControl
                         ISensor temperatureDistancePackageSensor = temperatureTjMaxQuery.FirstOrDefault();
                         if (temperatureDistancePackageSensor != null)
                         {
-                            dist_To_Tjmax = temperatureDistancePackageSensor.Value;
+                            distanceToTjMax = temperatureDistancePackageSensor.Value;
                         }
                     }
                 }
@@ -238,12 +238,12 @@ public partial class UcProcessorMain : XtraUserControl
                 {
                     float? cpuPCoreLoad = GetCpuLoad(SensorAttributeType.PCore);
                     float? cpuECoreLoad = GetCpuLoad(SensorAttributeType.ECore);
-                    if (cpuPCoreLoad != null && cpuPCoreLoad != null)
+                    if (cpuPCoreLoad != null)
                     {
                         cpuPackagePLoad = Math.Round((double)cpuPCoreLoad, 2);
                     }
 
-                    if (cpuECoreLoad != null && cpuECoreLoad != null)
+                    if (cpuECoreLoad != null)
                     {
                         cpuPackageELoad = Math.Round((double)cpuECoreLoad, 2);
                     }
@@ -251,7 +251,7 @@ public partial class UcProcessorMain : XtraUserControl
                     cpuPackagePClock = GetCpuClock(SensorAttributeType.PCore);
                     cpuPackageEClock = GetCpuClock(SensorAttributeType.ECore);
                 }
-                if (cpuCoreTemp != null && cpuCoreTemp != null)
+                if (cpuCoreTemp != null)
                 {
                     if (_temperatureUnitType == TemperatureUnitType.Celsius)
                     {
@@ -263,30 +263,30 @@ public partial class UcProcessorMain : XtraUserControl
                     }
                 }
 
-                if (dist_To_Tjmax != null && dist_To_Tjmax != null && _isTempDistanceToTjMaxSupported)
+                if (distanceToTjMax != null && _isTempDistanceToTjMaxSupported)
                 {
                     if (_temperatureUnitType == TemperatureUnitType.Celsius)
                     {
-                        cpuTempDistPackage = Math.Round((double)dist_To_Tjmax, 0);
+                        cpuTempDistPackage = Math.Round((double)distanceToTjMax, 0);
                     }
                     else
                     {
-                        cpuTempDistPackage = Math.Round(((float)(((float)dist_To_Tjmax * 9) / 5)), 0);
+                        cpuTempDistPackage = Math.Round(((float)(((float)distanceToTjMax * 9) / 5)), 0);
                     }
                 }
 
-                if (cpuTotalLoad != null && cpuTotalLoad != null)
+                if (cpuTotalLoad != null)
                 {
                     cpuLoad = Math.Round((double)cpuTotalLoad, 2);
                 }
 
-                if (_isPowerPackageEnabled && cpuPackagePower != null && cpuPackagePower != null)
+                if (_isPowerPackageEnabled && cpuPackagePower != null)
                 {
                     cpuPackPow = Math.Round((double)cpuPackagePower, 2);
                 }
 
-                cpuAvgClockAdjusted = Math.Round((double)cpuAvgClock, 2);
-                ChartGeneralData clockData = new ChartGeneralData(
+                cpuAvgClockAdjusted = Math.Round(cpuAvgClock, 2);
+                ChartGeneralData chartData = new ChartGeneralData(
                     DateTime.Now
                     , cpuTempPackage
                     , cpuLoad
@@ -299,7 +299,7 @@ public partial class UcProcessorMain : XtraUserControl
                     , cpuPackageELoad
                     );
 
-                ucCpuLineCharts.SetData(clockData);
+                ucCpuLineCharts.SetData(chartData);
                 #endregion
             }
         }
@@ -378,7 +378,7 @@ public partial class UcProcessorMain : XtraUserControl
             List<ISensor> temperatureSensors = _cpu.Sensors!
                 .Where(s => s.SensorType == SensorType.Temperature && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                 .ToList();
-            List<ISensor> pwrSensors = _cpu.Sensors!
+            List<ISensor> distanceToTjMaxSensors = _cpu.Sensors!
                 .Where(s => s.SensorType == SensorType.TemperatureDistanceToTjMax && s.SensorGranularity.HasFlag(SensorAttributeType.Core))
                 .ToList();
 
@@ -395,7 +395,7 @@ public partial class UcProcessorMain : XtraUserControl
 
                 double cpuTotalLoad = GetCombinedAverageSumForAllSensors(loadSensors); // combined average of all CPU cores and their threads
 
-                #region 621 Hybrid Core Archs support
+                #region Hybrid Core Archs support
 
                 if (_cpu.Vendor == CpuVendor.Intel && _cpu.IsHybridCoreArchitectureSupported)
                 {
@@ -405,7 +405,7 @@ public partial class UcProcessorMain : XtraUserControl
 
                 for (int i = 0; i < _cpu.NumberOfCpuCores; i++)
                 {
-                    #region 621 for HCA
+                    #region Core granularity for hybrid cores
 
                     SensorAttributeType coreGranularity = SensorAttributeType.Core;
                     if (_cpu.Vendor == CpuVendor.Intel && _cpu.IsHybridCoreArchitectureSupported)
@@ -420,21 +420,21 @@ public partial class UcProcessorMain : XtraUserControl
                     ISensor pLoadSensor = null;
                     ISensor pClockSensor = null;
                     ISensor pTemperatureSensor = null;
-                    ISensor pPowerSensor = null;
+                    ISensor pDistanceToTjMaxSensor = null;
 
                     double cpuLoad = 0,
                             cpuTemp = 0,
-                            cpuPower = 0,
+                            cpuDistanceToTjMax = 0,
                             cpuClockF = 0,
-                            cpuVolts = 0,
+                            cpuPower = 0,
                             cpuLoadPercent = 0;
 
                     if (loadSensors.Count > i) pLoadSensor = loadSensors[i];
                     if (clockSensors.Count > i) pClockSensor = clockSensors[i];
                     if (temperatureSensors.Count > i) pTemperatureSensor = temperatureSensors[i];
-                    if (pwrSensors.Count > i) pPowerSensor = pwrSensors[i];
+                    if (distanceToTjMaxSensors.Count > i) pDistanceToTjMaxSensor = distanceToTjMaxSensors[i];
 
-                    if (pLoadSensor != null || pClockSensor != null || pTemperatureSensor != null || pPowerSensor != null)
+                    if (pLoadSensor != null || pClockSensor != null || pTemperatureSensor != null || pDistanceToTjMaxSensor != null)
                     {
                         if (pTemperatureSensor != null)
                         {
@@ -456,22 +456,22 @@ public partial class UcProcessorMain : XtraUserControl
                                 }
                             }
                         }
-                        if (pPowerSensor != null)
+                        if (pDistanceToTjMaxSensor != null)
                         {
-                            if (pPowerSensor.Average != null)
+                            if (pDistanceToTjMaxSensor.Average != null)
                             {
                                 if (
-                                    pPowerSensor.Average != null
+                                    pDistanceToTjMaxSensor.Average != null
                                     )
                                 {
-                                    double.TryParse(pPowerSensor.Average.ToString(), out cpuPower);
+                                    double.TryParse(pDistanceToTjMaxSensor.Average.ToString(), out cpuDistanceToTjMax);
                                     if (_temperatureUnitType == TemperatureUnitType.Celsius)
                                     {
-                                        cpuPower = Math.Round(cpuPower, 2);
+                                        cpuDistanceToTjMax = Math.Round(cpuDistanceToTjMax, 2);
                                     }
                                     else
                                     {
-                                        cpuPower = Math.Round(cpuPower * 9 / 5, 2);
+                                        cpuDistanceToTjMax = Math.Round(cpuDistanceToTjMax * 9 / 5, 2);
                                     }
                                 }
                             }
@@ -508,8 +508,8 @@ public partial class UcProcessorMain : XtraUserControl
                             , Math.Round(cpuLoad, 2)
                             , cpuTemp
                             , Math.Round((cpuClockF / 1000), 2)
-                            , Math.Round(cpuVolts, 2)
-                            , cpuPower
+                            , Math.Round(cpuPower, 2)
+                            , cpuDistanceToTjMax
                             , cpuLoadPercent
                             , coreGranularity
                         );

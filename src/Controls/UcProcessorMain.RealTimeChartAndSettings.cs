@@ -148,7 +148,7 @@ namespace MelneZo.QuickCPU.Controls
 
             if (sensors != null && sensors.Count > 0)
             {
-                float? sensorSum = sensors.Where(s => s.Average != null && s.Average != null).Sum(s => s.Average);
+                float? sensorSum = sensors.Where(s => s.Average != null).Sum(s => s.Average);
 
                 if (sensorSum != null && sensorSum.HasValue)
                 {
@@ -420,7 +420,7 @@ namespace MelneZo.QuickCPU.Controls
 
         private float? GetTjMaxTemperature()
         {
-            ISensor tempDistanceToTjMaxSensor = null;
+            ISensor tjMaxSensor = null;
 
             try
             {
@@ -428,17 +428,15 @@ namespace MelneZo.QuickCPU.Controls
                 {
                     if (_cpuIdResponse != null && (_cpuIdResponse.PlatformData.Vendor == CpuVendor.Intel || (_cpuIdResponse.PlatformData.Vendor == CpuVendor.AMD && _cpuIdResponse.PlatformData.IsRyzenCpu)))
                     {
-                        tempDistanceToTjMaxSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.TjMax).SingleOrDefault();
+                        tjMaxSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.TjMax).SingleOrDefault();
 
-                        if (tempDistanceToTjMaxSensor != null)
+                        if (tjMaxSensor != null)
                         {
-                            float? sensorValue = tempDistanceToTjMaxSensor.Value;
+                            float? sensorValue = tjMaxSensor.Value;
 
                             if (sensorValue != null)
                             {
-                                float? result = (float)(tempDistanceToTjMaxSensor?.Value ?? null);
-
-                                return result;
+                                return sensorValue;
                             }
                         }
                     }
