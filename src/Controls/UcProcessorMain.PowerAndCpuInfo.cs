@@ -36,33 +36,28 @@ namespace MelneZo.QuickCPU.Controls
             int cpuTurboBoostIndex = _processorPowerManager.GetCpuTurboBoostIndex(powerState);
             int performancePreference = _processorPowerManager.GetProcessorEnergyPerformancePreference(powerState);
 
-            int cpuPerfBoostPolicyIndex = -1;
+            int performancePreferenceIndex = -1;
 
             if (performancePreference >= 0)
             {
-                cpuPerfBoostPolicyIndex = 100 - performancePreference;
+                performancePreferenceIndex = 100 - performancePreference;
             }
 
-            string cpuCoreParkingIndexStr = cpuCoreParkingIndex.ToString();
-            string cpuFrequencyScalingIndexStr = cpuFrequencyScalingIndex.ToString();
-            string cpuTurboBoostIndexStr = cpuTurboBoostIndex.ToString();
-            string cpuPerfBoostPolicyIndexStr = cpuPerfBoostPolicyIndex.ToString();
-
-            lblCoreParkingIndex.Text = string.Format(Strings.Get(107402780), cpuCoreParkingIndexStr);
+            lblCoreParkingIndex.Text = string.Format(Strings.Get(107402780), cpuCoreParkingIndex.ToString());
             trackCpuCoreParking.Value = cpuCoreParkingIndex;
 
-            lblFrequencyScalingIndex.Text = string.Format(Strings.Get(107402780), cpuFrequencyScalingIndexStr);
+            lblFrequencyScalingIndex.Text = string.Format(Strings.Get(107402780), cpuFrequencyScalingIndex.ToString());
             trackFrequencyScaling.Value = cpuFrequencyScalingIndex;
 
-            lblTurboBoostIndex.Text = string.Format(Strings.Get(107402780), cpuTurboBoostIndexStr);
+            lblTurboBoostIndex.Text = string.Format(Strings.Get(107402780), cpuTurboBoostIndex.ToString());
             trackCpuTurboBoost.Value = cpuTurboBoostIndex;
 
             if (this._isPowerProfilePerfEnergyPreferenceSettingExists)
             {
                 ApplicationControlService.SetLayoutControlItemEnabledState(layoutMain, lblPerformancePreference, true);
                 ApplicationControlService.SetLayoutControlItemEnabledState(layoutMain, trackPerformancePreference, true);
-                lblPerformancePreference.Text = string.Format(Strings.Get(107402780), cpuPerfBoostPolicyIndexStr);
-                trackPerformancePreference.Value = cpuPerfBoostPolicyIndex;
+                lblPerformancePreference.Text = string.Format(Strings.Get(107402780), performancePreferenceIndex.ToString());
+                trackPerformancePreference.Value = performancePreferenceIndex;
             }
             else
             {
@@ -232,16 +227,16 @@ namespace MelneZo.QuickCPU.Controls
 
                         if (powerModeCollectionResponse.Success)
                         {
-                            PowerMode powerModeCollection = powerModeCollectionResponse.PowerModeCollection.Where(m => m.Id == overlayPlanId).SingleOrDefault();
+                            PowerMode powerMode = powerModeCollectionResponse.PowerModeCollection.Where(m => m.Id == overlayPlanId).SingleOrDefault();
 
-                            if (powerModeCollection == null)
+                            if (powerMode == null)
                             {
-                                powerModeCollection = powerModeCollectionResponse.PowerModeCollection.Where(m => m.Id == Guid.Empty).SingleOrDefault();
+                                powerMode = powerModeCollectionResponse.PowerModeCollection.Where(m => m.Id == Guid.Empty).SingleOrDefault();
                             }
 
-                            if (_processorPowerManager.SetPowerMode(powerModeCollection).Success)
+                            if (_processorPowerManager.SetPowerMode(powerMode).Success)
                             {
-                                comboActivePowerMode.SelectedItem = powerModeCollection;
+                                comboActivePowerMode.SelectedItem = powerMode;
                             }
                             else
                             {

@@ -617,10 +617,10 @@ namespace MelneZo.QuickCPU.Controls
         {
             try
             {
-                FormRestorePowerSchemesSubmit submitIcon = new FormRestorePowerSchemesSubmit();
-                submitIcon.StartPosition = FormStartPosition.CenterParent;
-                DialogResult userResponse = submitIcon.ShowDialog(this);
-                submitIcon.Dispose();
+                FormRestorePowerSchemesSubmit dialog = new FormRestorePowerSchemesSubmit();
+                dialog.StartPosition = FormStartPosition.CenterParent;
+                DialogResult userResponse = dialog.ShowDialog(this);
+                dialog.Dispose();
 
                 if (userResponse == DialogResult.OK)
                 {
