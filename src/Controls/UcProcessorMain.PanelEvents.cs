@@ -23,7 +23,7 @@ namespace MelneZo.QuickCPU.Controls
                     var barSubItemOutBound = (e.Link.OwnerItem as BarSubItem);
                     foreach (BarCheckItemLink barCheckItemLink in barSubItemOutBound.ItemLinks)
                     {
-                        var barCheckItemInBound = barCheckItemLink.Item as BarCheckItem;
+                        var barCheckItemInBound = barCheckItemLink.Item;
                         if (barCheckItemInBound != null)
                         {
                             if (barCheckItemInBound.Caption == e.Item.Caption)
@@ -77,7 +77,7 @@ namespace MelneZo.QuickCPU.Controls
                     var barSubItemOutBound = (e.Link.OwnerItem as BarSubItem);
                     foreach (BarCheckItemLink barCheckItemLink in barSubItemOutBound.ItemLinks)
                     {
-                        var barCheckItemInBound = barCheckItemLink.Item as BarCheckItem;
+                        var barCheckItemInBound = barCheckItemLink.Item;
                         if (barCheckItemInBound != null)
                         {
                             if (barCheckItemInBound.Caption == e.Item.Caption)
@@ -131,7 +131,7 @@ namespace MelneZo.QuickCPU.Controls
                     var barSubItemOutBound = (e.Link.OwnerItem as BarSubItem);
                     foreach (BarCheckItemLink barCheckItemLink in barSubItemOutBound.ItemLinks)
                     {
-                        var barCheckItemInBound = barCheckItemLink.Item as BarCheckItem;
+                        var barCheckItemInBound = barCheckItemLink.Item;
                         if (barCheckItemInBound != null)
                         {
                             if (barCheckItemInBound.Caption == e.Item.Caption)
@@ -186,7 +186,7 @@ namespace MelneZo.QuickCPU.Controls
                     var barSubItemOutBound = (e.Link.OwnerItem as BarSubItem);
                     foreach (BarCheckItemLink barCheckItemLink in barSubItemOutBound.ItemLinks)
                     {
-                        var barCheckItemInBound = barCheckItemLink.Item as BarCheckItem;
+                        var barCheckItemInBound = barCheckItemLink.Item;
                         if (barCheckItemInBound != null)
                         {
                             if (barCheckItemInBound.Caption == e.Item.Caption)

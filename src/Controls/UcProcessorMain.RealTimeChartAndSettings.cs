@@ -53,10 +53,10 @@ namespace MelneZo.QuickCPU.Controls
                         ISensor clockSensor = null;
 
                         double loadDataD = 0;
-                        double loadTempD = 0;
+                        double temperature = 0;
                         double clockDataD = 0;
-                        double loadWorkload = 0;
-                        double clockWorkload = 0;
+                        double power = 0;
+                        double distanceToTjMax = 0;
                         double loadPercentOfTotal = 0;
 
                         if (loadSensors.Count > i)
@@ -104,8 +104,8 @@ namespace MelneZo.QuickCPU.Controls
                                 }
                             }
 
-                            var chartData = new ChartCoreData(i + 1, Math.Round(loadDataD, 2), Math.Round(loadTempD, 2),
-                                Math.Round(clockDataD / 1000, 2), Math.Round(loadWorkload, 2), Math.Round(clockWorkload, 2), loadPercentOfTotal, SensorAttributeType.Core);
+                            var chartData = new ChartCoreData(i + 1, Math.Round(loadDataD, 2), Math.Round(temperature, 2),
+                                Math.Round(clockDataD / 1000, 2), Math.Round(power, 2), Math.Round(distanceToTjMax, 2), loadPercentOfTotal, SensorAttributeType.Core);
 
                             chartCpuLoadDistributionUc.SetData(chartData);
                             chartCpuClockDistributionUc.SetData(chartData);
@@ -565,8 +565,6 @@ namespace MelneZo.QuickCPU.Controls
         internal void SetCpuThermalStateRange()
         {
             if (_appSettingManager.ProcessorTemperatureRangeLow != null &&
-                _appSettingManager.ProcessorTemperatureRangeHigh != null &&
-                _appSettingManager.ProcessorTemperatureRangeLow != null &&
                 _appSettingManager.ProcessorTemperatureRangeHigh != null)
             {
                 float? tjMaxTemp = GetTjMaxTemperature(); // Lock moderate to Tjmax - 1
@@ -584,8 +582,8 @@ namespace MelneZo.QuickCPU.Controls
                 }
                 else
                 {
-                    _appSettingManager.ProcessorTemperatureRangeLow = (int)_temperatureLowRange.Item2;
-                    _appSettingManager.ProcessorTemperatureRangeHigh = (int)_temperatureModerateRange.Item2;
+                    _appSettingManager.ProcessorTemperatureRangeLow = _temperatureLowRange.Item2;
+                    _appSettingManager.ProcessorTemperatureRangeHigh = _temperatureModerateRange.Item2;
                 }
             }
         }

@@ -61,7 +61,7 @@ namespace MelneZo.QuickCPU.Controls
 
                     if (tag == SmartAssembly.StringsEncoding.Strings.Get(107299452))
                     {
-                        if (_selectedChartSensor == null || (_selectedChartSensor as ISensor).SensorType != SensorType.Temperature)
+                        if (_selectedChartSensor == null || _selectedChartSensor.SensorType != SensorType.Temperature)
                         {
                             tileCpuData.SelectedItem = tileItemTemperature;
                             ISensor sensorTemp = GetCpuPackageTemperatureSensor();
@@ -73,7 +73,7 @@ namespace MelneZo.QuickCPU.Controls
                     }
                     else if (tag == SmartAssembly.StringsEncoding.Strings.Get(107131396))
                     {
-                        if (_selectedChartSensor == null || (_selectedChartSensor as ISensor).SensorType != SensorType.Load)
+                        if (_selectedChartSensor == null || _selectedChartSensor.SensorType != SensorType.Load)
                         {
                             tileCpuData.SelectedItem = tileItemUtilization;
                             ISensor sensorUtilization = GetCpuLoadSensor(SensorAttributeType.Package, false);
@@ -85,7 +85,7 @@ namespace MelneZo.QuickCPU.Controls
                     }
                     else if (tag == SmartAssembly.StringsEncoding.Strings.Get(107131419))
                     {
-                        if (_selectedChartSensor == null || (_selectedChartSensor as ISensor).SensorType != SensorType.Clock)
+                        if (_selectedChartSensor == null || _selectedChartSensor.SensorType != SensorType.Clock)
                         {
                             tileCpuData.SelectedItem = tileItemClock;
                             ISensor sensorClock = GetCpuClockSensor(SensorAttributeType.Package, false);
@@ -97,7 +97,7 @@ namespace MelneZo.QuickCPU.Controls
                     }
                     else if (tag == SmartAssembly.StringsEncoding.Strings.Get(107131410))
                     {
-                        if (_selectedChartSensor == null || (_selectedChartSensor as ISensor).SensorType != SensorType.Power)
+                        if (_selectedChartSensor == null || _selectedChartSensor.SensorType != SensorType.Power)
                         {
                             tileCpuData.SelectedItem = tileItemPower;
                             ISensor sensorPower = null;
@@ -118,7 +118,7 @@ namespace MelneZo.QuickCPU.Controls
                     }
                     else if (tag == SmartAssembly.StringsEncoding.Strings.Get(107131881))
                     {
-                        if (_selectedChartSensor == null || (_selectedChartSensor as ISensor).SensorType != SensorType.Voltage)
+                        if (_selectedChartSensor == null || _selectedChartSensor.SensorType != SensorType.Voltage)
                         {
                             tileCpuData.SelectedItem = tileItemVid;
                             ISensor cpuVoltageSensor = null;
