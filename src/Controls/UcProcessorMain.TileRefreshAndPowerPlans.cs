@@ -31,22 +31,22 @@ namespace MelneZo.QuickCPU.Controls
 
             if(sensorList != null && sensorList.Count >= 1)
             {
-                ISensor t1 = null;
+                ISensor hottestSensor = null;
 
                 if (sensorList.Count == 1)
                 {
-                    t1 = sensorList[0];
+                    hottestSensor = sensorList[0];
                 }
                 else
                 {
-                    t1 = sensorList.Aggregate((v1, v2) => (v1.Value > v2.Value) ? v1 : v2);
+                    hottestSensor = sensorList.Aggregate((v1, v2) => (v1.Value > v2.Value) ? v1 : v2);
                 }
 
-                TileTemperaturePackageValue = ConvertTemperatureValue(t1, SensorValueType.Value);
+                TileTemperaturePackageValue = ConvertTemperatureValue(hottestSensor, SensorValueType.Value);
 
-                if (t1 != null && t1.Value.HasValue)
+                if (hottestSensor != null && hottestSensor.Value.HasValue)
                 {
-                    _cpuTemperaureCurrent = (float)t1.Value;
+                    _cpuTemperaureCurrent = (float)hottestSensor.Value;
                 }
                 else
                 {
@@ -170,24 +170,24 @@ namespace MelneZo.QuickCPU.Controls
                 {
                     if (_isPowerPackageEnabled)
                     {
-                        ISensor s1 = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.Name == Strings.Get(107206149)).SingleOrDefault();
-                        if (s1 != null)
+                        ISensor packageSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.Name == Strings.Get(107206149)).SingleOrDefault();
+                        if (packageSensor != null)
                         {
-                            if (s1.Value.HasValue)
+                            if (packageSensor.Value.HasValue)
                             {
-                                TilePowerPackageValue = s1.ValueFormatted(SensorValueFormattingType.Strict);
+                                TilePowerPackageValue = packageSensor.ValueFormatted(SensorValueFormattingType.Strict);
                             }
                         }
                     }
 
                     if (_isPowerCoresEnabled)
                     {
-                        ISensor s2 = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.Name == Strings.Get(107206816)).SingleOrDefault();
-                        if (s2 != null)
+                        ISensor coresSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.Name == Strings.Get(107206816)).SingleOrDefault();
+                        if (coresSensor != null)
                         {
-                            if (s2.Value.HasValue)
+                            if (coresSensor.Value.HasValue)
                             {
-                                TilePowerCoresValue = s2.ValueFormatted(SensorValueFormattingType.Strict);
+                                TilePowerCoresValue = coresSensor.ValueFormatted(SensorValueFormattingType.Strict);
                             }
                         }
                     }
@@ -196,12 +196,12 @@ namespace MelneZo.QuickCPU.Controls
                 {
                     if (_cpuIdResponse.PlatformData.IsRyzenCpu && _isPowerPackageEnabled)
                     {
-                        ISensor s1 = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).FirstOrDefault();
-                        if (s1 != null)
+                        ISensor packageSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Power && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).FirstOrDefault();
+                        if (packageSensor != null)
                         {
-                            if (s1.Value.HasValue)
+                            if (packageSensor.Value.HasValue)
                             {
-                                TilePowerPackageValue = s1.ValueFormatted(SensorValueFormattingType.Strict);
+                                TilePowerPackageValue = packageSensor.ValueFormatted(SensorValueFormattingType.Strict);
                             }
                         }
                    }
@@ -309,21 +309,21 @@ namespace MelneZo.QuickCPU.Controls
         {
             if (_isBusMultiplierCtrlEnabled)
             {
-                ISensor s1 = _cpu.Sensors.Where(s => s.SensorType == SensorType.Frequency).FirstOrDefault();
-                ISensor s2 = _cpu.Sensors.Where(s => s.SensorType == SensorType.Multiplier && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).FirstOrDefault();
+                ISensor busSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Frequency).FirstOrDefault();
+                ISensor multiplierSensor = _cpu.Sensors.Where(s => s.SensorType == SensorType.Multiplier && s.SensorGranularity.HasFlag(SensorAttributeType.Package)).FirstOrDefault();
 
-                if (s1 != null && s2 != null)
+                if (busSensor != null && multiplierSensor != null)
                 {
                     string busValue = Strings.Get(107298891);
-                    if (s1.Value.HasValue)
+                    if (busSensor.Value.HasValue)
                     {
-                        busValue = string.Format(Strings.Get(107298882), s1.Value);
+                        busValue = string.Format(Strings.Get(107298882), busSensor.Value);
                     }
 
                     string multiValue = Strings.Get(107405951);
-                    if (s2.Value.HasValue)
+                    if (multiplierSensor.Value.HasValue)
                     {
-                        multiValue = Math.Round((double)s2.Value, 0).ToString();
+                        multiValue = Math.Round((double)multiplierSensor.Value, 0).ToString();
                     }
 
                     lblBusMultiplierValue.Text = string.Format(Strings.Get(107298901), busValue, multiValue);
