@@ -275,7 +275,7 @@ namespace MelneZo.QuickCPU
       {
         _logger.Error(Strings.Get(107405946), ex);
         _logger.Information(Strings.Get(107405857));
-        var rsRegistryCache = _systemService.RebuildRegistyCache();
+        var rsRegistryCache = _systemService.RebuildRegistryCache();
         _logger.Information(string.Format(Strings.Get(107405848), rsRegistryCache.Success.ToString()));
         var strOutput = Strings.Get(107387214);
         if (rsRegistryCache.Output != null)

@@ -196,7 +196,7 @@ namespace MelneZo.QuickCPU.Controls
                         }
                     }
 
-                    string chartValueFormat = _appControlService.GetChartValueFormatStringBySensorTyep(sensor.SensorType, sensorValueFormat);
+                    string chartValueFormat = _appControlService.GetChartValueFormatStringBySensorType(sensor.SensorType, sensorValueFormat);
 
                     SetLegendTextPattern(String.Format(SmartAssembly.StringsEncoding.Strings.Get(107131927), GetChartLeggendTextForSensor(sensor.SensorType)));
                     SetCrossHairTextPattern(GetChartLeggendTextForSensor(sensor.SensorType), chartValueFormat);
@@ -490,7 +490,7 @@ namespace MelneZo.QuickCPU.Controls
                 sensorValueFormat = SensorValueFormattingType.Celsius;
             }
 
-            string chartValueFormat = _appControlService.GetChartValueFormatStringBySensorTyep(SensorType.Temperature, sensorValueFormat);
+            string chartValueFormat = _appControlService.GetChartValueFormatStringBySensorType(SensorType.Temperature, sensorValueFormat);
 
             SetCrossHairTextPattern(GetChartLeggendTextForSensor(SensorType.Temperature), chartValueFormat);
             SetAxisYTextPattern(chartValueFormat);

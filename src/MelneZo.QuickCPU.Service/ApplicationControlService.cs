@@ -30,7 +30,7 @@ namespace MelneZo.QuickCPU.Service
         /// <summary>
         /// Crosshair/axis pattern for a chart value ({V} is the point value).
         /// </summary>
-        public string GetChartValueFormatStringBySensorTyep(SensorType sensorType, SensorValueFormattingType formattingType = SensorValueFormattingType.NoFormat)
+        public string GetChartValueFormatStringBySensorType(SensorType sensorType, SensorValueFormattingType formattingType = SensorValueFormattingType.NoFormat)
         {
             return "{V:0.##} " + GetUnit(sensorType, formattingType);
         }

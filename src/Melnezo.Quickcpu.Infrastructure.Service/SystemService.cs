@@ -65,7 +65,7 @@ namespace Melnezo.Quickcpu.Infrastructure.Service
         /// <summary>
         /// Windows optional features exist only on Windows; elsewhere the state cannot be queried.
         /// </summary>
-        public WindowsFeatureStatusResponse IsVirtualMachinePlatformEnabledAsync(int timeoutMilliseconds)
+        public WindowsFeatureStatusResponse IsVirtualMachinePlatformEnabled(int timeoutMilliseconds)
         {
             return new WindowsFeatureStatusResponse
             {
@@ -190,7 +190,7 @@ namespace Melnezo.Quickcpu.Infrastructure.Service
         /// <summary>
         /// Rebuilds the performance counter registry settings (lodctr /R) through the system management service.
         /// </summary>
-        public RebuildRegistryCacheResponse RebuildRegistyCache()
+        public RebuildRegistryCacheResponse RebuildRegistryCache()
         {
             RebuildRegistryCacheResponse response = new RebuildRegistryCacheResponse();
             try

@@ -1135,7 +1135,7 @@ namespace MelneZo.QuickCPU.Service
             // Check for VM Platform feature enable status on Windows.
             // Returns YES (true) or NO (false).
             bool rtOcAvailable = true;
-            WindowsFeatureStatusResponse responseVmP = _systemService.IsVirtualMachinePlatformEnabledAsync(5000);
+            WindowsFeatureStatusResponse responseVmP = _systemService.IsVirtualMachinePlatformEnabled(5000);
             // Check for overclock status MSR for the processor.
             GetOverclockingStatusResponse responseOcStatus = _voltageService.GetOverclockingStatus();
             // Check if the Kernel Version of the OS is 10.0.22000 for Windows 11.

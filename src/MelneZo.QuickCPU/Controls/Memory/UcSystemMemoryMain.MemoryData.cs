@@ -109,7 +109,7 @@ namespace MelneZo.QuickCPU.Controls.Memory
                 if (dataSourceCollection != null)
                 {
                     string chartValueFormatString =
-                        _appControlService.GetChartValueFormatStringBySensorTyep(SensorType.SystemMemoryInformation);
+                        _appControlService.GetChartValueFormatStringBySensorType(SensorType.SystemMemoryInformation);
 
                     SetLegendTextPattern(string.Format("{{A}} {0}",
                         GetChartLeggendTextForSensor(chartType)));
