@@ -15,7 +15,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using PowerLine = System.Windows.Forms.PowerLineStatus;
 
 namespace MelneZo.QuickCPU.Service
 {
@@ -109,9 +108,9 @@ namespace MelneZo.QuickCPU.Service
                 var qcSchemeId = _registryManager.GetApplicationPowerSchemeIdFromRegistryAsGuid();
                 var powerPlanName = _resourceManagementService.QuickCpuPowerSchemeName;
 
-                var activeSchemeResponse = _processorPowerManager.GetActivePowerSchemeId();
+                var activeSchemeId = _processorPowerManager.GetActivePowerSchemeId();
 
-                if (activeSchemeResponse == qcSchemeId)
+                if (activeSchemeId == qcSchemeId)
                 {
                     //QC power plan is already active
                     return true;
@@ -145,14 +144,10 @@ namespace MelneZo.QuickCPU.Service
                                 if (!_processorPowerManager.SetActiveSchemeG(qcSchemeId))
                                 {
                                     //System scheme id restore does not succefull
-                                    var initIfExistingSchemeNotFound = false;
-                                    var initOnlyNoActivation = false;
+                                    var initResponse = InitializeAndActivateQuickCpuCustomPowerPlan(
+                                        new InitializeQcCustomPowerPlanRequest(false, false));
 
-                                    var response2 = InitializeAndActivateQuickCpuCustomPowerPlan(
-                                        new InitializeQcCustomPowerPlanRequest(initIfExistingSchemeNotFound,
-                                            initOnlyNoActivation));
-
-                                    return response2.Success;
+                                    return initResponse.Success;
                                 }
                                 else
                                 {
@@ -161,10 +156,8 @@ namespace MelneZo.QuickCPU.Service
                             }
                             else
                             {
-                                var initIfExistingSchemeNotFound = false;
-                                var initOnlyNoActivation = false;
-                                var response2 = InitializeAndActivateQuickCpuCustomPowerPlan(new InitializeQcCustomPowerPlanRequest(initIfExistingSchemeNotFound, initOnlyNoActivation));
-                                return response2.Success;
+                                var initResponse = InitializeAndActivateQuickCpuCustomPowerPlan(new InitializeQcCustomPowerPlanRequest(false, false));
+                                return initResponse.Success;
                             }
                         }
                     }
@@ -920,7 +913,7 @@ namespace MelneZo.QuickCPU.Service
         }
 
         public InitializeCustomPowerPlanResponse ConfigureQuickCpuPowerPlan(
-            bool initializeAndActivateIfExisitngSchemeNotFound = true)
+            bool initializeAndActivateIfExistingSchemeNotFound = true)
         {
             var response = new InitializeCustomPowerPlanResponse();
 
@@ -935,7 +928,7 @@ namespace MelneZo.QuickCPU.Service
                 }
                 else
                 {
-                    if (initializeAndActivateIfExisitngSchemeNotFound)
+                    if (initializeAndActivateIfExistingSchemeNotFound)
                     {
                         if (qcSchemeId != Guid.Empty)
                         {
@@ -1015,10 +1008,8 @@ namespace MelneZo.QuickCPU.Service
                 if (existingSettings.Success)
                 {
 
-                    var initIfExistingSchemeNotFound = false;
-                    var initOnlyNoActivation = false;
                     var initResponse = InitializeAndActivateQuickCpuCustomPowerPlan(
-                         new InitializeQcCustomPowerPlanRequest(initIfExistingSchemeNotFound, initOnlyNoActivation));
+                         new InitializeQcCustomPowerPlanRequest(false, false));
 
                     if (initResponse.Success)
                     {
@@ -1030,19 +1021,19 @@ namespace MelneZo.QuickCPU.Service
                         {
                             foreach (var setting in newSettings.ListOfSettings)
                             {
-                                var matchingExistinSetting = existingSettings.ListOfSettings.Where(s => s.SubGroupId == setting.SubGroupId && s.PowerSettingId == setting.PowerSettingId).SingleOrDefault();
-                                if (matchingExistinSetting != null)
+                                var matchingExistingSetting = existingSettings.ListOfSettings.Where(s => s.SubGroupId == setting.SubGroupId && s.PowerSettingId == setting.PowerSettingId).SingleOrDefault();
+                                if (matchingExistingSetting != null)
                                 {
-                                    if (setting.VlueAcEqual(matchingExistinSetting) == false)
+                                    if (setting.VlueAcEqual(matchingExistingSetting) == false)
                                     {
                                         _processorPowerManager.SavePowerSettingValue(initResponse.NewPowerPlanId, setting.SubGroupId, setting.PowerSettingId,
-                                          matchingExistinSetting.CurrentValueAc, PowerStateType.AC);
+                                          matchingExistingSetting.CurrentValueAc, PowerStateType.AC);
                                     }
 
-                                    if (setting.VlueDcEqual(matchingExistinSetting) == false)
+                                    if (setting.VlueDcEqual(matchingExistingSetting) == false)
                                     {
                                         _processorPowerManager.SavePowerSettingValue(initResponse.NewPowerPlanId, setting.SubGroupId, setting.PowerSettingId,
-                                            matchingExistinSetting.CurrentValueDc, PowerStateType.DC);
+                                            matchingExistingSetting.CurrentValueDc, PowerStateType.DC);
                                     }
                                 }
                             }
@@ -1190,7 +1181,7 @@ namespace MelneZo.QuickCPU.Service
             }
             else
             {                
-                if (_processorPowerManager.GetPowerLineStatus() == PowerLine.Offline)
+                if (_processorPowerManager.GetPowerLineStatus() == PowerLineStatus.Offline)
                 {
                     return PowerStateType.DC;
                 }
