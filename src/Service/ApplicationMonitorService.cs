@@ -528,10 +528,10 @@ namespace MelneZo.QuickCPU.Service
             {
                 if (!_intelFivrMonitorError)
                 {
-                    var isFivrLocked = !_intelVoltageService.IsFivrReadOnlyLockSet();
+                    var isFivrUnlocked = !_intelVoltageService.IsFivrReadOnlyLockSet();
 
                     if (_intelVoltageService.IsFivrControlSupported()
-                        && isFivrLocked)
+                        && isFivrUnlocked)
                     {
                         if (intelSetFivrMsrRequest != null)
                         {
@@ -539,14 +539,14 @@ namespace MelneZo.QuickCPU.Service
                             /*
                              *  volatage domain = cpu core
                              */
-                            var fivrCpuCorePlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.CpuCore);
+                            var fivrPlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.CpuCore);
 
                             //cpu core subdomain
-                            if (fivrCpuCorePlaneSettings.Success)
+                            if (fivrPlaneSettings.Success)
                             {
                                 //fivr cpu core voltage mode is static
 
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrCpuCoreVoltageModeIsStatic, (uint)fivrCpuCorePlaneSettings.VoltageModeType != 0))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCoreVoltageModeIsStatic, (uint)fivrPlaneSettings.VoltageModeType != 0))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreVoltageModeIsStatic,
                                         intelSetFivrMsrRequest.FivrCpuCoreVoltageModeIsStatic.HasValue && !intelSetFivrMsrRequest.FivrCpuCoreVoltageModeIsStatic.Value ? 0.0f : 1.0f));
@@ -554,35 +554,35 @@ namespace MelneZo.QuickCPU.Service
 
                                 //fivr cpu core voltage
 
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrCpuCoreVoltage, fivrCpuCorePlaneSettings.Voltage))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCoreVoltage, fivrPlaneSettings.Voltage))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreVoltage, intelSetFivrMsrRequest.FivrCpuCoreVoltage));
                                 }
 
                                 //fivr cpu core voltage offset
 
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrCpuCoreVoltageOffset, fivrCpuCorePlaneSettings.VoltageOffset))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCoreVoltageOffset, fivrPlaneSettings.VoltageOffset))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreVoltageOffset, intelSetFivrMsrRequest.FivrCpuCoreVoltageOffset));
                                 }
 
                                 //fivr cpu core icc max
 
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrCpuCoreIccMax, fivrCpuCorePlaneSettings.IccMax))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCoreIccMax, fivrPlaneSettings.IccMax))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreIccMax, intelSetFivrMsrRequest.FivrCpuCoreIccMax));
                                 }
 
                                 //fivr cpu core ratio
 
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrCpuCoreRatio, fivrCpuCorePlaneSettings.Ratio))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCoreRatio, fivrPlaneSettings.Ratio))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreRatio, intelSetFivrMsrRequest.FivrCpuCoreRatio));
                                 }
 
                                 //fivr cpu core avx2 ratio offset
 
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrAvx2RatioOffset, fivrCpuCorePlaneSettings.Avx2RatioOffset))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrAvx2RatioOffset, fivrPlaneSettings.Avx2RatioOffset))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreAvx2RatioOffset,
                                         intelSetFivrMsrRequest.FivrAvx2RatioOffset.HasValue ? intelSetFivrMsrRequest.FivrAvx2RatioOffset : null));
@@ -590,7 +590,7 @@ namespace MelneZo.QuickCPU.Service
 
                                 //fivr cpu core avx512 ratio offset
 
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrAvx512RatioOffset, fivrCpuCorePlaneSettings.Avx512RatioOffset))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrAvx512RatioOffset, fivrPlaneSettings.Avx512RatioOffset))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreAvx512RatioOffset,
                                         intelSetFivrMsrRequest.FivrAvx512RatioOffset.HasValue ? intelSetFivrMsrRequest.FivrAvx512RatioOffset : null));
@@ -598,35 +598,35 @@ namespace MelneZo.QuickCPU.Service
 
                                 //fivr cpu core avx2 voltage guardband scale factor
 
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrAvx2VoltageGuardbandScaleFactor, fivrCpuCorePlaneSettings.Avx2VoltageGBScaleFactor))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrAvx2VoltageGuardbandScaleFactor, fivrPlaneSettings.Avx2VoltageGBScaleFactor))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreAvx2VoltageGBScaleFactor, intelSetFivrMsrRequest.FivrAvx2VoltageGuardbandScaleFactor));
                                 }
 
                                 //fivr cpu core avx512 voltage guardband scale factor
 
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrAvx512VoltageGuardbandScaleFactor, fivrCpuCorePlaneSettings.Avx512VoltageGBScaleFactor))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrAvx512VoltageGuardbandScaleFactor, fivrPlaneSettings.Avx512VoltageGBScaleFactor))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreAvx512VoltageGBScaleFactor, intelSetFivrMsrRequest.FivrAvx512VoltageGuardbandScaleFactor));
                                 }
 
 
                                 //fivr cpu core ring downbin
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.RingDownbinState, fivrCpuCorePlaneSettings.RingDownbin))
+                                if (HasValueChanged(intelSetFivrMsrRequest.RingDownbinState, fivrPlaneSettings.RingDownbin))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreRingDownbinState,
                                         intelSetFivrMsrRequest.RingDownbinState.HasValue ? (int?)intelSetFivrMsrRequest.RingDownbinState.Value : null));
                                 }
 
                                 //fivr cpu core thermal turbo
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.ThermalTurboState, fivrCpuCorePlaneSettings.ThermalTurbo))
+                                if (HasValueChanged(intelSetFivrMsrRequest.ThermalTurboState, fivrPlaneSettings.ThermalTurbo))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreThermalTurbo,
                                         intelSetFivrMsrRequest.ThermalTurboState.HasValue ? (int?)intelSetFivrMsrRequest.ThermalTurboState.Value : null));
                                 }
 
                                 //fivr cpu core negative idt
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.NegativeIdtState, fivrCpuCorePlaneSettings.NegativeIdt))
+                                if (HasValueChanged(intelSetFivrMsrRequest.NegativeIdtState, fivrPlaneSettings.NegativeIdt))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.CpuCore, SettingType.FivrCpuCoreNegativeIdt,
                                         intelSetFivrMsrRequest.NegativeIdtState.HasValue ? (int?)intelSetFivrMsrRequest.NegativeIdtState.Value : null));
@@ -636,13 +636,13 @@ namespace MelneZo.QuickCPU.Service
 
                             //cpu cache subdomain
 
-                            fivrCpuCorePlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.Cache);
+                            fivrPlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.Cache);
 
-                            if (fivrCpuCorePlaneSettings.Success)
+                            if (fivrPlaneSettings.Success)
                             {
                                 //fivr cpu cache voltage mode is static
 
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrCpuCacheVoltageModeIsStatic, (uint)fivrCpuCorePlaneSettings.VoltageModeType != 0))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCacheVoltageModeIsStatic, (uint)fivrPlaneSettings.VoltageModeType != 0))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.Cache, SettingType.FivrCpuCoreVoltageModeIsStatic,
                                         intelSetFivrMsrRequest.FivrCpuCacheVoltageModeIsStatic.HasValue && !intelSetFivrMsrRequest.FivrCpuCacheVoltageModeIsStatic.Value ? 0.0f : 1.0f));
@@ -650,38 +650,38 @@ namespace MelneZo.QuickCPU.Service
 
                                 //fivr cpu cache voltage
 
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrCpuCacheVoltage, fivrCpuCorePlaneSettings.Voltage))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCacheVoltage, fivrPlaneSettings.Voltage))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.Cache, SettingType.FivrCpuCoreVoltage, intelSetFivrMsrRequest.FivrCpuCacheVoltage));
                                 }
 
                                 //fivr cpu cache voltage offset
 
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrCpuCacheVoltageOffset, fivrCpuCorePlaneSettings.VoltageOffset))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCacheVoltageOffset, fivrPlaneSettings.VoltageOffset))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.Cache, SettingType.FivrCpuCoreVoltageOffset, intelSetFivrMsrRequest.FivrCpuCacheVoltageOffset));
                                 }
 
                                 // fivr cpu cache icc max
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrCpuCacheIccMax, fivrCpuCorePlaneSettings.IccMax))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCacheIccMax, fivrPlaneSettings.IccMax))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.Cache, SettingType.FivrCpuCoreIccMax, intelSetFivrMsrRequest.FivrCpuCacheIccMax));
                                 }
 
                                 //fivr cpu cache ratio
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrCpuCacheRatio, fivrCpuCorePlaneSettings.Ratio))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuCacheRatio, fivrPlaneSettings.Ratio))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.Cache, SettingType.FivrCpuCoreRatio, intelSetFivrMsrRequest.FivrCpuCacheRatio));
                                 }
 
                                 //fivr cpu cache e-core voltage
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrCpuEcoresCacheVoltage, fivrCpuCorePlaneSettings.VoltageEcores))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuEcoresCacheVoltage, fivrPlaneSettings.VoltageEcores))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.Cache, SettingType.FivrCpuEcoresCacheVoltage, intelSetFivrMsrRequest.FivrCpuEcoresCacheVoltage));
                                 }
 
                                 // fivr cpu cache voltage offset e-core
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrCpuEcoresCacheVoltageOffset, fivrCpuCorePlaneSettings.VoltageOffsetEcores))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrCpuEcoresCacheVoltageOffset, fivrPlaneSettings.VoltageOffsetEcores))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.Cache, SettingType.FivrCpuEcoresCacheVoltageOffset, intelSetFivrMsrRequest.FivrCpuEcoresCacheVoltageOffset));
                                 }
@@ -689,37 +689,37 @@ namespace MelneZo.QuickCPU.Service
 
                             //gpu sliced subdomain
 
-                            fivrCpuCorePlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.SlicedGpu);
+                            fivrPlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.SlicedGpu);
 
-                            if (fivrCpuCorePlaneSettings.Success)
+                            if (fivrPlaneSettings.Success)
                             {
                                 //fivr graphic slice voltage mode is static
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrGraphicSliceVoltageModeIsStatic, (uint)fivrCpuCorePlaneSettings.VoltageModeType != 0))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicSliceVoltageModeIsStatic, (uint)fivrPlaneSettings.VoltageModeType != 0))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SlicedGpu, SettingType.FivrCpuCoreVoltageModeIsStatic,
                                         intelSetFivrMsrRequest.FivrGraphicSliceVoltageModeIsStatic.HasValue && !intelSetFivrMsrRequest.FivrGraphicSliceVoltageModeIsStatic.Value ? 0.0f : 1.0f));
                                 }
 
                                 //fivr graphic slice voltage
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrGraphicSliceVoltage, fivrCpuCorePlaneSettings.Voltage))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicSliceVoltage, fivrPlaneSettings.Voltage))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SlicedGpu, SettingType.FivrCpuCoreVoltage, intelSetFivrMsrRequest.FivrGraphicSliceVoltage));
                                 }
 
                                 //fivr graphic slice voltage offset
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrGraphicSliceVoltageOffset, fivrCpuCorePlaneSettings.VoltageOffset))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicSliceVoltageOffset, fivrPlaneSettings.VoltageOffset))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SlicedGpu, SettingType.FivrCpuCoreVoltageOffset, intelSetFivrMsrRequest.FivrGraphicSliceVoltageOffset));
                                 }
 
                                 //fivr graphic slice icc max
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrGraphicSliceIccMax, fivrCpuCorePlaneSettings.IccMax))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicSliceIccMax, fivrPlaneSettings.IccMax))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SlicedGpu, SettingType.FivrCpuCoreIccMax, intelSetFivrMsrRequest.FivrGraphicSliceIccMax));
                                 }
 
                                 //fivr graphic slice ratio
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrGraphicSliceRatio, fivrCpuCorePlaneSettings.Ratio))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicSliceRatio, fivrPlaneSettings.Ratio))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SlicedGpu, SettingType.FivrCpuCoreRatio, intelSetFivrMsrRequest.FivrGraphicSliceRatio));
                                 }
@@ -727,34 +727,34 @@ namespace MelneZo.QuickCPU.Service
 
                             //gpu unsliced subdomain
 
-                            fivrCpuCorePlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.UnSlicedGpu);
+                            fivrPlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.UnSlicedGpu);
 
-                            if (fivrCpuCorePlaneSettings.Success)
+                            if (fivrPlaneSettings.Success)
                             {
                                 //fivr graphic unslice voltage mode is static
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrGraphicUnsliceVoltageModeIsStatic, (uint)fivrCpuCorePlaneSettings.VoltageModeType != 0))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicUnsliceVoltageModeIsStatic, (uint)fivrPlaneSettings.VoltageModeType != 0))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.UnSlicedGpu, SettingType.FivrCpuCoreVoltageModeIsStatic,
                                         intelSetFivrMsrRequest.FivrGraphicUnsliceVoltageModeIsStatic.HasValue && !intelSetFivrMsrRequest.FivrGraphicUnsliceVoltageModeIsStatic.Value ? 0.0f : 1.0f));
                                 }
 
                                 //fivr graphic unslice voltage
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrGraphicUnsliceVoltage, fivrCpuCorePlaneSettings.Voltage))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicUnsliceVoltage, fivrPlaneSettings.Voltage))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.UnSlicedGpu, SettingType.FivrCpuCoreVoltage, intelSetFivrMsrRequest.FivrGraphicUnsliceVoltage));
                                 }
                                 //fivr graphic unslice voltage offset
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrGraphicUnsliceVoltageOffset, fivrCpuCorePlaneSettings.VoltageOffset))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicUnsliceVoltageOffset, fivrPlaneSettings.VoltageOffset))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.UnSlicedGpu, SettingType.FivrCpuCoreVoltageOffset, intelSetFivrMsrRequest.FivrGraphicUnsliceVoltageOffset));
                                 }
                                 //fivr graphic unslice icc max
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrGraphicUnsliceIccMax, fivrCpuCorePlaneSettings.IccMax))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicUnsliceIccMax, fivrPlaneSettings.IccMax))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.UnSlicedGpu, SettingType.FivrCpuCoreIccMax, intelSetFivrMsrRequest.FivrGraphicUnsliceIccMax));
                                 }
                                 //fivr graphic unslice ratio
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrGraphicUnsliceRatio, fivrCpuCorePlaneSettings.Ratio))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrGraphicUnsliceRatio, fivrPlaneSettings.Ratio))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.UnSlicedGpu, SettingType.FivrCpuCoreRatio, intelSetFivrMsrRequest.FivrGraphicUnsliceRatio));
                                 }
@@ -762,34 +762,34 @@ namespace MelneZo.QuickCPU.Service
 
                             //cpu system agent subdomain
 
-                            fivrCpuCorePlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.SystemAgent);
+                            fivrPlaneSettings = _intelVoltageService.GetAllFivrDataForDomain(VoltageDomain.SystemAgent);
 
-                            if (fivrCpuCorePlaneSettings.Success)
+                            if (fivrPlaneSettings.Success)
                             {
                                 //fivr system agent voltage mode is static
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrSystemAgentVoltageModeIsStatic, (uint)fivrCpuCorePlaneSettings.VoltageModeType != 0))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrSystemAgentVoltageModeIsStatic, (uint)fivrPlaneSettings.VoltageModeType != 0))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SystemAgent, SettingType.FivrCpuCoreVoltageModeIsStatic,
                                         intelSetFivrMsrRequest.FivrSystemAgentVoltageModeIsStatic.HasValue && !intelSetFivrMsrRequest.FivrSystemAgentVoltageModeIsStatic.Value ? 0.0f : 1.0f));
                                 }
 
                                 //fivr system agent voltage
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrSystemAgentVoltage, fivrCpuCorePlaneSettings.Voltage))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrSystemAgentVoltage, fivrPlaneSettings.Voltage))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SystemAgent, SettingType.FivrCpuCoreVoltage, intelSetFivrMsrRequest.FivrSystemAgentVoltage));
                                 }
                                 //fivr system agent voltage offset
-                                if (OCProcessChangesI(intelSetFivrMsrRequest.FivrSystemAgentVoltageOffset, fivrCpuCorePlaneSettings.VoltageOffset))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrSystemAgentVoltageOffset, fivrPlaneSettings.VoltageOffset))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SystemAgent, SettingType.FivrCpuCoreVoltageOffset, intelSetFivrMsrRequest.FivrSystemAgentVoltageOffset));
                                 }
                                 //fivr system agent icc max
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrSystemAgentIccMax, fivrCpuCorePlaneSettings.IccMax))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrSystemAgentIccMax, fivrPlaneSettings.IccMax))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SystemAgent, SettingType.FivrCpuCoreIccMax, intelSetFivrMsrRequest.FivrSystemAgentIccMax));
                                 }
                                 //fivr system agent ratio
-                                if (OCProcessChangesF(intelSetFivrMsrRequest.FivrSystemAgentRatio, fivrCpuCorePlaneSettings.Ratio))
+                                if (HasValueChanged(intelSetFivrMsrRequest.FivrSystemAgentRatio, fivrPlaneSettings.Ratio))
                                 {
                                     LogVerboseResponseIfError(_intelVoltageService.SaveAppSettingFivrValue(VoltageDomain.SystemAgent, SettingType.FivrCpuCoreRatio, intelSetFivrMsrRequest.FivrSystemAgentRatio));
                                 }
@@ -806,7 +806,7 @@ namespace MelneZo.QuickCPU.Service
             }
         }
 
-        private bool OCProcessChangesI(FeatureStateReversed? valueNew, FeatureStateReversed valueCurrent)
+        private bool HasValueChanged(FeatureStateReversed? valueNew, FeatureStateReversed valueCurrent)
         {
             if (valueNew.HasValue && valueNew.HasValue)
             {
@@ -816,7 +816,7 @@ namespace MelneZo.QuickCPU.Service
             return false;
         }
 
-        private bool OCProcessChangesI(bool? valueNew, bool valueCurrent)
+        private bool HasValueChanged(bool? valueNew, bool valueCurrent)
         {
             if (valueNew.HasValue && valueNew.HasValue)
             {
@@ -826,7 +826,7 @@ namespace MelneZo.QuickCPU.Service
             return false;
         }
 
-        private bool OCProcessChangesI(int? valueNew, int valueCurrent)
+        private bool HasValueChanged(int? valueNew, int valueCurrent)
         {
             if (valueNew.HasValue && valueNew.HasValue)
             {
@@ -836,7 +836,7 @@ namespace MelneZo.QuickCPU.Service
             return false;
         }
 
-        private bool OCProcessChangesF(float? valueNew, float valueCurrent)
+        private bool HasValueChanged(float? valueNew, float valueCurrent)
         {
             if (valueNew.HasValue && valueNew.HasValue)
             {
