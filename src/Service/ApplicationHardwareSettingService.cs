@@ -87,7 +87,7 @@ namespace MelneZo.QuickCPU.Service
         /// <summary>
         ///     Service for managing Intel processor settings including HWP, PEP, and turbo configurations.
         /// </summary>
-        private IntelProcessorSettingsService _procesorSettingService;
+        private IntelProcessorSettingsService _processorSettingService;
 
         /// <summary>
         ///     Service for managing Intel FIVR voltage control operations.
@@ -172,7 +172,7 @@ namespace MelneZo.QuickCPU.Service
         {
             _logger = new Logger();
             _voltageService = new IntelVoltageService();
-            _procesorSettingService = new IntelProcessorSettingsService();
+            _processorSettingService = new IntelProcessorSettingsService();
             _settingProfileDataService = new SettingProfileDataService(ApplicationPath.PathToApplicationDatabaseFile);
             _systemService = new SystemService();
         }
@@ -812,11 +812,11 @@ namespace MelneZo.QuickCPU.Service
 
 
                                 // Query settings for PEP.
-                                QuerySettingsForDomainResponse responsePepSettings = _procesorSettingService.QuerySettingsForDomain(SettingDomainType.PerformanceEnergy);
+                                QuerySettingsForDomainResponse responsePepSettings = _processorSettingService.QuerySettingsForDomain(SettingDomainType.PerformanceEnergy);
                                 // Query settings for TURBO.
-                                QuerySettingsForDomainResponse responseTurboSettings = _procesorSettingService.QuerySettingsForDomain(SettingDomainType.TurboSettings);
+                                QuerySettingsForDomainResponse responseTurboSettings = _processorSettingService.QuerySettingsForDomain(SettingDomainType.TurboSettings);
                                 // Query settings for HWP EET.
-                                QuerySettingsForDomainResponse responseHwpSettings = _procesorSettingService.QuerySettingsForDomain(SettingDomainType.SpeedShift);
+                                QuerySettingsForDomainResponse responseHwpSettings = _processorSettingService.QuerySettingsForDomain(SettingDomainType.SpeedShift);
 
                                 // Assign domains
                                 if (responsePepSettings.Success)
@@ -1074,7 +1074,7 @@ namespace MelneZo.QuickCPU.Service
             try
             {
                 // Get settings for TurboSettings domain
-                QuerySettingsForDomainResponse responseTurboSettings = _procesorSettingService.QuerySettingsForDomain(SettingDomainType.TurboSettings);
+                QuerySettingsForDomainResponse responseTurboSettings = _processorSettingService.QuerySettingsForDomain(SettingDomainType.TurboSettings);
             
                 // Check for errors and NULL
                 if (responseTurboSettings.Success && responseTurboSettings.DomainData != null)
