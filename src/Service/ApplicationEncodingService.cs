@@ -26,10 +26,10 @@ namespace MelneZo.QuickCPU.Service
 
         public ApplicationEncodingService()
         {
-            InitializeServie();
+            InitializeServices();
         }
 
-        private void InitializeServie()
+        private void InitializeServices()
         {
             _logger = new Melnezo.Quickcpu.Infrastructure.Logging.Logger();
             _systemService = new SystemService();
@@ -84,18 +84,18 @@ namespace MelneZo.QuickCPU.Service
                 if(hardware == HardwareType.GpuNvidia || hardware == HardwareType.GpuAti)
                 {
 
-                    int gpuNumber = 0;
+                    int gpuVendorNumber = 0;
                     if (hardware == HardwareType.GpuNvidia)
                     {
-                        gpuNumber = 2;
+                        gpuVendorNumber = 2;
                     }
                     else if (hardware == HardwareType.GpuAti)
                     {
-                        gpuNumber = 1;
+                        gpuVendorNumber = 1;
                     }
                     else
                     {
-                        gpuNumber = 0;
+                        gpuVendorNumber = 0;
                     }
 
                     if (name == null)
@@ -107,7 +107,7 @@ namespace MelneZo.QuickCPU.Service
                         name = name.Replace(PublicVariables.EM_STRING_TAB_CHARACTER, PublicVariables.EM_STRING_SPACE);
                     }
 
-                    string gpuData = string.Format(PublicVariables.GPU_DATA_FORMAT, gpuNumber, name, availableBasicSensorCount);
+                    string gpuData = string.Format(PublicVariables.GPU_DATA_FORMAT, gpuVendorNumber, name, availableBasicSensorCount);
                     var encryptedGpuData = CryptoService.EncryptData(_systemService.GetKeyData(), gpuData);
                     if (encryptedGpuData.Success == true)
                     {
@@ -369,7 +369,7 @@ namespace MelneZo.QuickCPU.Service
         /// <returns></returns>
         public string GetEncodedLicenseAvailabilityRequest()
         {
-            string encodedSensorAvgData = PublicVariables.EM_STRING_EMPTY;
+            string encodedLicenseData = PublicVariables.EM_STRING_EMPTY;
             try
             {
                 bool hasLicense = false;
@@ -385,20 +385,20 @@ namespace MelneZo.QuickCPU.Service
                     , Convert.ToInt32(evaluationEnabled)
                     , Convert.ToInt32(hasLicense));
 
-                var encryptedSensorAvgDataString = CryptoService.EncryptData(_systemService.GetKeyData(), dataString);
-                if (encryptedSensorAvgDataString.Success == true)
+                var encryptedLicenseData = CryptoService.EncryptData(_systemService.GetKeyData(), dataString);
+                if (encryptedLicenseData.Success == true)
                 {
-                    encodedSensorAvgData = _systemService.EncodeBase64String(encryptedSensorAvgDataString.Data);
+                    encodedLicenseData = _systemService.EncodeBase64String(encryptedLicenseData.Data);
                 }
 
             }
             catch (Exception ex)
             {
-                encodedSensorAvgData = PublicVariables.EM_STRING_EMPTY;
+                encodedLicenseData = PublicVariables.EM_STRING_EMPTY;
                 _logger.Error(DiagnosticMessage.GENERAL_ERROR_MESSAGE, ex);
             }
 
-            return encodedSensorAvgData;
+            return encodedLicenseData;
         }
 
          
