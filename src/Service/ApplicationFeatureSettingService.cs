@@ -13,7 +13,7 @@ namespace MelneZo.QuickCPU.Service
     class ApplicationFeatureSettingService
     {
         #region Inst. Variables
-        private AppSettingsManager _appsettingService;
+        private AppSettingsManager _appSettingsManager;
         #endregion
 
         public ApplicationFeatureSettingService()
@@ -26,7 +26,7 @@ namespace MelneZo.QuickCPU.Service
         /// </summary>
         private void InitializeServices()
         {
-            _appsettingService = new AppSettingsManager();
+            _appSettingsManager = new AppSettingsManager();
         }
 
         /// <summary>
@@ -38,33 +38,33 @@ namespace MelneZo.QuickCPU.Service
             GetMemoryAutoCleanupSettingsResponse response = new GetMemoryAutoCleanupSettingsResponse();
             try
             {
-                bool autoCleanupEnabled = _appsettingService.MemoryAutoCleanupEnabled;
-                bool autoCleanupWorkingSet = _appsettingService.MemoryAutoCleanupWorkingSet;
-                bool autoCleanupSystemCache = _appsettingService.MemoryAutoCleanupSystemCache;
-                bool autoCleanupStandbyList = _appsettingService.MemoryAutoCleanupStandbyList;
+                bool autoCleanupEnabled = _appSettingsManager.MemoryAutoCleanupEnabled;
+                bool autoCleanupWorkingSet = _appSettingsManager.MemoryAutoCleanupWorkingSet;
+                bool autoCleanupSystemCache = _appSettingsManager.MemoryAutoCleanupSystemCache;
+                bool autoCleanupStandbyList = _appSettingsManager.MemoryAutoCleanupStandbyList;
 
                 MemoryAutoCleanupType autoCleanupType = MemoryAutoCleanupType.Undefined;
-                if (Enum.IsDefined(typeof(MemoryAutoCleanupType), _appsettingService.MemoryAutoCleanupType))
+                if (Enum.IsDefined(typeof(MemoryAutoCleanupType), _appSettingsManager.MemoryAutoCleanupType))
                 {
-                    autoCleanupType = (MemoryAutoCleanupType)_appsettingService.MemoryAutoCleanupType;
+                    autoCleanupType = (MemoryAutoCleanupType)_appSettingsManager.MemoryAutoCleanupType;
                 }
                 
                 int autoCleanupUsageLimit = 0;
                 int autoCleanupInterval = 0;
 
-                if (_appsettingService.MemoryAutoCleanupAfterUsageCapacityAbove != null)
+                if (_appSettingsManager.MemoryAutoCleanupAfterUsageCapacityAbove != null)
                 {
-                    if (Int32.TryParse(_appsettingService.MemoryAutoCleanupAfterUsageCapacityAbove.ToString(), out autoCleanupUsageLimit))
+                    if (Int32.TryParse(_appSettingsManager.MemoryAutoCleanupAfterUsageCapacityAbove.ToString(), out autoCleanupUsageLimit))
                     {
-                        autoCleanupUsageLimit = (int)_appsettingService.MemoryAutoCleanupAfterUsageCapacityAbove;
+                        autoCleanupUsageLimit = (int)_appSettingsManager.MemoryAutoCleanupAfterUsageCapacityAbove;
                     }
                 }
 
-                if (_appsettingService.MemoryAutoCleanupAfterTimeInterval != null)
+                if (_appSettingsManager.MemoryAutoCleanupAfterTimeInterval != null)
                 {
-                    if (Int32.TryParse(_appsettingService.MemoryAutoCleanupAfterTimeInterval.ToString(), out autoCleanupInterval))
+                    if (Int32.TryParse(_appSettingsManager.MemoryAutoCleanupAfterTimeInterval.ToString(), out autoCleanupInterval))
                     {
-                        autoCleanupInterval = (int)_appsettingService.MemoryAutoCleanupAfterTimeInterval;
+                        autoCleanupInterval = (int)_appSettingsManager.MemoryAutoCleanupAfterTimeInterval;
                     }
                 }
 
@@ -93,13 +93,13 @@ namespace MelneZo.QuickCPU.Service
 
             try
             {
-                _appsettingService.MemoryAutoCleanupEnabled = settings.MemoryAutoCleanupEnabled;
-                _appsettingService.MemoryAutoCleanupWorkingSet = settings.MemoryAutoCleanupWorkingSet;
-                _appsettingService.MemoryAutoCleanupSystemCache = settings.MemoryAutoCleanupSystemCache;
-                _appsettingService.MemoryAutoCleanupStandbyList = settings.MemoryAutoCleanupStandbyList;
-                _appsettingService.MemoryAutoCleanupType = (int)settings.AutoCleanupType;
-                _appsettingService.MemoryAutoCleanupAfterUsageCapacityAbove = settings.AutoCleanupAfterUsageIsAbove;
-                _appsettingService.MemoryAutoCleanupAfterTimeInterval = settings.AutoCleanupAfterTimeInterval;
+                _appSettingsManager.MemoryAutoCleanupEnabled = settings.MemoryAutoCleanupEnabled;
+                _appSettingsManager.MemoryAutoCleanupWorkingSet = settings.MemoryAutoCleanupWorkingSet;
+                _appSettingsManager.MemoryAutoCleanupSystemCache = settings.MemoryAutoCleanupSystemCache;
+                _appSettingsManager.MemoryAutoCleanupStandbyList = settings.MemoryAutoCleanupStandbyList;
+                _appSettingsManager.MemoryAutoCleanupType = (int)settings.AutoCleanupType;
+                _appSettingsManager.MemoryAutoCleanupAfterUsageCapacityAbove = settings.AutoCleanupAfterUsageIsAbove;
+                _appSettingsManager.MemoryAutoCleanupAfterTimeInterval = settings.AutoCleanupAfterTimeInterval;
                 response.Success = true;
             }
             catch(Exception ex)
@@ -121,10 +121,10 @@ namespace MelneZo.QuickCPU.Service
             GetIddleStateMonitorSettingsResponse response = new GetIddleStateMonitorSettingsResponse();
             try
             {
-                response.Settings = new IddleStateMonitorSettings(_appsettingService.IddleStateMonitorEnanbled
-                , _appsettingService.IddleStatePowerPlanSwitchInSeconds
-                , _appsettingService.PowerPlanIdForIddleState
-                , _appsettingService.LogIddleStateMonitorEvents);
+                response.Settings = new IddleStateMonitorSettings(_appSettingsManager.IddleStateMonitorEnanbled
+                , _appSettingsManager.IddleStatePowerPlanSwitchInSeconds
+                , _appSettingsManager.PowerPlanIdForIddleState
+                , _appSettingsManager.LogIddleStateMonitorEvents);
                 response.Success = true;
             }
             catch (Exception ex)
@@ -147,10 +147,10 @@ namespace MelneZo.QuickCPU.Service
             CommonTypes.Response response = new CommonTypes.Response();
             try
             {
-                _appsettingService.IddleStateMonitorEnanbled = settings.IddleStateMonitorEnabled;
-                _appsettingService.IddleStatePowerPlanSwitchInSeconds = settings.IddleStatePowerPlanSwitchSeconds;
-                _appsettingService.PowerPlanIdForIddleState = settings.PowerPlanIdForIddleState;
-                _appsettingService.LogIddleStateMonitorEvents = settings.EnableLogging;
+                _appSettingsManager.IddleStateMonitorEnanbled = settings.IddleStateMonitorEnabled;
+                _appSettingsManager.IddleStatePowerPlanSwitchInSeconds = settings.IddleStatePowerPlanSwitchSeconds;
+                _appSettingsManager.PowerPlanIdForIddleState = settings.PowerPlanIdForIddleState;
+                _appSettingsManager.LogIddleStateMonitorEvents = settings.EnableLogging;
                 response.Success = true;
             }
             catch(Exception ex)
