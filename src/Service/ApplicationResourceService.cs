@@ -54,10 +54,9 @@ namespace MelneZo.QuickCPU.Service
                 {
                     //At this point, we can assume that user has has access to the LocalApplicationData folder and that he has the appropriate folders
                     //Create an empty database file
-                    string filePath = _appDatabaseFilePath;
-                    using (File.Create(filePath))
+                    using (File.Create(_appDatabaseFilePath))
                     {
-                        response.ResourceFilePath = filePath;
+                        response.ResourceFilePath = _appDatabaseFilePath;
                         return response;
                     }
                 }
