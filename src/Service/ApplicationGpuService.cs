@@ -605,38 +605,36 @@ namespace MelneZo.QuickCPU.Service
                         if (words.Length > 1) //sanity check done
                         {
 
-                            string typeGpu = string.Empty;
+                            string brandName = string.Empty;
 
                             if (gpu.TypeOfHardware == HardwareType.GpuAti)
                             {
-                                typeGpu = Properties.Text.DeviceDetailsGpuModelNameRadeonSearchText;
+                                brandName = Properties.Text.DeviceDetailsGpuModelNameRadeonSearchText;
                             }
                             else if (gpu.TypeOfHardware == HardwareType.GpuNvidia)
                             {
-                                typeGpu = Properties.Text.DeviceDetailsGpuModelNameNvidiaSearchText;
+                                brandName = Properties.Text.DeviceDetailsGpuModelNameNvidiaSearchText;
                             }
 
 
                             foreach (string word in words)
                             {
-                                string gpuName = word;
-
                                 //...........BrandName Removal whitespace removed
-                                if (gpuName.Trim().IndexOf(typeGpu, StringComparison.CurrentCultureIgnoreCase) == -1)
+                                if (word.Trim().IndexOf(brandName, StringComparison.CurrentCultureIgnoreCase) == -1)
                                 {
 
                                     //............Words are taken up to and including the first one that contains a digit.
                                     //                                          e.g 
                                     //                                                 "Radeon R5 Graphics" will change to "R5"
                                     //                                                 "Radeon 530" will change to "530"
-                                    if (gpuName.Trim().Any(char.IsDigit))
+                                    if (word.Trim().Any(char.IsDigit))
                                     {
-                                        sb.Append(gpuName).Append(Properties.Text.StandardSuffixWhiteSpace);
+                                        sb.Append(word).Append(Properties.Text.StandardSuffixWhiteSpace);
                                         break;
                                     }
                                     else
                                     {
-                                        sb.Append(gpuName).Append(Properties.Text.StandardSuffixWhiteSpace);
+                                        sb.Append(word).Append(Properties.Text.StandardSuffixWhiteSpace);
                                     }
 
                                 }
