@@ -481,11 +481,11 @@ namespace MelneZo.QuickCPU.Service
 
                     if (intelSetGeneralMsrRequest.MonitorC1E)
                     {
-                        var setC1EStepResponse = _processorInformationProvider.SetCpuC1EStatus(intelSetGeneralMsrRequest.C1E);
+                        var setC1EResponse = _processorInformationProvider.SetCpuC1EStatus(intelSetGeneralMsrRequest.C1E);
 
-                        if (!setC1EStepResponse.Success)
+                        if (!setC1EResponse.Success)
                         {
-                            _logger.Error(Strings.Get(107349514), setC1EStepResponse.Message, setC1EStepResponse.StackTrace);
+                            _logger.Error(Strings.Get(107349514), setC1EResponse.Message, setC1EResponse.StackTrace);
                             _intelGeneralMonitorError = true;
                         }
                     }
