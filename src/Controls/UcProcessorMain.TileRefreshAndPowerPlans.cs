@@ -62,44 +62,44 @@ namespace MelneZo.QuickCPU.Controls
         /// </summary>
         private void InvalidateUtilizationTile()
         {
-            ISensor s1 = GetCpuLoadSensor(SensorAttributeType.Package, false);
+            ISensor packageSensor = GetCpuLoadSensor(SensorAttributeType.Package, false);
 
-            if (s1 != null)
+            if (packageSensor != null)
             {
-                if (s1.Value.HasValue)
+                if (packageSensor.Value.HasValue)
                 {
-                    TileUtilizationPackageValue = s1.ValueFormatted(SensorValueFormattingType.Strict);
+                    TileUtilizationPackageValue = packageSensor.ValueFormatted(SensorValueFormattingType.Strict);
                 }
             }
 
             if (_isExtendedUtilizationControlsSupported)
             {
-                ISensor s2 = null;
-                ISensor s3 = null;
+                ISensor exMaxSensor = null;
+                ISensor exMinSensor = null;
 
                 if (_cpu.IsHybridCoreArchitectureSupported)
                 {
-                    s2 = GetCpuLoadSensor(SensorAttributeType.PCore, false);
-                    s3 = GetCpuLoadSensor(SensorAttributeType.ECore, false);
+                    exMaxSensor = GetCpuLoadSensor(SensorAttributeType.PCore, false);
+                    exMinSensor = GetCpuLoadSensor(SensorAttributeType.ECore, false);
                 }
                 else
                 {
-                    s2 = GetCpuLoadSensor(SensorAttributeType.Core, true);
-                    s3 = GetCpuLoadSensor(SensorAttributeType.Core, false);
+                    exMaxSensor = GetCpuLoadSensor(SensorAttributeType.Core, true);
+                    exMinSensor = GetCpuLoadSensor(SensorAttributeType.Core, false);
                 }
 
-                if (s2 != null)
+                if (exMaxSensor != null)
                 {
-                    TileUtilizationExMaxValue = s2.ValueFormatted(SensorValueFormattingType.Strict);
+                    TileUtilizationExMaxValue = exMaxSensor.ValueFormatted(SensorValueFormattingType.Strict);
                 }
                 else
                 {
                     TileUtilizationExMaxValue = Strings.Get(107298942);
                 }
 
-                if (s3 != null)
+                if (exMinSensor != null)
                 {
-                    TileUtilizationExMinValue = s3.ValueFormatted(SensorValueFormattingType.Strict);
+                    TileUtilizationExMinValue = exMinSensor.ValueFormatted(SensorValueFormattingType.Strict);
                 }
                 else
                 {
@@ -113,44 +113,44 @@ namespace MelneZo.QuickCPU.Controls
         /// </summary>
         private void InvalidateClockTile()
         {
-            ISensor s1 = GetCpuClockSensor(SensorAttributeType.Package, false);
+            ISensor packageSensor = GetCpuClockSensor(SensorAttributeType.Package, false);
 
-            if (s1 != null)
+            if (packageSensor != null)
             {
-                if (s1.Value.HasValue)
+                if (packageSensor.Value.HasValue)
                 {
-                    TileClockPackageValue = s1.ValueFormatted(SensorValueFormattingType.Strict);
+                    TileClockPackageValue = packageSensor.ValueFormatted(SensorValueFormattingType.Strict);
                 }
             }
 
             if (_isExtendedClockControlsSupported)
             {
-                ISensor s2 = null;
-                ISensor s3 = null;
+                ISensor exMaxSensor = null;
+                ISensor exMinSensor = null;
 
                 if (_cpu.IsHybridCoreArchitectureSupported)
                 {
-                    s2 = GetCpuClockSensor(SensorAttributeType.PCore, false);
-                    s3 = GetCpuClockSensor(SensorAttributeType.ECore, false);
+                    exMaxSensor = GetCpuClockSensor(SensorAttributeType.PCore, false);
+                    exMinSensor = GetCpuClockSensor(SensorAttributeType.ECore, false);
                 }
                 else
                 {
-                    s2 = GetCpuClockSensor(SensorAttributeType.Core, true);
-                    s3 = GetCpuClockSensor(SensorAttributeType.Core, false);
+                    exMaxSensor = GetCpuClockSensor(SensorAttributeType.Core, true);
+                    exMinSensor = GetCpuClockSensor(SensorAttributeType.Core, false);
                 }
 
-                if (s2 != null)
+                if (exMaxSensor != null)
                 {
-                    TileClockExMaxValue = s2.ValueFormatted(SensorValueFormattingType.Strict);
+                    TileClockExMaxValue = exMaxSensor.ValueFormatted(SensorValueFormattingType.Strict);
                 }
                 else
                 {
                     TileClockExMaxValue = Strings.Get(107298937);
                 }
 
-                if (s3 != null)
+                if (exMinSensor != null)
                 {
-                    TileClockExMinValue = s3.ValueFormatted(SensorValueFormattingType.Strict);
+                    TileClockExMinValue = exMinSensor.ValueFormatted(SensorValueFormattingType.Strict);
                 }
                 else
                 {
@@ -221,49 +221,49 @@ namespace MelneZo.QuickCPU.Controls
                     if (_isExtendedVidControlsSupported)
                     {
                         //Package sensor
-                        ISensor s1 = GetCpuVoltageSensor(SensorAttributeType.Package, false);
-                        if(s1 != null && s1.Value.HasValue)
+                        ISensor packageSensor = GetCpuVoltageSensor(SensorAttributeType.Package, false);
+                        if(packageSensor != null && packageSensor.Value.HasValue)
                         {
-                            TileVidValue = s1.ValueFormatted(SensorValueFormattingType.Strict);
+                            TileVidValue = packageSensor.ValueFormatted(SensorValueFormattingType.Strict);
                         }
                         else
                         {
-                            s1 = GetCpuVoltageSensor(SensorAttributeType.Core, true);
-                            if(s1 != null && s1.Value.HasValue)
+                            packageSensor = GetCpuVoltageSensor(SensorAttributeType.Core, true);
+                            if(packageSensor != null && packageSensor.Value.HasValue)
                             {
-                                TileVidValue = s1.ValueFormatted(SensorValueFormattingType.Strict);
+                                TileVidValue = packageSensor.ValueFormatted(SensorValueFormattingType.Strict);
                             }
                         }                  
 
-                        ISensor s2 = null;
-                        ISensor s3 = null;
+                        ISensor exMaxSensor = null;
+                        ISensor exMinSensor = null;
 
                         //Max and Min sensors
                         if (_cpu.IsHybridCoreArchitectureSupported)
                         {
                             //Extended sensors for hybrid core architecture (P-Core & E-Core)
-                            s2 = GetCpuVoltageSensor(SensorAttributeType.PCore, false);
-                            s3 = GetCpuVoltageSensor(SensorAttributeType.ECore, false);
+                            exMaxSensor = GetCpuVoltageSensor(SensorAttributeType.PCore, false);
+                            exMinSensor = GetCpuVoltageSensor(SensorAttributeType.ECore, false);
                         }
                         else
                         {
                             //Extended sensors for performance core architecture
-                            s2 = GetCpuVoltageSensor(SensorAttributeType.Core, true);
-                            s3 = GetCpuVoltageSensor(SensorAttributeType.Core, false);
+                            exMaxSensor = GetCpuVoltageSensor(SensorAttributeType.Core, true);
+                            exMinSensor = GetCpuVoltageSensor(SensorAttributeType.Core, false);
                         }
 
-                        if (s2 != null)
+                        if (exMaxSensor != null)
                         {
-                            TileVidExMaxValue = s2.ValueFormatted(SensorValueFormattingType.Strict);
+                            TileVidExMaxValue = exMaxSensor.ValueFormatted(SensorValueFormattingType.Strict);
                         }
                         else
                         {
                             TileVidExMaxValue = Strings.Get(107298928);
                         }
 
-                        if (s3 != null)
+                        if (exMinSensor != null)
                         {
-                            TileVidExMinValue = s3.ValueFormatted(SensorValueFormattingType.Strict);
+                            TileVidExMinValue = exMinSensor.ValueFormatted(SensorValueFormattingType.Strict);
                         }
                         else
                         {
@@ -273,21 +273,21 @@ namespace MelneZo.QuickCPU.Controls
                     else
                     {
                         //A single sensor for package
-                        ISensor s1 = GetCpuVoltageSensor(SensorAttributeType.Package, false);
+                        ISensor packageSensor = GetCpuVoltageSensor(SensorAttributeType.Package, false);
 
-                        if (s1 != null && s1.Value.HasValue)
+                        if (packageSensor != null && packageSensor.Value.HasValue)
                         {
-                            TileVidValue = s1.ValueFormatted(SensorValueFormattingType.Strict);
+                            TileVidValue = packageSensor.ValueFormatted(SensorValueFormattingType.Strict);
                         }
                     }
                 }
                 else
                 {
-                    ISensor s1 = GetCpuVoltageSensor(SensorAttributeType.Core, true);
+                    ISensor coreSensor = GetCpuVoltageSensor(SensorAttributeType.Core, true);
 
-                    if (s1 != null && s1.Value != null)
+                    if (coreSensor != null && coreSensor.Value != null)
                     {
-                        TileVidValue = s1.ValueFormatted(SensorValueFormattingType.Strict);
+                        TileVidValue = coreSensor.ValueFormatted(SensorValueFormattingType.Strict);
                     }
                 }
             }
